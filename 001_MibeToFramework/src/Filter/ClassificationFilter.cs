@@ -1,0 +1,29 @@
+using System;
+using MibeTo.Framework.Core;
+using MibeTo.Framework.Interface;
+
+namespace MibeTo.Framework.Filter 
+{
+  /// <summary>
+  /// Case-insensitive substring match on the classification name; an empty filter matches every
+  /// wine.
+  /// </summary>
+  public class ClassificationFilter : IFilter
+  {
+    private string m_filter = null;
+
+    public ClassificationFilter(string filter)
+    {
+      this.m_filter = filter.ToLower();
+    }
+
+    #region IFilter Members
+
+    public bool Match(global::MibeTo.Framework.Core.Wine w)
+    {
+      return w.Classification.Name.ToLower().IndexOf(m_filter) > -1;
+    }
+
+    #endregion
+  }
+}

@@ -1,0 +1,16 @@
+namespace MibeTo.Application
+{
+	/// <summary>
+	/// A single executable action.
+	/// </summary>
+	public interface ICommand
+	{
+		#region methods..
+
+		void Execute();
+
+		#endregion
+
+	
+	}
+}

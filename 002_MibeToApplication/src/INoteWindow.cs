@@ -1,0 +1,12 @@
+using MibeTo.Framework.Core;
+
+namespace MibeTo.Application
+{
+	/// <summary>
+	/// Dialog for editing one note.
+	/// </summary>
+	public interface INoteWindow : IDialogWindow
+	{
+		Note Note{get;}
+	}
+}

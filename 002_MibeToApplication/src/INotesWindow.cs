@@ -1,0 +1,12 @@
+using MibeTo.Framework.Core;
+
+namespace MibeTo.Application
+{
+	/// <summary>
+	/// Table window listing notes.
+	/// </summary>
+	public interface INotesWindow : ITableWindow
+	{
+		Note GetSelectedNote();
+	}
+}

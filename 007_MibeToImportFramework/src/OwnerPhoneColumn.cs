@@ -1,0 +1,40 @@
+namespace MibeTo.Import.Framework
+{
+    /// <summary>
+    /// Updates the producer phone and saves only when the value changes.
+    /// </summary>
+    public class OwnerPhoneColumn : Column
+    {
+        public OwnerPhoneColumn()
+            : base("Producteur (tél)")
+        {
+        }
+
+        public override bool Process(MibeTo.Framework.Core.Wine wine, IRow row)
+        {
+            if (!row.CheckIndice(Index))
+            {
+                return false;
+            }
+
+            // Relies on wine.Owner being set, normally by OwnerNameColumn, which has priority 100.
+            MibeTo.Framework.Core.Owner owner = wine.Owner;
+            // The owner whose SystemUID is "0000" is never edited by this column.
+            if (owner.SystemUID != "0000")
+            {
+                if (owner.Phone != row[this.Index])
+                {
+                    owner.Phone = row[this.Index];
+                    owner.Save();
+                }
+            }
+            return true;
+        }
+
+        public override IColumn Clone()
+        {
+            return new OwnerPhoneColumn();
+        }
+
+    }
+}

@@ -1,0 +1,13 @@
+namespace MibeTo.Messaging.Core
+{
+	/// <summary>
+	/// Unknow is used for any Type attribute other than News, Link or Update.
+	/// </summary>
+	public enum MessageType : int
+	{
+		Unknow = 0,
+		News   = 1,
+		Link   = 2,
+		Update = 3
+	}
+}

@@ -18,6 +18,23 @@ namespace MibeTo.Controls
 		[DllImport("user32.dll", EntryPoint="LockWindowUpdate")]
 		static extern int LockWindowUpdate(int hwndLock);
 
+		/// <summary>
+		/// Where user32 has no LockWindowUpdate (Mono), drawing is simply not frozen.
+		/// </summary>
+		private static void LockUpdate(int hwndLock)
+		{
+			try
+			{
+				LockWindowUpdate(hwndLock);
+			}
+			catch (EntryPointNotFoundException)
+			{
+			}
+			catch (DllNotFoundException)
+			{
+			}
+		}
+
 		private Control m_parent = null;
 		private bool m_isInit = true;
         private ArrayList m_commandBars = new ArrayList();
@@ -153,7 +170,7 @@ namespace MibeTo.Controls
 				int yPos = 1;
 				// Freezes drawing of the parent while controls are cleared and re-added;
 				// LockWindowUpdate(0) at the end releases it.
-				LockWindowUpdate(m_parent.Handle.ToInt32());
+				LockUpdate(m_parent.Handle.ToInt32());
 
 				// Height restarts at one 26-pixel row and grows by 26 for each wrap.
 				m_parent.Height = 26;
@@ -221,7 +238,7 @@ namespace MibeTo.Controls
 						}
 					}					
 				}
-				LockWindowUpdate(0);
+				LockUpdate(0);
 			}
 		}
 

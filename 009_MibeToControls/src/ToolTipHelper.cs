@@ -46,7 +46,7 @@ namespace MibeTo.Controls
 		{
 			m_tips[control] = tip;
 			// Any text makes the tooltip open; what it shows is read from the tip when it opens.
-			GetToolTip().SetToolTip(control, " ");
+			GetToolTip().SetToolTip(control, HasText(tip.Caption) ? tip.Caption : " ");
 		}
 
 		/// <summary>

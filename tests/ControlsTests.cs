@@ -27,6 +27,17 @@ namespace MibeTo.Tests
 			}
 		}
 
+		/// <summary>
+		/// Type-ahead list whose leaving a test can send.
+		/// </summary>
+		private class TestAutoComplete : OCAutoCompleteComboBox
+		{
+			public void Quit()
+			{
+				OnLeave(EventArgs.Empty);
+			}
+		}
+
 		[Fact]
 		public void RessourceHelperGivesAFreshPictureForAnEmbeddedNameAndNullForAnUnknownOne()
 		{
@@ -130,6 +141,22 @@ namespace MibeTo.Tests
 			Assert.Equal("https://example.org/a?b=1", box.FindUrl());
 			box.Text = "aucune adresse";
 			Assert.Null(box.FindUrl());
+		}
+	
+		[Fact]
+		public void AutoCompleteListSelectsTheTypedEntryOnLeavingAndKeepsUnknownText()
+		{
+			TestAutoComplete list = new TestAutoComplete();
+			list.Items.AddRange(new object[] {"", "Bordeaux", "Bourgogne"});
+			list.Text = "bourgogne";
+			list.Quit();
+			Assert.Equal(2, list.SelectedIndex);
+
+			// Text matching no entry stays, with no selection, for the form to offer creating it.
+			list.Text = "Cahors";
+			list.Quit();
+			Assert.Equal(-1, list.SelectedIndex);
+			Assert.Equal("Cahors", list.Text);
 		}
 	}
 }

@@ -16,6 +16,7 @@ namespace MibeTo.Controls
 		private Image m_image = null;
 		private DialogResult m_dialogResult = DialogResult.None;
 		private OCButtonState m_state = OCButtonState.Normal;
+		private bool m_isDefault = false;
 
 		public OCButton()
 		{
@@ -51,8 +52,12 @@ namespace MibeTo.Controls
 			set{m_dialogResult = value;}
 		}
 
+		/// <summary>
+		/// The form's default button gets a second border inside the first.
+		/// </summary>
 		public void NotifyDefault(bool value)
 		{
+			m_isDefault = value;
 			this.Invalidate();
 		}
 
@@ -165,6 +170,8 @@ namespace MibeTo.Controls
 			using (Pen pen = new Pen(border))
 			{
 				e.Graphics.DrawRectangle(pen, r);
+				if (m_isDefault)
+					e.Graphics.DrawRectangle(pen, 1, 1, r.Width - 2, r.Height - 2);
 			}
 
 			// The image sits 4 pixels from the left, centred vertically; the text is centred in

@@ -1,6 +1,5 @@
 #region Usings
 using System;
-using MibeTo.Framework.Core.Collection;
 using MibeTo.Framework.Interface;
 using MibeTo.Framework.Manager;
 #endregion

@@ -1,7 +1,6 @@
 using System;
 
 using MibeTo.Framework.Manager;
-using MibeTo.Framework.Data;
 using MibeTo.Framework.Core;	
 
 namespace MibeTo.Framework.Core
@@ -371,6 +370,18 @@ namespace MibeTo.Framework.Core
 		public override string ToString()
 		{
 			return m_name;
+		}
+
+		/// <summary>
+		/// The slots are saved with their rack, after it, so a new rack has its uid before them.
+		/// </summary>
+		public override void Save()
+		{
+			base.Save();
+			for(int i=0;i<m_items.Count;i++)
+			{
+				m_items[i].Save();
+			}
 		}
 
 		internal void SetOrder(byte value)

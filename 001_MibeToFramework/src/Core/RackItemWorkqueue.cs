@@ -264,7 +264,7 @@ namespace MibeTo.Framework.Core
         /// </summary>
         public ObjectCollection GetRacks()
         {
-            ObjectCollection result = new ObjectCollection(ObjectType.Rack);
+            ObjectCollection result = new ObjectCollection((ushort)ObjectType.Rack);
 
             for (int i = 0; i < m_list.Count; i++)
             {
@@ -284,7 +284,7 @@ namespace MibeTo.Framework.Core
         /// </summary>
         public ObjectCollection GetAt(Rack rack)
         {
-            ObjectCollection items = new ObjectCollection(ObjectType.RackItem);
+            ObjectCollection items = new ObjectCollection((ushort)ObjectType.RackItem);
 
             for (int i = 0; i < m_list.Count; i++)
             {

@@ -1,4 +1,3 @@
-using MibeTo.Framework.MemberManager;
 
 namespace MibeTo.Framework.Core
 {

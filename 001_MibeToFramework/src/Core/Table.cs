@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using MibeTo.Framework.MemberManager;
 using System.Collections;
 
 namespace MibeTo.Framework.Core

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using MibeTo.Framework.MemberManager;
 
 namespace MibeTo.Framework.Core
 {

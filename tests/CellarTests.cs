@@ -64,7 +64,7 @@ namespace MibeTo.Tests
 			grape.Name = "Merlot";
 			grape.Save();
 			Owner owner = (Owner)cellar.CreateItem(ObjectType.Owner);
-			owner.Name = "Chateau Test";
+			owner.Name = "Château Test";
 			owner.Email = "cave@example.org";
 			owner.Save();
 
@@ -81,7 +81,7 @@ namespace MibeTo.Tests
 			wine.Save();
 
 			Note note = (Note)cellar.CreateItem(ObjectType.Note);
-			note.Name = "Premier essai";
+			note.Name = "Première dégustation";
 			note.Comment = "Souple";
 			wine.NoteWorkqueue.Set(WorkqueueItemType.Add, note);
 			wine.NoteWorkqueue.Apply();
@@ -107,8 +107,9 @@ namespace MibeTo.Tests
 			Assert.Equal("Grande cuvee", back.Cuvee);
 			Assert.Equal("France", back.Country.Name);
 			Assert.Equal("cave@example.org", back.Owner.Email);
+			Assert.Equal("Château Test", back.Owner.Name);
 			Assert.Equal(DateTime.Today, back.CreateTime.Date);
-			Assert.Equal("Premier essai", ((Note)back.Notes[0]).Name);
+			Assert.Equal("Première dégustation", ((Note)back.Notes[0]).Name);
 			Assert.Equal("Souple", ((Note)back.Notes[0]).Comment);
 			Assert.Equal(6, ((PurchaseSales)back.Purchases[0]).PurchaseBottles);
 			Assert.Equal(12.5f, ((PurchaseSales)back.Purchases[0]).Price);

@@ -79,9 +79,9 @@ namespace MibeTo.Framework.Manager
 		/// <param name="value">String value to write</param>
 		public void Write(string value)
 		{
-			// The string goes out in the system default code page with no length prefix, so a
-			// reader must know the byte count and use the same code page.
-			this.Write(Encoding.Default.GetBytes(value));
+			// The string goes out in the Western code page, one byte a character, with no length
+			// prefix, so a reader must know the byte count and use the same code page.
+			this.Write(Encoding.GetEncoding(1252).GetBytes(value));
 		}
 
 		/// <summary>
@@ -153,7 +153,7 @@ namespace MibeTo.Framework.Manager
 		{
 			// The chars argument counts bytes; the cursor moves by exactly that count even when
 			// Trim strips padding from the result.
-			string sTemp = Encoding.Default.GetString(m_bytes, m_position, chars);
+			string sTemp = Encoding.GetEncoding(1252).GetString(m_bytes, m_position, chars);
 			m_position += chars;
 			return sTemp.Trim();
 		}

@@ -224,6 +224,8 @@ namespace MibeTo.Tests
 			Assert.Equal("Rack 0", last.Rack.Name);
 			Assert.Equal(300, last.Width);
 			Assert.True(last.IsValid);
+			last.Rack.Delete();
+			Assert.False(last.IsValid);
 			using (System.Drawing.Image back = Single(cellar).Image.GetImage())
 			{
 				Assert.Equal(7, back.Width);
@@ -250,7 +252,7 @@ namespace MibeTo.Tests
 		}
 
 		[Fact]
-		public void OtherVersionRaisesTheMismatchAndAStrangeFileIsRefused()
+		public void OpeningChecksVersionReadOnlyAndFormat()
 		{
 			Create();
 			m_app.Close();
@@ -267,6 +269,15 @@ namespace MibeTo.Tests
 			Assert.Null(m_app.ActiveCellar);
 			Assert.True(MibeTo.Framework.Core.Application.IsValidMibeToFile(m_path));
 
+			bool readOnly = false;
+			m_app.ReadOnlyChange += delegate { readOnly = true; };
+			m_app.Create(m_path, null, "Lecture", "");
+			File.SetAttributes(m_path, FileAttributes.ReadOnly);
+			m_app.Open(m_path);
+			Assert.True(readOnly);
+			Assert.Equal("Lecture", m_app.ActiveCellar.Name);
+			File.SetAttributes(m_path, FileAttributes.Normal);
+
 			File.WriteAllText(m_path, "not a cellar at all");
 			Assert.False(MibeTo.Framework.Core.Application.IsValidMibeToFile(m_path));
 			Assert.Throws<InvalidDataException>(() => m_app.Open(m_path));
@@ -277,12 +288,18 @@ namespace MibeTo.Tests
 		{
 			Cellar cellar = Create();
 			Wine wine = NewWine(cellar, "Margaux", 2005, ColorType.Red);
+			Owner owner = (Owner)cellar.CreateItem(ObjectType.Owner);
+			owner.Name = "Domaine X";
+			owner.City = "Pauillac";
+			owner.Save();
+			wine.Owner = owner;
 			string xml = m_path + ".vinoXml";
 			cellar.SaveAs(xml, wine, FileType.VinoXml);
 			string text = File.ReadAllText(xml);
 			Assert.Contains("<name>Margaux</name>", text);
 			Assert.Contains("<year>2005</year>", text);
 			Assert.Contains("http://www.vinoxml.org/XMLschema", text);
+			Assert.Contains("<city>Pauillac</city>", text);
 
 			string backup = m_path + ".bak";
 			cellar.CreateBackup(backup, true);

@@ -72,7 +72,7 @@ namespace MibeTo.Tests
 			wine.Name = "Margaux";
 			wine.Reference = "R-12";
 			wine.Year = 2005;
-			wine.WineColor = ColorType.Red;
+			wine.WineColor = ColorType.Rosy;
 			wine.Food = FoodType.Cheese | FoodType.RedMeat;
 			wine.Degree = 13.5f;
 			wine.Cuvee = "Grande cuvee";
@@ -103,6 +103,7 @@ namespace MibeTo.Tests
 			Assert.Equal("R-12", back.Reference);
 			Assert.Equal(2005, back.Year);
 			Assert.Equal(FoodType.Cheese | FoodType.RedMeat, back.Food);
+			Assert.Equal("Rosy", back.WineColorString);
 			Assert.Equal(13.5f, back.Degree);
 			Assert.Equal("Grande cuvee", back.Cuvee);
 			Assert.Equal("France", back.Country.Name);

@@ -148,11 +148,16 @@ namespace MibeTo.Framework.Core
                 }
             }
         }
+        /// <summary>
+        /// ColorType has several names for one value and ToString may give any of them, so the
+        /// names are fixed here, in value order.
+        /// </summary>
+        private static readonly string[] colorNames = { "Red", "White", "Rosy", "Yellow", "LiqueurLike", "Misc" };
         public string WineColorString
         {
             get
             {
-                return WineColor.ToString();
+                return colorNames[(byte)WineColor];
             }
         }
         /// <summary>

@@ -19,6 +19,7 @@ namespace MibeTo.Framework.Core
 		Owner = 60,
 		Contact = 60,
 		Provider = 61,
+		Address = 61,
 		Image = 70,
 		Cuvee = 71,
 		Assembly = 72,

@@ -1,0 +1,100 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Text.RegularExpressions;
+using MibeTo.Application;
+using Xunit;
+
+namespace MibeTo.Tests
+{
+	/// <summary>
+	/// The interface texts: every key the sources of 002 ask GetResourceString for is answered by
+	/// the built-in French table and by Languages\English.txt.
+	/// </summary>
+	public class ResourceStringTests
+	{
+		private static string SourceFolder()
+		{
+			DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+			while (!Directory.Exists(Path.Combine(dir.FullName, "002_MibeToApplication")))
+				dir = dir.Parent;
+			return Path.Combine(dir.FullName, "002_MibeToApplication", "src");
+		}
+
+		/// <summary>
+		/// The keys of the sources: the literal ones, or with prefixes set the literal prefixes of
+		/// the keys built at run time ("NOTE_CCAR" + n).
+		/// </summary>
+		private static ArrayList Keys(bool prefixes)
+		{
+			Regex call = new Regex(prefixes ? "GetResourceString\\s*\\(\\s*\"([^\"]*)\"\\s*\\+" : "GetResourceString\\s*\\(\\s*\"([^\"]*)\"\\s*\\)");
+			ArrayList keys = new ArrayList();
+			foreach (string file in Directory.GetFiles(SourceFolder(), "*.*", SearchOption.AllDirectories))
+			{
+				if (!file.EndsWith(".cs", StringComparison.OrdinalIgnoreCase))
+					continue;
+				foreach (Match m in call.Matches(File.ReadAllText(file)))
+					if (!keys.Contains(m.Groups[1].Value))
+						keys.Add(m.Groups[1].Value);
+			}
+			return keys;
+		}
+
+		private static ArrayList Missing(Hashtable table, bool prefixes)
+		{
+			ArrayList missing = new ArrayList();
+			foreach (string key in Keys(prefixes))
+			{
+				bool found = table.ContainsKey(key);
+				foreach (string known in table.Keys)
+					found = found || (prefixes && known.StartsWith(key) && known.Length > key.Length);
+				if (!found)
+					missing.Add(key);
+			}
+			return missing;
+		}
+
+		[Fact]
+		public void TheFrenchTableAnswersEveryKeyOfTheSources()
+		{
+			Assert.True(Keys(false).Count > 600);
+			LanguageStrings strings = new LanguageStrings();
+			ArrayList missing = new ArrayList();
+			foreach (string key in Keys(false))
+				if (strings.GetString(key) == key)
+					missing.Add(key);
+			Assert.Empty(missing);
+
+			Assert.Equal("Nouveau", strings.GetString("MNU_FILE_NEW"));
+			Assert.Equal("NO_SUCH_KEY", strings.GetString("NO_SUCH_KEY"));
+			Assert.Equal("Cépage", strings.GetString("GRID_Cepage"));
+		}
+
+		[Fact]
+		public void AfterSwitchingToEnglishEveryKeyHasAnEnglishText()
+		{
+			string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Languages", "English.txt");
+			Hashtable english;
+			using (Stream stream = File.OpenRead(file))
+				english = LanguageStrings.Read(stream);
+			Assert.Empty(Missing(english, false));
+			Assert.Empty(Missing(english, true));
+
+			LanguageStrings strings = new LanguageStrings();
+			strings.Load(file);
+			Assert.Equal("New", strings.GetString("MNU_FILE_NEW"));
+			Assert.Equal("Shellfish", strings.GetString("_FOOD64"));
+		}
+
+		[Fact]
+		public void AFileLineGivesItsTextAndSkipsCommentsAndBlankLines()
+		{
+			string text = "# comment\n\nMSG_A=Une ligne\\nune autre\nMSG_B=a=b\nbroken line\n";
+			Hashtable table = LanguageStrings.Read(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(text)));
+
+			Assert.Equal(2, table.Count);
+			Assert.Equal("Une ligne\nune autre", table["MSG_A"]);
+			Assert.Equal("a=b", table["MSG_B"]);
+		}
+	}
+}

@@ -1,6 +1,9 @@
 using System;
 using System.Collections;
+using System.Drawing;
 using System.IO;
+using System.Reflection;
+using System.Resources;
 using System.Text.RegularExpressions;
 using MibeTo.Application;
 using Xunit;
@@ -9,7 +12,8 @@ namespace MibeTo.Tests
 {
 	/// <summary>
 	/// The interface texts: every key the sources of 002 ask GetResourceString for is answered by
-	/// the built-in French table and by Languages\English.txt.
+	/// the built-in French table and by Languages\English.txt. Also the pictures the designer forms
+	/// read through ResourceManager(typeof(X)).
 	/// </summary>
 	public class ResourceStringTests
 	{
@@ -95,6 +99,22 @@ namespace MibeTo.Tests
 			Assert.Equal(2, table.Count);
 			Assert.Equal("Une ligne\nune autre", table["MSG_A"]);
 			Assert.Equal("a=b", table["MSG_B"]);
+		}
+
+		[Fact]
+		public void TheFormsPicturesLoadThroughTheirResourceManagers()
+		{
+			Assembly application = typeof(LanguageStrings).Assembly;
+			string[,] pictures = {
+				{ "MibeTo.Application.GWSResult", "pictureBox1.Image" },
+				{ "MibeTo.Application.Layer.StartPageAdministration", "lblLegend.Image" },
+				{ "MibeTo.Application.Layer.TrackerListPage", "pictureBox1.Image" },
+				{ "MibeTo.Application.Layer.UpdateCenterPage", "pictureBox1.Image" } };
+			for (int i = 0; i < pictures.GetLength(0); i++)
+				Assert.IsAssignableFrom<Image>(new ResourceManager(pictures[i, 0], application).GetObject(pictures[i, 1]));
+
+			ResourceManager wizard = new ResourceManager("MibeTo.Import.Framework.Wizard", typeof(MibeTo.Import.Framework.UIUtility).Assembly);
+			Assert.Equal(48, ((Image)wizard.GetObject("picWizard.Image")).Width);
 		}
 	}
 }

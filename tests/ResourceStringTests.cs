@@ -93,11 +93,11 @@ namespace MibeTo.Tests
 		[Fact]
 		public void AFileLineGivesItsTextAndSkipsCommentsAndBlankLines()
 		{
-			string text = "# comment\n\nMSG_A=Une ligne\\nune autre\nMSG_B=a=b\nbroken line\n";
+			string text = "# comment\n\nMSG_A=Une ligne\nMSG_B=a=b\nbroken line\n=no key\n";
 			Hashtable table = LanguageStrings.Read(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(text)));
 
 			Assert.Equal(2, table.Count);
-			Assert.Equal("Une ligne\nune autre", table["MSG_A"]);
+			Assert.Equal("Une ligne", table["MSG_A"]);
 			Assert.Equal("a=b", table["MSG_B"]);
 		}
 

@@ -10,7 +10,7 @@ namespace MibeTo.Application
 	/// Textes de l'interface par clé. Le français est intégré au programme; une autre langue se lit
 	/// dans Languages\&lt;langue&gt;.txt et remplace les textes qu'elle donne. Chaque ligne d'un
 	/// fichier de langue est de la forme CLE=texte (UTF-8); les lignes vides et celles qui
-	/// commencent par # sont ignorées, et \n dans un texte donne un retour à la ligne.
+	/// commencent par # sont ignorées.
 	/// </summary>
 	public class LanguageStrings
 	{
@@ -66,7 +66,7 @@ namespace MibeTo.Application
 				if(line.Length == 0 || line[0] == '#' || index < 1)
 					continue;
 
-				texts[line.Substring(0, index).Trim()] = line.Substring(index + 1).Replace("\\n", "\n");
+				texts[line.Substring(0, index).Trim()] = line.Substring(index + 1);
 			}
 			return texts;
 		}

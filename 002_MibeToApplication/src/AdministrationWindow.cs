@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using IWshRuntimeLibrary;
 
 using Microsoft.Win32;
 

@@ -6,7 +6,6 @@ using MibeTo.Framework;
 using MibeTo.Framework.Core;
 
 using MibeTo.Controls.Helper;
-using MibeTo.Controls.Conduit;
 
 using MibeTo.Application.Layer;
 
@@ -57,7 +56,7 @@ namespace MibeTo.Application
                 {
                     // The casts assume the application is an OCApplication whose Parent main
                     // window exposes ExplorerPane.
-                    OCApplication1 mainWindow = ((OCApplication)m_application).Parent;
+                    MibeTo.Application.Layer.OCMainWindow mainWindow = ((OCApplication)m_application).Parent;
                     mainWindow.ExplorerPane.Animate(from, To);
                 }
             }
@@ -66,7 +65,7 @@ namespace MibeTo.Application
                 Image i = GetImage(RESOURCE_PATH + Convert.ToInt32(animation).ToString() + ".gif");
                 if (i!=null)
                 {
-                    OCApplication1 mainWindow = ((OCApplication)m_application).Parent;
+                    MibeTo.Application.Layer.OCMainWindow mainWindow = ((OCApplication)m_application).Parent;
                     mainWindow.ExplorerPane.AnimateInfinite(i);
                 }
             }                     
@@ -84,7 +83,7 @@ namespace MibeTo.Application
 
         public void StopAnimate()
         {
-            OCApplication1 mainWindow = ((OCApplication)m_application).Parent;
+            MibeTo.Application.Layer.OCMainWindow mainWindow = ((OCApplication)m_application).Parent;
             mainWindow.ExplorerPane.StopInfinite();
         }
     

@@ -1,8 +1,6 @@
-using MibeTo.Application.Collections;
 using MibeTo.Application.Charting;
 using MibeTo.Controls;
 using MibeTo.Framework.Core;
-using MibeTo.Framework.Globalization;
 
 using System;
 using System.ComponentModel;
@@ -18,7 +16,7 @@ namespace MibeTo.Application {
 	internal sealed class CellarStat : DefaultStat {
 		private CellarStatEx m_cellarStatEx;
 		
-		public CellarStat(MibeTo.Framework.IApplication application) : base(application) {			
+		public CellarStat(IApplication application) : base(application) {			
 			// The STAT_EMPTY text is passed on as the label that the classification statistics use
 			// for wines with a blank classification.
 			m_cellarStatEx = new CellarStatEx(application.GetResourceString("STAT_EMPTY"));
@@ -53,7 +51,7 @@ namespace MibeTo.Application {
 			if (Window.Type == WindowType.WineList) {
 				IWineListWindow iWineList = (IWineListWindow)Window;
 				if (iWineList != null) {
-					BindingList<Wine> binding = iWineList.Wines;
+					BindingList binding = iWineList.Wines;
 					for (int i = 0; i < binding.Count; i++) {
 						m_cellarStatEx.Add(binding[i]);
 					}
@@ -61,7 +59,7 @@ namespace MibeTo.Application {
 			} else if (Window.Type == WindowType.Table) {
 				// Table rows hold only ids, so every row is resolved against the cellar's wine
 				// collection. Rows whose id does not resolve are skipped.
-				ObjectCollection wines = Application.ActiveCellar.GetCollection(ObjectTypes.Wine);
+				ObjectCollection wines = Application.ActiveCellar.GetCollection(ObjectType.Wine);
 				TableManager manager = ((ITableWindow)Window).Table;
 				// Without a SysId column there is no way to map rows to wines, so the set stays
 				// empty and every chart check will fail.

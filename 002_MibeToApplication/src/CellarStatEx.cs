@@ -1,7 +1,4 @@
-using MibeTo.Application.Collections;
 using MibeTo.Framework.Core;
-using MibeTo.Framework.Globalization;
-using MibeTo.Framework.Messaging;
 
 using System;
 using System.Web;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using MibeTo.Framework;
 using MibeTo.Framework.Core;
 using MibeTo.Live.Framework;
-using MibeTo.Application.Properties;
 using MibeTo.Application.Component;
 
 namespace MibeTo.Application

@@ -1,6 +1,5 @@
 using MibeTo.Controls;
 using MibeTo.Framework;
-using MibeTo.Application.UI.Command;
 namespace MibeTo.Application {
     /// <summary>
     /// The string passed to Register is the name each command is filed under, and callers use that

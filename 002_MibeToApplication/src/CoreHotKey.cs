@@ -1,5 +1,4 @@
 using MibeTo.Framework.Core;
-using MibeTo.Framework.Services;
 
 namespace MibeTo.Application
 {

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using MibeTo.Framework.Core;
-using MibeTo.Framework.Persistence;
 
 namespace MibeTo.Application
 {

@@ -1,23 +1,9 @@
 using System;
 using System.Drawing;
 using MibeTo.Framework.Core;
-using MibeTo.Framework.Core.Collections;
-using MibeTo.Framework.Configuration;
 
 namespace MibeTo.Application
 {
-	#region ILegend
-
-	/// <summary>
-	/// Interface locator information
-	/// </summary>
-	public interface ILegend
-	{
-		bool Match( Wine w );
-	}
-
-	#endregion
-	
 	#region DefaultLegend
 
 	/// <summary>

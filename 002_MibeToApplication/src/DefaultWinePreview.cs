@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using MibeTo.Framework.Core;
-using MibeTo.Food.Services;
 using MibeTo.Food;
 using MibeTo.Framework;
 

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using IWshRuntimeLibrary;
 
 using Microsoft.Win32;
 
@@ -21,7 +20,7 @@ namespace MibeTo.Application
 		/// <summary>
 		/// Le formulaire.
 		/// </summary>
-		private FoodPage m_form = null;
+		private FoodGridPage m_form = null;
 
 		#region Méthodes de la classe mère
 
@@ -46,7 +45,7 @@ namespace MibeTo.Application
 			if(m_form == null)
 			{
 				// On crée le formulaire si besoin
-				m_form = new FoodPage(this.Application);
+				m_form = new FoodGridPage(this.Application);
 				m_form.MdiParent = (Form)((OCApplication)this.Application).Parent;
 
 				// Abonnement aux événements du formulaire

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Windows;
 using System.Windows.Forms;
 using MibeTo.Live.Framework;
-using MibeTo.Controls.Views;
 using MibeTo.Framework.Core;
 using MibeTo.Messaging;
 

@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Text;
 using MibeTo.Live.Framework;
-using MibeTo.Controls.Views;
 using MibeTo.Messaging;
 
 namespace MibeTo.Application

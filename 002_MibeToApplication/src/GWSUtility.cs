@@ -5,7 +5,6 @@ using System.Text;
 using System.Web;
 using System.Xml;
 using MibeTo.Live.Framework;
-using MibeTo.Controls.Views;
 using MibeTo.Messaging;
 
 namespace MibeTo.Application

@@ -4,7 +4,6 @@ using System.IO;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 using MibeTo.Live.Framework;
-using MibeTo.Controls.Views;
 using MibeTo.Messaging;
 using MibeTo.Framework.Core;
 

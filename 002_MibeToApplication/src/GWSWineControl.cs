@@ -6,7 +6,6 @@ using MibeTo.Controls;
 using MibeTo.Controls.Helper;
 using System.Text;
 using MibeTo.Live.Framework;
-using MibeTo.Controls.Views;
 using MibeTo.Messaging;
 
 namespace MibeTo.Application 

@@ -3,9 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using MibeTo.Controls;
 using MibeTo.Framework.Core;
-using MibeTo.Framework.Event;
 using MibeTo.Live.Framework;
-using MibeTo.Live.Core;
 using MibeTo.Controls.Helper;
 
 namespace MibeTo.Application

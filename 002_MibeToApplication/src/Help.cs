@@ -1,9 +1,7 @@
 using System;
 using System.Threading;
 using MibeTo.Live.Framework;
-using MibeTo.Application.Log;
 using MibeTo.Application.Component;
-using MibeTo.Application.Properties;
 
 namespace MibeTo.Application
 {

@@ -1,16 +1,5 @@
 namespace MibeTo.Application
 {
-	#region IHelpIterator
-
-	public interface IHelpIterator
-	{
-		bool MoveNext();
-		HelpComponent Current {get;}
-		void Reset();
-	}
-
-	#endregion
-
 	#region EmptyHelpIterator
 
 	public class EmptyHelpIterator : IHelpIterator

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using MibeTo.Messaging.Core;
 using MibeTo.Application.Component;
-using MibeTo.Application.Properties;
 
 namespace MibeTo.Application
 {

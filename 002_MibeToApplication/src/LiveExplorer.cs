@@ -9,13 +9,9 @@ using MibeTo.Controls.Helper;
 
 using MibeTo.Framework;
 using MibeTo.Framework.Core;
-using MibeTo.Framework.Finder;
-using MibeTo.Framework.Property;
 
 using MibeTo.Live.Framework;
-using MibeTo.Live.Framework.Provider;
 
-using MibeTo.Rack;
 
 using MibeTo.Messaging.Core;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Drawing;
 
 using MibeTo.Framework.Core;
-using MibeTo.Application.Drawing;
 using MibeTo.Application.Charting;
 
 namespace MibeTo.Application

@@ -6,15 +6,8 @@ using System.IO;
 using System.Web.Services;
 using MibeTo.Controls;
 using MibeTo.Framework.Core;
-using MibeTo.Framework.Database;
-using MibeTo.Framework.Network;
-using MibeTo.Framework.Scripting;
-using MibeTo.Framework.SaqListenerSchedule;
 using MibeTo.Application.Layer;
-using MibeTo.Application.Services;
-using MibeTo.Application.Services.Compatibility;
 using MibeTo.Application.Wizard;
-using MibeTo.Application.Printing;
 
 namespace MibeTo.Application
 {

@@ -2,9 +2,7 @@ namespace MibeTo.Application
 {
 	using System;
 	using MibeTo.Controls;
-	using MibeTo.Net;
 	using System.Data;
-	using MibeTo.Framework.Utility;
 
 	public class RKObjectTree : DefaultRootKit
 	{

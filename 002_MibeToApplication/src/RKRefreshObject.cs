@@ -2,7 +2,6 @@ namespace MibeTo.Application
 {
 	using MibeTo.Framework.Core;
 	using MibeTo.Live.Framework;
-	using MibeTo.Interface;
 	using System;
 
 	public class RKRefreshObject : DefaultRootKit

@@ -5,12 +5,8 @@ namespace MibeTo.Application {
 	using System.ComponentModel.Design;
 	using System.Drawing;
 	using MibeTo;
-	using MibeTo.Plugin;
 	using MibeTo.Framework;
 	using MibeTo.Framework.Core;
-	using MibeTo.Framework.Live.Plugin;
-	using MibeTo.Framework.Menus;
-	using MibeTo.Framework.UI;
 	using MibeTo.Controls;
 	using MibeTo.Food;
 	using System.Xml;

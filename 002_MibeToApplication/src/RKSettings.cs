@@ -3,13 +3,9 @@ namespace MibeTo.Application {
 	using System.Windows.Forms;
 	using System.ComponentModel.Design;
 	using MibeTo;
-	using MibeTo.Plugin;
 	using MibeTo.Framework;
 	using MibeTo.Framework.Factory;
-	using MibeTo.Framework.Live.Plugin;
-	using MibeTo.Framework.Menus;
 	using MibeTo.Framework.Core;
-	using MibeTo.Framework.UI;
 	using MibeTo.Controls;
 	using MibeTo.Food;
 

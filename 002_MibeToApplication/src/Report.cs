@@ -538,7 +538,7 @@ namespace MibeTo.Application
 			app.Size = 200;
 			table.Columns.Add(app);
 			
-			ObjectCollection wines = application.ActiveCellar.GetCollection((ushort)CoreTypeEnumerator.Wine);
+			ObjectCollection wines = application.ActiveCellar.GetCollection((ushort)ObjectType.Wine);
 			for(int i=0;i<wines.Count;i++)
 			{
 				Wine w = (Wine)wines[i];

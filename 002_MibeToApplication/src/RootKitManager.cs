@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using MibeTo.Food;
 using MibeTo.Framework;
 using MibeTo.Controls;
-using MibeTo.Controls.Skins;
 using MibeTo.Live.Framework;
 using MibeTo.Application.Component;
 

@@ -6,8 +6,6 @@ using MibeTo.Live.Framework;
 using MibeTo.Food;
 using MibeTo.Framework;
 using MibeTo.Framework.Core;
-using MibeTo.Framework.Commands;
-using MibeTo.Framework.Data;
 using MibeTo.Application.Layer;
 
 namespace MibeTo.Application

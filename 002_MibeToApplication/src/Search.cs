@@ -6,7 +6,6 @@ using MibeTo.Controls.Helper;
 
 using MibeTo.Framework;
 using MibeTo.Framework.Core;
-using MibeTo.Framework.Property;
 
 using MibeTo.Application.UI.Components;
 

@@ -4,8 +4,6 @@ using MibeTo.Application.Layer;
 using MibeTo.Food;
 using MibeTo.Framework;
 using MibeTo.Framework.Core;
-using MibeTo.Framework.Data;
-using MibeTo.Framework.Commands;
 using MibeTo.Live.Framework;
 using MibeTo.Controls;
 

@@ -10,11 +10,7 @@ using System.IO;
 using MibeTo.Controls;
 using MibeTo.Controls.Helper;
 using MibeTo.Framework.Core;
-using MibeTo.Events;
-using MibeTo.Interfaces;
-using MibeTo.Data;
 using MibeTo.Application.Component;
-using MibeTo.Live.Interfaces;
 using MibeTo.Live.Framework;
 
 namespace MibeTo.Application

@@ -6,13 +6,9 @@ namespace MibeTo.Application
 	using System.Windows.Forms;
 
 	using MibeTo.Controls;
-	using MibeTo.Controls.CommandBars;
-	using MibeTo.Controls.CommandBars.IE;
 	using MibeTo.Framework;
 	using MibeTo.Framework.Core;
-	using MibeTo.Framework.Data.Live;
 
-	using MibeTo.Application.Layer.Forms;
 	using MibeTo.Application.Wizard;
 
 	/// <summary>

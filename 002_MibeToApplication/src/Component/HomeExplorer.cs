@@ -5,13 +5,9 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.IO;
 
-using MibeTo.Message.Service;
 using MibeTo.Controls;
 using MibeTo.Controls.Helper;
-using MibeTo.Framework.Model;
-using MibeTo.Command;
 using MibeTo.Messaging.Core;
-using MibeTo.Macros;
 
 namespace MibeTo.Application.Component
 {

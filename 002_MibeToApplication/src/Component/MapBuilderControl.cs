@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections;
 using MibeTo.Framework.Core;
-using MibeTo.Framework.Data;
-using MibeTo.Framework.Render;
 
 
 namespace MibeTo.Application.Component

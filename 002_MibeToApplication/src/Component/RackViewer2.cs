@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using MibeTo;
 using MibeTo.Framework.Core;
-using MibeTo.Framework.OS;
 
 namespace MibeTo.Application.Component
 {

@@ -1814,7 +1814,7 @@ namespace MibeTo.Application.Component
 					return;
 				}
 				
-				Category	o				=	(Category)ShowCreateDialogItem	(ObjectType.Category, cmbCategory);
+				MibeTo.Framework.Core.Category	o				=	(MibeTo.Framework.Core.Category)ShowCreateDialogItem	(ObjectType.Category, cmbCategory);
 				
 				m_wine.Category				=	o;
 			}
@@ -1827,7 +1827,7 @@ namespace MibeTo.Application.Component
 				}
 				else
 				{
-					m_wine.Category			=	(Category)cmbCategory.Items[cmbCategory.SelectedIndex];
+					m_wine.Category			=	(MibeTo.Framework.Core.Category)cmbCategory.Items[cmbCategory.SelectedIndex];
 				}
 			}
 		}

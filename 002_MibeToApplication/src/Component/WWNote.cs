@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using MibeTo.Controls.Helper;
 using MibeTo.Controls;
 using MibeTo.Framework.Core;
-using MibeTo.Framework.Data;
 
 namespace MibeTo.Application.Component
 {

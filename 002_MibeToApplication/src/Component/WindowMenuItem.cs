@@ -4,7 +4,6 @@ namespace MibeTo.Application.Component
 	using System.Windows.Forms;
 
 	using MibeTo.Application;
-  using MibeTo.Helpers;
 
 	/// <summary>
 	/// Menu entry for one open window; its text follows the window caption and clicking it shows

@@ -9,7 +9,6 @@ namespace MibeTo.Application.Component
 
   using MibeTo.Framework.Core;
 	using MibeTo.Framework.Interface;
-  using MibeTo.WineFormat;
 
 	/// <summary>
 	/// Grid of wines that raises selection, row-change and context-menu events, keeps its scroll

@@ -9,11 +9,9 @@ using System.Runtime.InteropServices;
 using MibeTo.Controls;
 using MibeTo.Controls.Helper;
 
-using MibeTo.Application.Configuration;
 
 using MibeTo.Framework;
 using MibeTo.Framework.Core;
-using MibeTo.Framework.Property;
 
 namespace MibeTo.Application.Layer
 {

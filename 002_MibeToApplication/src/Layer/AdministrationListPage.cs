@@ -8,11 +8,7 @@ using WinForms = System.Windows.Forms;
 using MibeTo.Framework;
 using MibeTo.Framework.Core;
 using MibeTo.Application.Component;
-using MibeTo.Application.Factory;
 using MibeTo.Food;
-using MibeTo.Food.MenuItem;
-using MibeTo.Food.Menu;
-using MibeTo.Live.Framework.Sqlserver.Data;
 using MibeTo.Controls;
 using MibeTo.Controls.Helper;
 

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using MibeTo.Framework.Core;
-using MibeTo.Framework.Tools;
 using MibeTo.Application.Component;
 
 namespace MibeTo.Application.Layer

@@ -4,7 +4,6 @@ namespace MibeTo.Application.Layer {
 	using System.ComponentModel;
 	using System.Runtime.InteropServices;
 	using System.Windows.Forms;
-	using MibeTo.Live.Framework.Digital;
 	using MibeTo.Framework;
 	using MibeTo.Framework.Core;
 	using MibeTo.Controls;
@@ -65,7 +64,7 @@ namespace MibeTo.Application.Layer {
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
-		private Component.RackBuilerComponent rackComponent = null;
+		private MibeTo.Application.Component.RackBuilerComponent rackComponent = null;
 		private RackBuilder rb = null;
 		/// <summary>
 		/// Starts true and is cleared only in BindBuilderDataToUI, so the OnSelect* handlers do
@@ -904,7 +903,7 @@ namespace MibeTo.Application.Layer {
 			this.cmbRackList.BeginUpdate();
 			this.cmbRackList.Items.Clear();
 
-			ObjectCollection collection =  this.m_application.ActiveCellar.GetCollection( MibeTo.Framework.ObjectID.Rack );
+			ObjectCollection collection =  this.m_application.ActiveCellar.GetCollection( ObjectType.Rack );
 			if ( collection != null) {
 				collection.Sort(new RackComparer());
 				for (int i = 0; i < collection.Count; i++ ) {

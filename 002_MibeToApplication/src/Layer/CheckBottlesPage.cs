@@ -6,10 +6,6 @@ using System.Windows.Forms;
 using MibeTo.Controls;
 using MibeTo.Controls.Helper;
 using MibeTo.Framework;
-using MibeTo.Framework.Model;
-using MibeTo.Framework.Business;
-using MibeTo.Framework.Presentation;
-using MibeTo.Bases;
 
 namespace MibeTo.Application.Layer { 
 	/// <summary>

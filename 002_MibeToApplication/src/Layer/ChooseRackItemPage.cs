@@ -279,7 +279,7 @@ namespace MibeTo.Application.Layer
     {
       // set value
       this.cmbRackList.BeginUpdate();
-      ObjectCollection cellarRacks = this.m_application.ActiveCellar.GetCollection(EntityType.Rack);
+      ObjectCollection cellarRacks = this.m_application.ActiveCellar.GetCollection(ObjectType.Rack);
       
       if (cellarRacks != null)
       {

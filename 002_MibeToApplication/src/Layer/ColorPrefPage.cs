@@ -418,7 +418,7 @@ namespace MibeTo.Application.Layer
     {
       // ActiveWine(null) on each open rack window is the refresh. With no rack windows open the
       // loop does nothing. The cast throws if a listed window is not an IRackWindow.
-      WindowsCollection racks = m_app.Windows.GetWindows(Layer.WindowType.Rack);
+      WindowsCollection racks = m_app.Windows.GetWindows(WindowType.Rack);
       IRackWindow rack = null;
 
       for (int i = 0; i < racks.Count; i++)

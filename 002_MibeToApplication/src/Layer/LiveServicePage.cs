@@ -5,9 +5,6 @@ namespace MibeTo.Application.Layer {
   using System.Windows.Forms;
   using MibeTo.Application.LiveService;
   using MibeTo.Controls;
-  using MibeTo.Controls.Enumerator;
-  using MibeTo.Foundation;
-  using MibeTo.Foundation.Web;
   using MibeTo.Live.Framework;
 
   /// <summary>

@@ -697,7 +697,7 @@ namespace MibeTo.Application.Layer
 
 		private void OnListChangedEx(object sender, FilterEventArgs e)
 		{
-			if (e.EventId == FilterEventArgs.EVENT_CLEAR)
+			if (e.EventId == FilterEventArgs.EVT_CLEAR)
 			{
 				m_filters.MenuItems.Clear();
 				// Index 9 is m_filters, given the order in which CreateMenuItems adds items to
@@ -709,7 +709,7 @@ namespace MibeTo.Application.Layer
 			}
 			else 
 			{
-                if (e.EventId == FilterEventArgs.EVENT_REMOVE)
+                if (e.EventId == FilterEventArgs.EVT_REMOVE)
 				{
 					MibeTo.Application.Component.FilterMenuItem menu = null;
 					for(int i = 0; i < m_filters.MenuItems.Count; i++)
@@ -725,7 +725,7 @@ namespace MibeTo.Application.Layer
 						}
 					}
 				}
-                else if (e.EventId == FilterEventArgs.EVENT_ADD)
+                else if (e.EventId == FilterEventArgs.EVT_ADD)
 				{
 					MibeTo.Application.Component.FilterMenuItem menu	= new MibeTo.Application.Component.FilterMenuItem(e.Filter);
 					menu.Text = Utility.Format (m_application.GetResourceString("FILTER_REMOVE"), 

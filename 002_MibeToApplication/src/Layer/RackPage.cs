@@ -137,7 +137,7 @@ namespace MibeTo.Application.Layer {
 
 			// Only additions and deletions of racks refresh the list. After a refresh that leaves
 			// nothing selected, the first rack is chosen.
-			if( (m_rackSpy.Action == ActionType.Add) | (m_rackSpy.Action == ActionType.Delete) ) {
+			if( (m_rackSpy.Action == MibeTo.Framework.Core.ActionType.Add) | (m_rackSpy.Action == MibeTo.Framework.Core.ActionType.Delete) ) {
 
 				LoadRacks();
 

@@ -301,7 +301,7 @@ namespace MibeTo.Application.Layer {
 		/// first rack is selected, which reloads the viewer through SelectedIndexChanged.
 		/// </summary>
 		private void m_rackSpy_Change(object sender, EventArgs e) {
-			if(m_rackSpy.Action==ActionType.Add || m_rackSpy.Action==ActionType.Delete) {
+			if(m_rackSpy.Action==MibeTo.Framework.Core.ActionType.Add || m_rackSpy.Action==MibeTo.Framework.Core.ActionType.Delete) {
 				LoadRacks();
 				if(cmbRackList.SelectedIndex<0 && cmbRackList.Items.Count>0) {
 					cmbRackList.SelectedIndex	= 0;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using MibeTo.Controls;
-using MibeTo.Framework.DataObject;
 
 namespace MibeTo.Application.Layer
 {

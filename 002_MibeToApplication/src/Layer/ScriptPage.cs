@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using MibeTo.Framework.Data.Event;
 using MibeTo.Controls;
 using MibeTo.Controls.Helper;
 

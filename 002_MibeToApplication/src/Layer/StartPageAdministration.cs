@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Resources;
 
 using MibeTo.Controls.Helper;
-using MibeTo.Framework.Data.Event;
-using MibeTo.Framework.DataObject;
 using MibeTo.Controls;
 
 namespace MibeTo.Application.Layer

@@ -4,12 +4,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using MibeTo.Controls;
-using MibeTo.Framework.List;
 using MibeTo.Food;
-using MibeTo.Application.Global;
 using MibeTo.Application.Charting;
-using MibeTo.Food.Domain;
-using MibeTo.Food.Finder;
 using MibeTo.Controls.Helper;
 
 namespace MibeTo.Application.Layer

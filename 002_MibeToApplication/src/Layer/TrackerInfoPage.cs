@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using MibeTo;
 using MibeTo.Controls.Helper;
 using MibeTo.Framework;
-using MibeTo.Framework.Services;
-using MibeTo.Framework.Services.Data;
 using MibeTo.Framework.Core;
 
 

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
-using MibeTo.Controls.Collections;
 
 namespace MibeTo.Application.Layer
 {

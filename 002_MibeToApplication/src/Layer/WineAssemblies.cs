@@ -7,7 +7,6 @@ using MibeTo.Framework.Interface;
 using MibeTo.Framework.Core;
 using MibeTo.Controls;
 using MibeTo.Controls.Helper;
-using MibeTo.Framework.Layers;
 
 using MibeTo.Application.Component;
 

@@ -7,7 +7,6 @@ using MibeTo.Framework.Interface;
 using MibeTo.Controls;
 using MibeTo.Controls.Helper;
 using MibeTo.Application.Component;
-using MibeTo.Framework.Globalization;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
 using System.Drawing;

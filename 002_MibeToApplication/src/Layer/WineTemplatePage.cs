@@ -98,7 +98,7 @@ namespace MibeTo.Application.Layer {
 		private void BindToUI() {
 			this.Cursor = Cursors.WaitCursor;
 			// Lets the wait cursor appear before the tree is filled.
-			Application.DoEvents();
+			System.Windows.Forms.Application.DoEvents();
 
 			trvTemplate.BeginUpdate();
 			trvTemplate.Nodes.Clear();
@@ -130,7 +130,7 @@ namespace MibeTo.Application.Layer {
 			trvTemplate.EndUpdate();
 
 			this.Cursor = Cursors.Default;
-			Application.DoEvents();
+			System.Windows.Forms.Application.DoEvents();
 		}
 
 		/// <summary>
@@ -308,7 +308,7 @@ namespace MibeTo.Application.Layer {
 
 		private void CreateWine(WineTemplate template) {
 			Cursor.Current = Cursors.WaitCursor;
-			Application.DoEvents();
+			System.Windows.Forms.Application.DoEvents();
 			
 			Wine wine = (Wine) m_application.ActiveCellar.CreateItem(ObjectType.Wine);
 			wine.Notation = Utility.GetWineNotation(m_application);
@@ -321,7 +321,7 @@ namespace MibeTo.Application.Layer {
 				}
 			}
 
-			Application.DoEvents();
+			System.Windows.Forms.Application.DoEvents();
 			Cursor.Current = Cursors.Default;
 		}
 

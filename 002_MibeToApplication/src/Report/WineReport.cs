@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Drawing;
 using System.Drawing.Imaging;
-using MibeTo.Framework.Core.Collections;
 using MibeTo.Framework.Core;
 using MibeTo.Framework.sharpPDF;
 using MibeTo.Framework.sharpPDF.Enumerators;

@@ -1,6 +1,5 @@
 using System;
 
-using MibeTo.Framework.Wizard;
 
 namespace MibeTo.Application.Wizard
 {

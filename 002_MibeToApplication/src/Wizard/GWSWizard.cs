@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using System.Collections;
 
-using MibeTo.Framework.Messaging;
-using MibeTo.Framework.Wizard;
 
 namespace MibeTo.Application.Wizard
 {

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using System.Web.Services.Protocols;
 
-using MibeTo.Framework.Messaging;
-using MibeTo.Framework.Utils;
 
 namespace MibeTo.Application.Wizard
 {

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Web.Services.Protocols;
 
-using MibeTo.Framework.Messaging;
-using MibeTo.Framework.Utils;
 
 namespace MibeTo.Application.Wizard
 {

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 
-using MibeTo.Framework.Messaging;
-using MibeTo.Framework.Utils;
 namespace MibeTo.Application.Wizard
 {
 	/// <summary>

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using MibeTo.Framework.Utils;
 
 namespace MibeTo.Application.Wizard
 {

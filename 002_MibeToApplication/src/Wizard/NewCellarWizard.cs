@@ -5,7 +5,6 @@ namespace MibeTo.Application.Wizard
 
 	using MibeTo.Live;
 	using MibeTo.Live.Framework;
-	using MibeTo.Controls.Wizard;
 
 	/// <summary>
 	/// Ascistant de création de nouvelle cave.

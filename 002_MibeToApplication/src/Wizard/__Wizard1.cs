@@ -1,8 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-using MibeTo.Framework.Messaging;
-using MibeTo.Framework.Utils;
 
 namespace MibeTo.Application.Wizard
 {

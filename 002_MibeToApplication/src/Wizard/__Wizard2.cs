@@ -1,10 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using MibeTo.Framework.Messaging;
-using MibeTo.Framework.Utils;
 using MibeTo.Controls;
-using MibeTo.Controls.Logic;
 
 
 namespace MibeTo.Application.Wizard

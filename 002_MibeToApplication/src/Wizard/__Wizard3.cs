@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using MibeTo.Framework.Messaging;
-using MibeTo.Framework.Utils;
 
 namespace MibeTo.Application.Wizard
 {

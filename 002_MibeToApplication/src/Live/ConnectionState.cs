@@ -1,0 +1,11 @@
+namespace MibeTo.Live.Framework
+{
+	/// <summary>
+	/// State of the connection to the live service. Connected is not zero, so an unset state
+	/// never reads as connected.
+	/// </summary>
+	public enum ConnectionState : int
+	{
+		Connected = 0x01
+	}
+}

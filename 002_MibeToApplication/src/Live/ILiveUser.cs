@@ -1,0 +1,9 @@
+namespace MibeTo.Live.Framework
+{
+	/// <summary>
+	/// A user of the live service.
+	/// </summary>
+	public interface ILiveUser
+	{
+	}
+}

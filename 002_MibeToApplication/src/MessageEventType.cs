@@ -1,0 +1,11 @@
+namespace MibeTo.Application
+{
+	/// <summary>
+	/// Kind of a message an editor sends. Values start at 1: the message label shows image
+	/// value - 1 of its list (1.gif, 2.gif, 3.gif).
+	/// </summary>
+	public enum MessageEventType : int
+	{
+		Information = 0x01
+	}
+}

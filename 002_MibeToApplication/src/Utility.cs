@@ -856,7 +856,7 @@ namespace MibeTo.Application
 			// if not null -> found a message for the passed enum value, so show the message
 			if(message != null)
 			{
-				app.ShowMessage(UserInterface.AppName, message, MessageBoxIcon.Warning, MessageBoxButtons.OK);
+				app.ShowMessage("MibeTo", message, MessageBoxIcon.Warning, MessageBoxButtons.OK);
 				return true;
 			}
 			return false;

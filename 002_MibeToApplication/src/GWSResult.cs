@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Drawing;
+using Image = System.Drawing.Image;
 using System.Collections;
 using System.Windows.Forms;
 using MibeTo.Framework.Core;

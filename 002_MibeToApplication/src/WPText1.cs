@@ -1,4 +1,5 @@
 using System.Drawing;
+using Image = System.Drawing.Image;
 using System.Drawing.Drawing2D;
 using MibeTo.Framework.Core;
 using MibeTo.Controls.Helper;

@@ -2,6 +2,7 @@ namespace MibeTo.Application.Component
 {
 	using System;
 	using System.Drawing;
+	using Image = System.Drawing.Image;
 	using System.Drawing.Drawing2D;
 	using System.Collections;
 	using System.Runtime.CompilerServices;

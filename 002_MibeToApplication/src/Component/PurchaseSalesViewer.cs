@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using Image = System.Drawing.Image;
 using System.Windows.Forms;
 
 using MibeTo.Controls.Helper;

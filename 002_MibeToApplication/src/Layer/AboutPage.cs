@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Image = System.Drawing.Image;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;

@@ -3,6 +3,7 @@ using System;
 using System.Windows.Forms;
 
 using System.Drawing;
+using Image = System.Drawing.Image;
 using MibeTo.Framework.Core;
 #endregion
 

@@ -3,6 +3,7 @@ namespace MibeTo.Application.UI.Components
   using System;
   using System.Windows.Forms;
   using System.Drawing;
+  using Image = System.Drawing.Image;
   using System.Drawing.Drawing2D;
   using System.Windows.Forms.Design;
 

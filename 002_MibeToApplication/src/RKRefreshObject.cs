@@ -66,7 +66,7 @@ namespace MibeTo.Application
 			this.Application.SetCursor(false);
 		}
 
-		private void Handle(Wine wine, ActionType action)
+		private void Handle(Wine wine, MibeTo.Framework.Core.ActionType action)
 		{
 			this.RefreshWineListWindow();
 			// Both views are reloaded on every change, whatever the wine or action.

@@ -2,7 +2,6 @@ namespace MibeTo.Application
 {
 	using MibeTo.Framework.Core;
 	using MibeTo.Live.Framework;
-	using MibeTo.Interface;
 	using System;
 
 	public class RKRefreshObject : DefaultRootKit
@@ -67,7 +66,7 @@ namespace MibeTo.Application
 			this.Application.SetCursor(false);
 		}
 
-		private void Handle(Wine wine, ActionType action)
+		private void Handle(Wine wine, MibeTo.Framework.Core.ActionType action)
 		{
 			this.RefreshWineListWindow();
 			// Both views are reloaded on every change, whatever the wine or action.

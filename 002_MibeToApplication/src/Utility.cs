@@ -10,11 +10,7 @@ using System.IO;
 using MibeTo.Controls;
 using MibeTo.Controls.Helper;
 using MibeTo.Framework.Core;
-using MibeTo.Events;
-using MibeTo.Interfaces;
-using MibeTo.Data;
 using MibeTo.Application.Component;
-using MibeTo.Live.Interfaces;
 using MibeTo.Live.Framework;
 
 namespace MibeTo.Application
@@ -860,7 +856,7 @@ namespace MibeTo.Application
 			// if not null -> found a message for the passed enum value, so show the message
 			if(message != null)
 			{
-				app.ShowMessage(UserInterface.AppName, message, MessageBoxIcon.Warning, MessageBoxButtons.OK);
+				app.ShowMessage("MibeTo", message, MessageBoxIcon.Warning, MessageBoxButtons.OK);
 				return true;
 			}
 			return false;

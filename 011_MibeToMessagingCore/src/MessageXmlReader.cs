@@ -71,6 +71,10 @@ namespace MibeTo.Messaging.Core
 								{
 									type = MessageType.Update;
 								}
+								else if (reader.GetAttribute("Type") == "MetaMail")
+								{
+									type = MessageType.MetaMail;
+								}
 								Message message = new Message(reader.GetAttribute("Uid"), type);
 								message.SetStringValues(reader.GetAttribute("Title"), reader.GetAttribute("Body"));
 								// Parsed with the current culture; a missing Date gives

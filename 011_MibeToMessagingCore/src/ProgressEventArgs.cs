@@ -4,13 +4,16 @@ namespace MibeTo.Messaging.Core
 
 	/// <summary>
 	/// Error is kept apart from the sequential stages; Connected is never raised by FinderEngine.
+	/// Retrieve and Ok are the names the application gives Retrieving and Finish.
 	/// </summary>
 	public enum ProgressStatusType : int
 	{
 		Connecting = 0, 
 		Connected  = 1, 
 		Retrieving = 2, 
+		Retrieve   = Retrieving,
 		Finish     = 4,
+		Ok         = Finish,
 		Error      = 0x0100
 	}
 

@@ -3,7 +3,7 @@ namespace MibeTo.Application
 	/// <summary>
 	/// Base pour l'implémentation d'un Command
 	/// </summary>
-	public abstract class AbstractCommand : ICommand
+	public abstract class AbstractCommand : ICommand, IMacro
 	{
 		/// <summary>
 		/// Stored without a null check; derived commands call through it in Execute, so a null here

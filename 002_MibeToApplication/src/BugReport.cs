@@ -74,9 +74,12 @@ namespace MibeTo.Application
 				// Send the data to the WebRequest.
 				reqStream = req.GetRequestStream();			
 				reqStream.Write(data, 0, data.Length);
+				reqStream.Close();
+				reqStream = null;
 			
-				// Success means the body was written; the response is never read, so the server's
-				// answer is not checked.
+				// Success means the server took the report: an error answer throws. Closing the
+				// answer frees the connection for the program's other requests.
+				req.GetResponse().Close();
 				success						= true;
 			}
 			catch

@@ -217,13 +217,14 @@ namespace MibeTo.Application
 		/// <returns></returns>
 		public TrackerType GetTrackerType(ComboBox cb)
         {
-			// Index 0, -1 and any out-of-range index all give Stock.
+			// Index 0, -1 and any out-of-range index all give Stock. The order is the one of
+			// PushTrackerType (TRACK_TYP1..4: stock, apogee, drink from, last note).
 			if (cb.SelectedIndex == 1)
-				return TrackerType.InList;
+				return TrackerType.BestYear;
 			else if (cb.SelectedIndex == 2)
-				return TrackerType.Group;
+				return TrackerType.ConsumeYear;
 			else if (cb.SelectedIndex == 3)
-				return TrackerType.Quantity;
+				return TrackerType.Date;
 
 			return TrackerType.Stock;
         }
@@ -235,11 +236,11 @@ namespace MibeTo.Application
 		/// <param name="tt">The tt.</param>
 		public void SelectTrackerType(ComboBox cb, TrackerType tt)
         {
-			if (tt == TrackerType.InList)
+			if (tt == TrackerType.BestYear)
 				cb.SelectedIndex = 1;
-			else if (tt == TrackerType.Group)
+			else if (tt == TrackerType.ConsumeYear)
 				cb.SelectedIndex = 2;
-			else if (tt == TrackerType.Quantity)
+			else if (tt == TrackerType.Date || tt == TrackerType.LastNote)
 				cb.SelectedIndex = 3;
 			else
 				cb.SelectedIndex = 0;

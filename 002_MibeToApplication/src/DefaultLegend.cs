@@ -132,6 +132,10 @@ namespace MibeTo.Application
 		#endregion
 		#endregion
 
+		/// <summary>
+		/// compareValue is the wine's value and legendValue the legend's: GreaterThan keeps the
+		/// wines whose value is above the legend's, Contains those whose text holds it.
+		/// </summary>
 		protected bool Compare( ushort compareValue, ushort legendValue )
 		{
 			bool hasOperator = false;
@@ -147,19 +151,19 @@ namespace MibeTo.Application
 					hasOperator = true;
 					break;
 				case OperatorType.GreaterThan:
-					isOk = (legendValue > compareValue);
+					isOk = (compareValue > legendValue);
 					hasOperator = true;
 					break;
 				case OperatorType.GreaterThanOrEqual:
-					isOk = (legendValue >= compareValue);
+					isOk = (compareValue >= legendValue);
 					hasOperator = true;
 					break;
 				case OperatorType.LessThan:
-					isOk = (legendValue < compareValue);
+					isOk = (compareValue < legendValue);
 					hasOperator = true;
 					break;
 				case OperatorType.LessThanOrEqual:
-					isOk = (legendValue <= compareValue);
+					isOk = (compareValue <= legendValue);
 					hasOperator = true;
 					break;
 			}
@@ -230,19 +234,19 @@ namespace MibeTo.Application
 					hasOperator = true;
 					break;
 				case OperatorType.GreaterThan:
-					isOk = (legendValue > compareValue);
+					isOk = (compareValue > legendValue);
 					hasOperator = true;
 					break;
 				case OperatorType.GreaterThanOrEqual:
-					isOk = (legendValue >= compareValue);
+					isOk = (compareValue >= legendValue);
 					hasOperator = true;
 					break;
 				case OperatorType.LessThan:
-					isOk = (legendValue < compareValue);
+					isOk = (compareValue < legendValue);
 					hasOperator = true;
 					break;
 				case OperatorType.LessThanOrEqual:
-					isOk = (legendValue <= compareValue);
+					isOk = (compareValue <= legendValue);
 					hasOperator = true;
 					break;
 			}
@@ -271,11 +275,11 @@ namespace MibeTo.Application
 					hasOperator = true;
 					break;
 				case OperatorType.Contains:
-					isOk = (legendValue.ToLower().IndexOf(compareValue.ToLower()) > -1);
+					isOk = (compareValue.ToLower().IndexOf(legendValue.ToLower()) > -1);
 					hasOperator = true;
 					break;
 				case OperatorType.NotContains:
-					isOk = (legendValue.ToLower().IndexOf(compareValue.ToLower()) == -1);
+					isOk = (compareValue.ToLower().IndexOf(legendValue.ToLower()) == -1);
 					hasOperator = true;
 					break;
 				case OperatorType.StartWith:
@@ -318,19 +322,19 @@ namespace MibeTo.Application
 					hasOperator = true;
 					break;
 				case OperatorType.GreaterThan:
-					isOk = (legendValue > compareValue);
+					isOk = (compareValue > legendValue);
 					hasOperator = true;
 					break;
 				case OperatorType.GreaterThanOrEqual:
-					isOk = (legendValue >= compareValue);
+					isOk = (compareValue >= legendValue);
 					hasOperator = true;
 					break;
 				case OperatorType.LessThan:
-					isOk = (legendValue < compareValue);
+					isOk = (compareValue < legendValue);
 					hasOperator = true;
 					break;
 				case OperatorType.LessThanOrEqual:
-					isOk = (legendValue <= compareValue);
+					isOk = (compareValue <= legendValue);
 					hasOperator = true;
 					break;
 			}

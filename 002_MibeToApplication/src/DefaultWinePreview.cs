@@ -13,16 +13,26 @@ namespace MibeTo.Application
     /// </summary>
     public class DefaultWinePreview : MibeTo.Application.IWinePreview
     {
-        /// <summary>
-        /// m_name and m_size are never assigned here, so GetName returns null and GetSize returns
-        /// an empty Size unless a subclass sets them.
-        /// </summary>
         private string m_name;
         private Size m_size;
         
         protected Font Font;
         protected Font TitleFont;
         protected StringFormat stringFormat;
+
+        /// <summary>
+        /// The name shown in the previews menu and the size of the area Draw fills. The fonts are
+        /// the windows' Tahoma 8.25, plain and bold; long texts end with an ellipsis.
+        /// </summary>
+        protected DefaultWinePreview(string name, int width, int height)
+        {
+            m_name = name;
+            m_size = new Size(width, height);
+            Font = new Font("Tahoma", 8.25f, FontStyle.Regular);
+            TitleFont = new Font("Tahoma", 8.25f, FontStyle.Bold);
+            stringFormat = (StringFormat)StringFormat.GenericDefault.Clone();
+            stringFormat.Trimming = StringTrimming.EllipsisCharacter;
+        }
 
         public Size GetSize()
         {

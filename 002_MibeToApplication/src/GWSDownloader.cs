@@ -127,6 +127,11 @@ namespace MibeTo.Application
 			bool complete = true;
 			HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
 			req.UserAgent = USER_AGENT;
+			// Same proxy as the other Global Wine Stocks requests (GWSUtility.SendHttpRequest).
+			string proxy = System.Configuration.ConfigurationSettings.AppSettings["Proxy"];
+			if(proxy != null && proxy != string.Empty)
+				req.Proxy = new WebProxy(proxy);
+			Utility.SetHttpRequestProxy(req);
 			// Timeout of 90 000 ms, which is 90 seconds.
 			req.Timeout = 1000 * 90;
 

@@ -12,6 +12,7 @@ namespace MibeTo.Application
 		InvalidXml = 0x03,
 		InvalidXmlQuery =0x04, 
 		TooManyQueries =0x05,
+		ArgumentError = 0x06,
 
 		/// <summary>
 		/// Codes 6 to 8 are unassigned; an int cast from them gives an unnamed value.

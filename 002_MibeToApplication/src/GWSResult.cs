@@ -186,7 +186,7 @@ namespace MibeTo.Application
 		private void ShowMenu(GWSWineControl ctl)
 		{
 			Point location;
-			Wine wine;
+			GWSWine wine;
 
 			if (ctl == null)
 				return;

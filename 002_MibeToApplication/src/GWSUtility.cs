@@ -69,16 +69,19 @@ namespace MibeTo.Application
 				// Write the data to the request stream.
 				requestStream.Write(data, 0, data.Length);
 
-				WebResponse webr = request.GetResponse();
-
-				StreamReader str = new StreamReader(webr.GetResponseStream());
-				string responseText = null;
-
-				// Reading line by line rewrites every line ending as Environment.NewLine.
-				while ((responseText = str.ReadLine()) != null)
+				// The answer is closed once read, which frees the connection: the proxy's
+				// connections are few, and an answer left open holds one until it times out.
+				using (WebResponse webr = request.GetResponse())
 				{
-					sb.Append(responseText);
-					sb.Append(Environment.NewLine);
+					StreamReader str = new StreamReader(webr.GetResponseStream());
+					string responseText = null;
+
+					// Reading line by line rewrites every line ending as Environment.NewLine.
+					while ((responseText = str.ReadLine()) != null)
+					{
+						sb.Append(responseText);
+						sb.Append(Environment.NewLine);
+					}
 				}
 			}
 			catch (Exception ex)

@@ -104,6 +104,11 @@ namespace MibeTo.Application
 		/// </summary>
 		DialogResult ShowMessage(string caption, string message, MessageBoxIcon icon, MessageBoxButtons buttons);
 
+		/// <summary>
+		/// The same message with the OK button alone.
+		/// </summary>
+		DialogResult ShowMessage(string caption, string message, MessageBoxIcon icon);
+
 		#endregion
 
 		#region Cellars

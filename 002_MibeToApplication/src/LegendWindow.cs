@@ -30,7 +30,7 @@ namespace MibeTo.Application
 
         public override WindowType Type
         {
-            get { return WindowType.MibeTo; }
+            get { return WindowType.Legend; }
         }
         #endregion
     }

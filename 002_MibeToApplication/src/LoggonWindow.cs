@@ -74,7 +74,7 @@ namespace MibeTo.Application
 				m_password = login.Password;
 				m_login = login.UserName;
 				Application.AppSettings["Live"]["Login"] = m_login;
-				Application.AppSettings["Live"]["Password"] = m_password;
+				Application.AppSettings["Live"]["Password"] = login.RememberPassword ? m_password : string.Empty;
 				
 				Application.DisplayingModalDialog = false;
 			}

@@ -6,6 +6,11 @@ namespace MibeTo.Application
 	/// </summary>
 	public enum MessageEventType : int
 	{
-		Information = 0x01
+		Information = 0x01,
+		/// <summary>
+		/// A value the editor refuses (an empty name, for instance).
+		/// </summary>
+		Warning = 0x02,
+		Error = 0x03
 	}
 }

@@ -833,7 +833,7 @@ namespace MibeTo.Application
 
 		public override void Execute()
 		{
-			((OCApplication)this.Application).Scripts.Load(this.Application.Path + @"scripts\",
+			((OCApplication)this.Application).Scripts.Load(this.Application.Path + @"Scripts\",
 				((OCApplication)this.Application).MainMenuManager.ScriptsConfig);
 		}
 	}

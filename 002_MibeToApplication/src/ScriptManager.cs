@@ -177,10 +177,10 @@ namespace MibeTo.Application
         {
             try
             {
-                // Path is quoted so explorer receives folders containing spaces as one argument;
-                // any launch failure is ignored.
-                System.Diagnostics.Process process = 
-                    System.Diagnostics.Process.Start("explorer.exe", "\"" + m_application.Path + "scripts\"");
+                // The folder is opened by the system's own file browser (explorer on Windows),
+                // through the shell window, which reports a launch failure.
+                IShellWindow shell = (IShellWindow)m_application.GetWindow(WindowType.Shell, null);
+                if (shell != null) shell.Start(m_application.Path + "Scripts");
             }
             catch {}
         }

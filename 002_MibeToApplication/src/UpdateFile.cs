@@ -207,6 +207,14 @@ namespace MibeTo.Application
 			m_files.Add(file);
 		}
 
+		internal System.Collections.Specialized.StringCollection Files
+		{
+			get
+			{
+				return m_files;
+			}
+		}
+
 		/// <summary>
 		/// The string must have exactly four dot-separated parts, or UpdateVersion throws.
 		/// </summary>

@@ -1040,7 +1040,7 @@ namespace MibeTo.Application
 						}
 						ci.Text = Format(app.GetResourceString("TRACK_ANS_Consume"), track.Wine.ConsumeMin.ToString(), year, wine);
 					}
-					else if(track.TrackerType == TrackerType.LastNote)
+					else if(track.TrackerType == TrackerType.LastNote || track.TrackerType == TrackerType.Date)
 					{
 						string year = track.CompareValue.ToString();
 						if(year == "9999")

@@ -28,8 +28,7 @@ namespace MibeTo.Application
 
 		public override WindowType Type
 		{
-			// This window reports itself as HelpCenter, not a wait type.
-			get { return WindowType.HelpCenter; }
+			get { return WindowType.Wait; }
 		}
 
 		public override string Caption

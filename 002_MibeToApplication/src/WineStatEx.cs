@@ -94,6 +94,29 @@ namespace MibeTo.Application
 		}
 
 		/// <summary>
+		/// Obtient la moyenne des notes de dégustation créées durant l'interval de date passé en
+		/// paramètres, 0 sans note.
+		/// </summary>
+		public float GetAverageNote(DateTime start, DateTime end)
+		{
+			float sum = 0;
+			int count = 0;
+
+			for(int index = 0; index < Wine.Notes.Count; index++)
+			{
+				Note note = (Note) Wine.Notes[index];
+				// Same half-open period as GetAmountFromPeriod.
+				if (note.CreationTime >= start && note.CreationTime < end)
+				{
+					sum += note.Average;
+					count++;
+				}
+			}
+
+			return count > 0 ? sum / count : 0;
+		}
+
+		/// <summary>
 		/// Indique si le graphe permettant d'avoir le récap des achats est réalisable.
 		/// </summary>
 		public bool CanCreateSumPurchaseChart(DateTime start)

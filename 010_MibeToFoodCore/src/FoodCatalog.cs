@@ -42,6 +42,8 @@ namespace MibeTo.Food.Core
 		private FoodItemCollection m_wineItems		= new FoodItemCollection();
 		private FoodItemCollection m_dishItems		= new FoodItemCollection();
 		private FoodRelationCollection m_relations	= new FoodRelationCollection();
+
+		private string m_customFileName				= CUSTOM_FILE_NAME;
 		
 		public FoodCatalog()
 		{
@@ -163,13 +165,24 @@ namespace MibeTo.Food.Core
 		}
 
 
+		/// <summary>
+		/// The user's pairings file: read by Load and LoadCustomFileEx, written by SaveCustomFile.
+		/// By default custom.txt in the current folder; set it before Load to read another file.
+		/// </summary>
+		public string CustomFileName
+		{
+			get { return m_customFileName; }
+			set { m_customFileName = value; }
+		}
+
+
 		private void LoadCustomFile()
 		{
-			if (File.Exists(CUSTOM_FILE_NAME))
+			if (File.Exists(m_customFileName))
 			{
 				// Read in the system's default ANSI code page, so the file must be saved in that
 				// encoding.
-				using (StreamReader sr = new StreamReader(CUSTOM_FILE_NAME, Encoding.Default))
+				using (StreamReader sr = new StreamReader(m_customFileName, Encoding.Default))
 				{
 					string line  = null;
 					while( ( line = sr.ReadLine()) != null )
@@ -359,6 +372,25 @@ namespace MibeTo.Food.Core
 
 
 		/// <summary>
+		/// Overwrites the custom file with one line per pairing, in the form Parse reads back:
+		/// dish, dish type, wine and wine color separated by tabs, the types by their lowercase
+		/// English names. A pairing whose type or color has no single name (None, combined
+		/// flags) is written but dropped when read back, as any unknown line is.
+		/// </summary>
+		public void SaveCustomFile(FoodRelationCollection items)
+		{
+			using (StreamWriter writer = new StreamWriter(m_customFileName, false, Encoding.Default))
+			{
+				for (int i=0 ; i<items.Count ; i++)
+				{
+					FoodRelation r		= items[i];
+					writer.WriteLine(r.DishName + "\t" + r.Food.ToString().ToLower() + "\t" + r.Name + "\t" + r.Color.ToString().ToLower());
+				}
+			}
+		}
+
+
+		/// <summary>
 		/// GetCustomItems
 		/// </summary>
 		/// <returns></returns>
@@ -385,6 +417,22 @@ namespace MibeTo.Food.Core
 		/// <returns></returns>
 		public FoodItemCollection GetWinesList(WineColor color, string search)
 		{
+			// Returns null, not an empty list, until the background load has finished.
+			if (m_isLoaded)
+			{
+				FoodItemCollection ret	= new FoodItemCollection();
+				for (int i=0 ; i<m_wineItems.Count ; i++)
+				{
+					// Keeps a wine of any of the requested colors whose name holds the search
+					// text (lowercase, as GetDishesList expects); no text keeps every name.
+					WineItem wi			= (WineItem)m_wineItems[i];
+					if ((color & wi.WineColor) != 0 &&
+						(search == null || search == string.Empty || wi.Name.ToLower().IndexOf(search) > -1))
+						ret.Add(wi);
+				}
+				ret.Sort(new WineItemComparer());
+				return ret;
+			}
 			return null;
 		}
 

@@ -22,6 +22,10 @@ namespace MibeTo.Food.Core
 		Game				= 128,
 		WhiteAndRedMeat		= 256,
 		DishAndVegetable	= 512,
+		/// <summary>
+		/// Pasta dishes are of the dish and vegetable family.
+		/// </summary>
+		Pasta				= DishAndVegetable,
 		Cheese				= 1024,
 		Dessert				= 2048
 	}

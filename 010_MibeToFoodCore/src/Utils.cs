@@ -31,6 +31,9 @@ namespace MibeTo.Food.Core
 				ret = WineColor.Liqueur;
 			else if (color == "yellow")
 				ret = WineColor.Yellow;
+			// A pairing for every color (the editor's default for a new line).
+			else if (color == "tous" || color == "all")
+				ret = WineColor.All;
 			// Input must already be lowercased and trimmed, as Parse in FoodCatalog does; anything
 			// else gives None.
 			return ret;
@@ -89,6 +92,9 @@ namespace MibeTo.Food.Core
 				ret = FoodType.SeaFood;
 			else if (category == "fish")
 				ret = FoodType.Fish;
+			// Pasta is a name of the dish and vegetable family.
+			else if (category == "p\u00e2tes" || category == "pasta")
+				ret = FoodType.Pasta;
 			// Unknown categories return None, which callers treat as a rejected line.
 			return ret;
 		}

@@ -13,6 +13,10 @@ namespace MibeTo.Food.Core
 		/// None is a real bit, not zero, so a zero value of this type matches no named color.
 		/// </summary>
 		None		= 16,
-		Yellow		= 32
+		Yellow		= 32,
+		/// <summary>
+		/// Every wine colour.
+		/// </summary>
+		All			= Red | White | Rosy | Liqueur | Yellow
 	}
 }

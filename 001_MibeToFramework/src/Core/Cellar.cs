@@ -234,6 +234,11 @@ namespace MibeTo.Framework.Core
 			get { return m_info.Name; }
 		}
 
+		public string Description
+		{
+			get { return m_info.Description; }
+		}
+
 		public string UniqueIdentifier
 		{
 			get { return m_info.Identifier; }

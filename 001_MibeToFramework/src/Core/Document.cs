@@ -150,6 +150,11 @@ namespace MibeTo.Framework.Core
 			get { return m_name; }
 		}
 
+		public string Description
+		{
+			get { return m_description; }
+		}
+
 		public string Identifier
 		{
 			get { return m_identifier; }

@@ -11,6 +11,7 @@ namespace MibeTo.Framework.Core
 		Unknow = 0,
 		Unknown = 0,
 		None = 0,
+		Domain = 0,
 		Wine = 10,
 		Header = 11,
 		Rack = 50,
@@ -39,7 +40,9 @@ namespace MibeTo.Framework.Core
 		Region = 104,
 		BottleType = 105,
 		Bottle = 105,
-		Category = 106
+		Category = 106,
+		Food = 107,
+		Tutored = 108
 	}
 
 	/// <summary>

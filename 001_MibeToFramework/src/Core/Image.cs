@@ -13,6 +13,12 @@ namespace MibeTo.Framework.Core
 	{
 		private byte[] m_data = new byte[0];
 
+		/// <summary>
+		/// Largest picture file a record can hold: the record length (the 4-character uid and the
+		/// bytes) is a ushort.
+		/// </summary>
+		public const int MaxFileLength = ushort.MaxValue - 4;
+
 		internal Image()
 		{
 		}

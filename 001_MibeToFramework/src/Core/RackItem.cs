@@ -144,6 +144,61 @@ namespace MibeTo.Framework.Core
 			m_parent.FireChange();
 		}
 
+		/// <summary>
+		/// Moves the bottle to the empty slot target, in this rack or another: the target takes
+		/// the wine, this slot is emptied, both are saved and the wine's RackItems follow.
+		/// </summary>
+		public void MoveTo(RackItem target)
+		{
+			Wine wine = CheckTarget(target);
+			target.Wine = wine;
+			target.Save();
+			this.Wine = null;
+			Save();
+			wine.RackItems.Remove(this);
+			wine.RackItems.Add(target);
+			wine.FirePropertyChange("RackItems");
+			FireChanges(target);
+		}
+
+		/// <summary>
+		/// Puts one more bottle of this slot's wine in the empty slot target; this slot keeps its
+		/// bottle. Recording the purchase is left to the caller.
+		/// </summary>
+		public void CopyTo(RackItem target)
+		{
+			Wine wine = CheckTarget(target);
+			target.Wine = wine;
+			target.Save();
+			wine.RackItems.Add(target);
+			wine.FirePropertyChange("RackItems");
+			FireChanges(target);
+		}
+
+		/// <summary>
+		/// A bottle goes from a filled slot to an empty one only; returns the wine of this slot.
+		/// </summary>
+		private Wine CheckTarget(RackItem target)
+		{
+			if(target == null)
+				throw new ArgumentNullException("target");
+			Wine wine = this.Wine;
+			if(wine == null)
+				throw new InvalidOperationException("L'emplacement " + GetLegend() + " est vide.");
+			if(!target.IsEmpty)
+				throw new InvalidOperationException("L'emplacement " + target.GetLegend() + " est occupé.");
+			return wine;
+		}
+
+		private void FireChanges(RackItem target)
+		{
+			m_parent.FireChange();
+			if(target.Parent != m_parent)
+			{
+				target.Parent.FireChange();
+			}
+		}
+
 		internal override bool Write(BytesManager manager)
 		{
 			base.Write(manager);

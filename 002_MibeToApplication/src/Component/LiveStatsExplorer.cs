@@ -57,6 +57,18 @@ namespace MibeTo.Application.Component
             get { return m_charts; }
         }
 
+        /// <summary>
+        /// Sizes the chart slots to the panel and shows the charts the list already holds.
+        /// </summary>
+        private void CreateControls()
+        {
+            DefaultComponentSize = new Size(liveStatsContent.Width - 25, 220);
+            for (int i = 0; i < m_charts.Count; i++)
+            {
+                AddChartComponent(m_charts[i]);
+            }
+        }
+
         private void SetStringResources()
         {
             // The leading spaces leave room for the title image, which sits at the left edge, so

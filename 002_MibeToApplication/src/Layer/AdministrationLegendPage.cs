@@ -100,6 +100,9 @@ namespace MibeTo.Application.Layer
         /// </summary>
         protected override void OnClosing(CancelEventArgs e)
         {
+            // Edited legends were appended at the end; their priority (Index) orders them again,
+            // as a reload from the file would.
+            m_application.Legends.Legends.Sort();
             m_application.Legends.PerformSave();
             base.OnClosing(e);            
         }

@@ -132,7 +132,7 @@ namespace MibeTo.Application.Layer
 			bool autoselect = mapsList.SelectedIndex == -1;
 			availableRacks.BeginUpdate(); 
 			availableRacks.Items.Clear();
-			ObjectCollection list = (m_application.ActiveCellar.GetCollection(MibeTo.Framework.Core.ObjectType.RackItem));
+			ObjectCollection list = (m_application.ActiveCellar.GetCollection(MibeTo.Framework.Core.ObjectType.Rack));
 			list.Sort(new RackComparer());
 			for (int Cnt=0; Cnt<list.Count;Cnt++)
 				availableRacks.Items.Add(list[Cnt]);

@@ -88,8 +88,9 @@ namespace MibeTo.Application.Layer
 			this.Text = Utility.Format (m_application.GetResourceString("SNIF_TITLE"), name, m_application.GetResourceString("SNIF_WORKING"));
 
 			// Settings.Url is concatenated as is, so it must already end with the separator that
-			// precedes "Finder.aspx".
-			m_engine = new FinderEngine (((OCApplication) m_application).Settings.Url + string.Format ("Finder.aspx?Search={0}&Year={1}", name, m_year), 200, ((OCApplication) m_application).Settings.Proxy);
+			// precedes "Finder.aspx". The name and year are escaped: "&" or "#" in a name would cut
+			// the query.
+			m_engine = new FinderEngine (((OCApplication) m_application).Settings.Url + string.Format ("Finder.aspx?Search={0}&Year={1}", Uri.EscapeDataString (name), Uri.EscapeDataString (m_year)), 200, ((OCApplication) m_application).Settings.Proxy);
 			m_engine.Progress += new ProgressEventHandler (m_engine_Progress);
 		}
 

@@ -158,36 +158,19 @@ namespace MibeTo.Application.Layer
 		}
 		
 		/// <summary>
-		/// Overwrites Custom.txt with one line per pairing: DishName, Food, Name and Color,
-		/// separated by tabs, in the system ANSI code page. A failure shows a message and is not
-		/// rethrown, so closing continues.
+		/// Overwrites the catalog's custom file (the one it reads back) with one line per
+		/// pairing. A failure shows a message and is not rethrown, so closing continues.
 		/// </summary>
 		private void SaveCustomFile ()
 		{
-			StreamWriter writer = null;
 			try
 			{
-				// Path is concatenated as is; for example "C:\Cellar\" gives
-				// "C:\Cellar\Custom.txt".
-				writer = new StreamWriter (m_application.Path + "Custom.txt", false, Encoding.Default);
-
-				for (int i = 0; i < customItems.Count; i++)
-				{
-					FoodRelation r = customItems[i];
-					writer.WriteLine (r.DishName + "\t" + r.Food.ToString() + "\t" + r.Name + "\t" + r.Color);
-				}
+				foodCatalog.SaveCustomFile (customItems);
 			}
 			catch
 			{
 				MessageBox.Show ("Echec lors de l'enregistrement du fichier personnalisé, veuillez vérifier qu'MibeTo dispose des droits d'écriture sur son répertoire", 
 						"MibeTo", MessageBoxButtons.OK, MessageBoxIcon.Error);
-			}
-			finally 
-			{
-				// The writer is closed even after a failure, so whatever lines were written are
-				// flushed.
-				if (writer != null)
-					writer.Close();
 			}
 		}
 		

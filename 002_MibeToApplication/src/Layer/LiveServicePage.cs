@@ -397,7 +397,14 @@ namespace MibeTo.Application.Layer {
 
         // Without an installer nothing is done and the lists are not reloaded.
         if (installer != null) {
-          installer.Install(service.SystemId);
+          // Le service injoignable ou qui refuse : les listes restent celles du gestionnaire.
+          try {
+            installer.Install(service.SystemId);
+          }
+          catch (Exception e) {
+            EventLog.Write(e);
+            m_application.ShowMessage(m_application.GetResourceString("DEFAULT_MSG_CAPTION"), m_application.GetResourceString("MSG_LIVE_SERVER_ERROR"), MessageBoxIcon.Error, MessageBoxButtons.OK);
+          }
           // Both lists are reloaded from the manager so they reflect the change on both sides.
           SetLiveBox(listInstalled, ((LiveManager)m_application.LiveManager).UserServices);
           SetLiveBox(listAvailable, ((LiveManager)m_application.LiveManager).ServerServices);
@@ -418,7 +425,14 @@ namespace MibeTo.Application.Layer {
         IServiceInstaller installer = m_application.LiveManager.GetInstaller();
 
         if (installer != null) {
-          installer.Uninstall(service.SystemId);
+          // Le service injoignable ou qui refuse : les listes restent celles du gestionnaire.
+          try {
+            installer.Uninstall(service.SystemId);
+          }
+          catch (Exception e) {
+            EventLog.Write(e);
+            m_application.ShowMessage(m_application.GetResourceString("DEFAULT_MSG_CAPTION"), m_application.GetResourceString("MSG_LIVE_SERVER_ERROR"), MessageBoxIcon.Error, MessageBoxButtons.OK);
+          }
           SetLiveBox(listInstalled, ((LiveManager)m_application.LiveManager).UserServices);
           SetLiveBox(listAvailable, ((LiveManager)m_application.LiveManager).ServerServices);
         }

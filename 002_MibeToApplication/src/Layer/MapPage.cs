@@ -1316,6 +1316,15 @@ namespace MibeTo.Application.Layer
 			}
 		}
 		
+		/// <summary>
+		/// The slot under the mouse in the rack last entered, already known when RackItemEnter is
+		/// raised.
+		/// </summary>
+		public RackItem SelectedRackItem
+		{
+			get{return this.rackComponent!=null ? this.rackComponent.SelectedRackItem : null;}
+		}
+		
 		public RackItem SelectedRackItem2
 		{
 			get{return this.m_selected;}

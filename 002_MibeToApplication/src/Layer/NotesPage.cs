@@ -355,8 +355,10 @@ namespace MibeTo.Application.Layer
 					}
 				}
 			}
+			else
+				doIt = true;
 
-			// The export runs only after the user picks a file in the dialog.
+			// The export runs once the file is known: given by the caller or picked in the dialog.
 			if (doIt)
 			{
 				// Export
@@ -390,7 +392,7 @@ namespace MibeTo.Application.Layer
 			return null;
 		}
 
-		private Note GetSelectedNote()
+		internal Note GetSelectedNote()
 		{
 			DataRow row = this.GetActiveRow();
 			if (row == null)
@@ -809,7 +811,7 @@ namespace MibeTo.Application.Layer
 			Note note = this.GetSelectedNote();
 			if (note != null)
 			{
-				INoteWindow win = (INoteWindow)m_application.GetWindow(WindowType.Notes, note);
+				INoteWindow win = (INoteWindow)m_application.GetWindow(WindowType.Note, note);
 				win.ShowDialog();
 			}
 	

@@ -1342,6 +1342,15 @@ namespace MibeTo.Application.Layer {
 		}
 
 		/// <summary>
+		/// The slot under the mouse, already known when RackItemEnter is raised.
+		/// </summary>
+		public RackItem SelectedRackItem {
+			get {
+				return rackComponent.SelectedRackItem;
+			}
+		}
+
+		/// <summary>
 		/// The slot currently shown in the hover preview; null after HideInfo.
 		/// </summary>
 		public RackItem SelectedRackItem2 {

@@ -155,7 +155,7 @@ namespace MibeTo.Application.Layer
         
       for (int i = 0; i < m_wine.Assemblies.Count; i++)
       {
-        CreateLine(m_wine.Assemblies[i]);
+        CreateLine((Assembly)m_wine.Assemblies[i]);
       }
 
       // Queued assemblies not yet in Assemblies, such as new unsaved ones, also get a row. The

@@ -614,6 +614,9 @@ namespace MibeTo.Application.Layer
                 if (value != null)
                 {
                     this.m_grid.BeginInit();
+                    // Unbound while refilled: Mono's grid moves to row 0 on the Reset before it
+                    // counts the new rows, and fails when the list was empty.
+                    this.m_grid.SetDataBinding(null, "");
 
                     this.m_wineList.Clear();
                     for (int i = 0; i < value.Count; i++)
@@ -621,6 +624,7 @@ namespace MibeTo.Application.Layer
                         m_wineList.Add(value[i]);
                     }
 
+                    this.m_grid.SetDataBinding(m_wineList, "");
                     this.m_grid.EndInit();
 
                     this.m_wineList.NotifyEx();
@@ -650,6 +654,8 @@ namespace MibeTo.Application.Layer
 					}
 				}
 			}
+			else
+				isOk = true;
 			if(isOk)
 			{
 				this.Cursor = Cursors.WaitCursor;
@@ -693,6 +699,7 @@ namespace MibeTo.Application.Layer
             WineResults searchResults = m_application.ActiveCellar.Find(text);
 
             this.m_grid.BeginInit();
+            this.m_grid.SetDataBinding(null, "");
 
             if (m_wineList == null)
             {
@@ -708,6 +715,7 @@ namespace MibeTo.Application.Layer
                 m_wineList.Add(searchResults[i].Wine);
             }
 
+            this.m_grid.SetDataBinding(m_wineList, "");
             this.m_grid.EndInit();
             this.m_wineList.NotifyEx();
             this.CalcValues();

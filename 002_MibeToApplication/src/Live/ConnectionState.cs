@@ -6,6 +6,7 @@ namespace MibeTo.Live.Framework
 	/// </summary>
 	public enum ConnectionState : int
 	{
+		Disconnected = 0x00,
 		Connected = 0x01
 	}
 }

@@ -182,8 +182,9 @@ namespace MibeTo.Application.Wizard
 
 			GWSResponseType result = TryActivateAccount();
 
-			// None means success; any other value is an error whose name is also a resource key.
-			if ( result == GWSResponseType.None ) 
+			// Success (0) is the service's answer for an activated account; any other value, None
+			// included, is an error whose name is also a resource key.
+			if ( result == GWSResponseType.Success ) 
 			{
 				successLbl.Visible = true;
 				// Inputs stay locked after success so the credentials saved by the wizard match
@@ -294,8 +295,8 @@ namespace MibeTo.Application.Wizard
 			// the blocking service call.
 			System.Windows.Forms.Application.DoEvents();
 
-			// With no wrapper the call is skipped and None is returned, which the caller treats as
-			// success.
+			// With no wrapper the call is skipped and None is returned, which the caller reports as
+			// an error.
 			GWSResponseType responseType = GWSResponseType.None;
 
 			// We call the treatment

@@ -1,0 +1,226 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using MibeTo.Application.Layer;
+using MibeTo.Controls;
+using MibeTo.Framework.Core;
+
+namespace MibeTo.Application
+{
+	/// <summary>
+	/// Fenêtre de table : enveloppe une TablePage sur un TableManager, en fille MDI de la fenêtre
+	/// principale. SubType dit ce que contient la table ("wines" pour la table des vins, que
+	/// RKRefreshObject recharge à chaque changement de vin). Avec AutoOpen, la sélection d'une
+	/// ligne (double-clic sur son en-tête) ouvre le vin de la ligne.
+	/// </summary>
+	public class TableWindow : DefaultWindow, ITableWindow
+	{
+		#region Private Members
+		private TablePage m_form = null;
+		private TableManager m_table = null;
+		private GridCommandBarManager m_manager = null;
+		private string m_subType = string.Empty;
+		private bool m_autoOpen = false;
+		#endregion
+
+		#region Constructor
+		internal TableWindow(IApplication application, TableManager table) : base(application, true)
+		{
+			if (table == null)
+				throw new ArgumentNullException("table");
+
+			m_table = table;
+			EnsureFormCreated();
+		}
+		#endregion
+
+		#region Private Helpers
+		private void EnsureFormCreated()
+		{
+			if (m_form == null)
+			{
+				m_form = new TablePage(this.Application, m_table);
+				m_form.MdiParent = (Form)((OCApplication)this.Application).Parent;
+
+				m_form.Load += new EventHandler(m_form_Load);
+				m_form.Closed += new EventHandler(m_form_Closed);
+				m_form.Activated += new EventHandler(m_form_Activated);
+				m_form.TextChanged += new EventHandler(m_form_TextChanged);
+				m_form.RowSelected += new EventHandler(m_form_RowSelected);
+
+				m_manager = new GridCommandBarManager(this.Application, m_form.panCommandBars);
+				m_manager.Perform();
+				m_manager.RequestExcel += new EventHandler(m_manager_RequestExcel);
+				m_manager.RequestPersonalize += new EventHandler(m_manager_RequestPersonalize);
+			}
+		}
+		#endregion
+
+		#region IWindow Members
+		public override CommandBarManager CommandBars
+		{
+			get { return m_manager.CommandBarManager; }
+		}
+
+		public override WindowType Type
+		{
+			get { return WindowType.Table; }
+		}
+
+		public override string Caption
+		{
+			get { return m_form.Text; }
+			set { m_form.Text = value; }
+		}
+
+		public override System.Drawing.Point Location
+		{
+			get { return m_form.Location; }
+			set
+			{
+				m_form.StartPosition = FormStartPosition.Manual;
+				m_form.Location = value;
+			}
+		}
+
+		public override System.Drawing.Size Size
+		{
+			get { return m_form.Size; }
+			set { m_form.Size = value; }
+		}
+
+		public override FormWindowState WindowState
+		{
+			get { return m_form.WindowState; }
+			set { m_form.WindowState = value; }
+		}
+
+		public override void Show()
+		{
+			base.Show();
+
+			m_form.Show();
+			if (m_form.Focused == false)
+				m_form.Focus();
+		}
+
+		public override void Close()
+		{
+			base.Close();
+
+			if (m_form != null)
+			{
+				m_form.Close();
+				m_form.Dispose();
+			}
+		}
+		#endregion
+
+		#region ITableWindow Members
+		public TableManager Table
+		{
+			get { return m_table; }
+		}
+
+		public void ShowPersonalizeDialog()
+		{
+			m_form.ShowPersonalizeDialog();
+		}
+
+		/// <summary>
+		/// Ecrit les lignes affichées dans un fichier CSV ; sans chemin, il est demandé.
+		/// </summary>
+		public void ExportToExcel(string filePath)
+		{
+			m_form.SendToExcel(filePath);
+		}
+
+		public event EventHandler RowSelected;
+
+		public DataRow GetSelectedRow()
+		{
+			return m_form.GetActiveRow();
+		}
+
+		public bool AutoOpen
+		{
+			get { return m_autoOpen; }
+			set { m_autoOpen = value; }
+		}
+
+		public event ContextMenuEventHandler Popup;
+
+		public string SubType
+		{
+			get { return m_subType; }
+			set { m_subType = value; }
+		}
+
+		public void BeginUpdate()
+		{
+			m_form.BeginUpdate();
+		}
+
+		public void EndUpdate()
+		{
+			m_form.EndUpdate();
+		}
+		#endregion
+
+		#region Event Delegates
+		private void m_form_Load(object sender, EventArgs e)
+		{
+			FireLoad();
+		}
+
+		private void m_form_Closed(object sender, EventArgs e)
+		{
+			Fire_Close();
+		}
+
+		private void m_form_Activated(object sender, EventArgs e)
+		{
+			FireActivate();
+		}
+
+		private void m_form_TextChanged(object sender, EventArgs e)
+		{
+			FireCaptionChange();
+		}
+
+		/// <summary>
+		/// Relaie la sélection ; une table de vins ouvre le vin de la ligne quand AutoOpen est mis.
+		/// </summary>
+		private void m_form_RowSelected(object sender, EventArgs e)
+		{
+			if (RowSelected != null)
+				RowSelected(this, EventArgs.Empty);
+
+			if (!m_autoOpen || m_subType != "wines" || Application.ActiveCellar == null)
+				return;
+
+			DataRow row = GetSelectedRow();
+			if (row == null)
+				return;
+
+			Wine wine = (Wine)Application.ActiveCellar.Get(ObjectType.Wine, row["SysId"].ToString());
+			if (wine != null)
+			{
+				IWindow window = Application.GetWindow(WindowType.Wine, wine);
+				if (window != null)
+					window.Show();
+			}
+		}
+
+		private void m_manager_RequestExcel(object sender, EventArgs e)
+		{
+			ExportToExcel(null);
+		}
+
+		private void m_manager_RequestPersonalize(object sender, EventArgs e)
+		{
+			ShowPersonalizeDialog();
+		}
+		#endregion
+	}
+}

@@ -78,8 +78,8 @@ namespace MibeTo.Application.Layer
 		}
 
 		/// <summary>
-		/// Must be called before the form is first activated, because OnActivated starts m_engine
-		/// without a null check.
+		/// Must be called before the form is first shown, because OnShown starts m_engine without a
+		/// null check.
 		/// </summary>
 		internal void SetValues (string name, string year)
 		{
@@ -94,11 +94,11 @@ namespace MibeTo.Application.Layer
 			m_engine.Progress += new ProgressEventHandler (m_engine_Progress);
 		}
 
-		protected override void OnActivated(EventArgs e)
+		protected override void OnShown(EventArgs e)
 		{
-			base.OnActivated (e);
-			// Activated fires every time the window regains focus; the flag makes the search start
-			// only once.
+			base.OnShown (e);
+			// The search starts when the window first appears, whether or not it gets the focus;
+			// the flag keeps it to one search.
 			if (m_isActivate == false)
 			{
 				m_isActivate = true;

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using MibeTo.Application.Layer;
 
@@ -146,6 +147,8 @@ namespace MibeTo.Application
 			MenuItem item = AddMenu(menu.MenuItems, key);
 			item.RadioCheck = true;
 			item.Checked = m_application.Language == language;
+			// Le français est intégré; une autre langue demande son fichier
+			item.Enabled = language == LanguageType.French || File.Exists(m_application.Path + @"Languages\" + language.ToString() + ".txt");
 			item.Click += new EventHandler(delegate(object sender, EventArgs e)
 			{
 				if (language != m_application.Language)

@@ -22,6 +22,9 @@ namespace MibeTo.Application
 
 		public bool ParseFile()
 		{
+			// Sans fichier d'aide, le volet reste vide (la lecture se fait sur un fil de fond)
+			if (!System.IO.File.Exists(m_fileName)) return false;
+
 			// Ouverture du fichier
 			XmlDocument doc = new XmlDocument();
 			doc.XmlResolver = null;

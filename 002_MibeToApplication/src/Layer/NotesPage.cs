@@ -921,6 +921,9 @@ namespace MibeTo.Application.Layer
 
 		private void OnPropertyChangedEx(object sender, EventArgs e)
 		{
+			// Bound again: a re-sorted view keeps its row count, and the grid would go on showing
+			// the rows (and the current cell's text) in their former order.
+			this.m_grid.SetDataBinding(m_manager.DataSource, "");
 			this.SetTableFilterSortLabel();
 		}
 		#endregion

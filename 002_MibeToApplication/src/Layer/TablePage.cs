@@ -779,6 +779,9 @@ namespace MibeTo.Application.Layer
 		}
 
 		private void OnPropertyChangedEx( object sender, EventArgs e ){
+			// Bound again: a re-sorted view keeps its row count, and the grid would go on showing
+			// the rows (and the current cell's text) in their former order.
+			m_grid.SetDataBinding( m_manager.DataSource, "" ) ;
 			SetTableFilterSortLabel();
 		}
 		#endregion

@@ -278,6 +278,56 @@ namespace MibeTo.Tests
 			Assert.Equal("05 56 00 00 00", back.Phone.Trim());
 		}
 
+		[Fact]
+		public void ACategoryAddedRenamedAndDeletedInTheListWindowIsKeptInTheCellar()
+		{
+			Cellar cellar = Open("lists");
+			using (MibeTo.Application.Layer.AdministrationListPage page = new MibeTo.Application.Layer.AdministrationListPage(m_app))
+			{
+				page.Show();
+				page.SetFocusObjectType(ObjectType.Category);
+				BaseItemControlEditor editor = ShownEditor(page);
+				Assert.NotNull(editor);
+
+				editor.Text = "Grands crus";
+				Button(editor, "ADM_RACK_CREATE").PerformClick();
+				Assert.Equal("Grands crus", ((BaseItem)cellar.GetCollection((ushort)ObjectType.Category)[0]).Name);
+
+				editor.Text = "Grands crus de Bordeaux";
+				Button(editor, "BTN_SAVE").PerformClick();
+				string path = cellar.FilePath;
+				m_app.Close();
+				m_app.Open(path);
+				Assert.Equal("Grands crus de Bordeaux", ((BaseItem)m_app.ActiveCellar.GetCollection((ushort)ObjectType.Category)[0]).Name);
+			}
+
+			using (MibeTo.Application.Layer.AdministrationListPage page = new MibeTo.Application.Layer.AdministrationListPage(m_app))
+			{
+				page.Show();
+				page.SetFocusObjectType(ObjectType.Category);
+				BaseItemControlEditor editor = ShownEditor(page);
+				editor.Select(m_app.ActiveCellar.GetCollection((ushort)ObjectType.Category)[0]);
+				AppFixture.Answer(DialogResult.Yes, delegate { Button(editor, "BTN_DELETE").PerformClick(); });
+				Assert.Equal(0, m_app.ActiveCellar.GetCollection((ushort)ObjectType.Category).Count);
+			}
+		}
+
+		/// <summary>
+		/// The list editor the page shows for its chosen list; null when it has none
+		/// </summary>
+		private static BaseItemControlEditor ShownEditor(Control control)
+		{
+			foreach (Control c in control.Controls)
+			{
+				BaseItemControlEditor editor = c as BaseItemControlEditor;
+				if (editor == null)
+					editor = ShownEditor(c);
+				if (editor != null && editor.Visible)
+					return editor;
+			}
+			return null;
+		}
+
 		private static OCTextBox[] Fields(Control control)
 		{
 			System.Collections.ArrayList list = new System.Collections.ArrayList();

@@ -47,8 +47,8 @@ namespace MibeTo.Application
         /// <returns></returns>
         public IEditControl GetIEditControl(ObjectType type)
         {
-            // Address and Contact map to the contact editor. Bottle, Wine, Food, Region, Tutored,
-            // Pays and Appellation map to the base-item editor. Any other type returns null, so
+            // Address and Contact map to the contact editor. Bottle, Area, Classification, Region,
+            // Category, Pays and Appellation map to the base-item editor. Any other type returns null, so
             // callers must check the result.
             if (type == ObjectType.Address)
             {
@@ -65,12 +65,12 @@ namespace MibeTo.Application
                 m_baseItemEditor.SetObjectType(type);
                 return m_baseItemEditor;
             }
-            else if (type == ObjectType.Wine)
+            else if (type == ObjectType.Area)
             {
                 m_baseItemEditor.SetObjectType(type);
                 return m_baseItemEditor;
             }
-            else if (type == ObjectType.Food)
+            else if (type == ObjectType.Classification)
             {
                 m_baseItemEditor.SetObjectType(type);
                 return m_baseItemEditor;
@@ -80,7 +80,7 @@ namespace MibeTo.Application
                 m_baseItemEditor.SetObjectType(type);
                 return m_baseItemEditor;
             }
-            else if (type == ObjectType.Tutored)
+            else if (type == ObjectType.Category)
             {
                 m_baseItemEditor.SetObjectType(type);
                 return m_baseItemEditor;

@@ -40,9 +40,7 @@ namespace MibeTo.Framework.Core
 		Region = 104,
 		BottleType = 105,
 		Bottle = 105,
-		Category = 106,
-		Food = 107,
-		Tutored = 108
+		Category = 106
 	}
 
 	/// <summary>

@@ -29,8 +29,21 @@ namespace MibeTo.Application.Layer {
         private System.Windows.Forms.ImageList m_imageList;
         private DefaultCommandBarManager m_default;
 
-        [DllImport("user32.dll")]
-        static extern int LockWindowUpdate(int hwndLock);
+        [DllImport("user32.dll", EntryPoint = "LockWindowUpdate")]
+        static extern int LockWindowUpdateNative(int hwndLock);
+
+        /// <summary>
+        /// Where user32 has no LockWindowUpdate (Mono), drawing is simply not frozen.
+        /// </summary>
+        static int LockWindowUpdate(int hwndLock) {
+            try {
+                return LockWindowUpdateNative(hwndLock);
+            } catch (EntryPointNotFoundException) {
+                return 0;
+            } catch (DllNotFoundException) {
+                return 0;
+            }
+        }
 
         /// <summary>
         /// Variable nécessaire au concepteur.

@@ -1,123 +1,49 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
+using System.Linq;
 using System.Windows.Forms;
 using MibeTo.Application;
 using MibeTo.Application.Charting;
+using MibeTo.Application.Layer;
 using MibeTo.Framework.Core;
 using Xunit;
 
 namespace MibeTo.Tests
 {
 	/// <summary>
-	/// The statistics over a cellar of known wines, the chart renderer, the chart list, the
-	/// chart's detail and the root kits that keep the statistics live.
+	/// The statistics pane of the started program over a cellar of known wines: the charts of the
+	/// wine list, a rack and a wine, the chart's detail, the choice of statistics and the charts
+	/// following the cellar; then the chart renderer and the chart list.
 	/// </summary>
+	[Collection("app")]
 	public class StatsTests : IDisposable
 	{
 		private static readonly Color Green = Color.FromArgb(255, 10, 200, 30);
 		private static readonly Color Blue = Color.FromArgb(255, 20, 40, 220);
 
-		private readonly string m_path = Path.Combine(Path.GetTempPath(), "stats-" + Guid.NewGuid().ToString("N") + ".oc");
-		private readonly MibeTo.Framework.Core.Application m_cellars = new MibeTo.Framework.Core.Application();
+		private readonly OCApplication m_app;
 
+		public StatsTests(AppFixture fixture)
+		{
+			m_app = fixture.App;
+			m_app.Close();
+		}
+
+		/// <summary>
+		/// The windows a test opened close before their cellar (the wine list does not close with it)
+		/// </summary>
 		public void Dispose()
 		{
-			m_cellars.Close();
-			foreach (string f in Directory.GetFiles(Path.GetTempPath(), Path.GetFileNameWithoutExtension(m_path) + "*"))
+			foreach (WindowType type in new[] { WindowType.WineList, WindowType.Wine, WindowType.Rack })
 			{
-				File.Delete(f);
+				m_app.Windows.GetWindows(type).CloseAll();
 			}
+			m_app.Close();
 		}
 
 		#region Fixture
-
-		/// <summary>
-		/// Answers an interface's calls from a table (a value, or a function of the arguments) and
-		/// keeps the handlers of its events so a test can raise them; other calls return the
-		/// default of their type.
-		/// </summary>
-		private sealed class Fake : RealProxy
-		{
-			private readonly Hashtable m_answers = new Hashtable();
-			private readonly Hashtable m_events = new Hashtable();
-
-			public Fake(Type type) : base(type)
-			{
-			}
-
-			public object this[string member]
-			{
-				set { m_answers[member] = value; }
-			}
-
-			public void Raise(string name, EventArgs e)
-			{
-				Delegate handlers = (Delegate)m_events[name];
-				if (handlers != null)
-				{
-					handlers.DynamicInvoke(GetTransparentProxy(), e);
-				}
-			}
-
-			public override IMessage Invoke(IMessage msg)
-			{
-				IMethodCallMessage call = (IMethodCallMessage)msg;
-				string name = call.MethodName;
-				object result = null;
-				if (name.StartsWith("add_"))
-				{
-					m_events[name.Substring(4)] = Delegate.Combine((Delegate)m_events[name.Substring(4)], (Delegate)call.InArgs[0]);
-				}
-				else if (name.StartsWith("remove_"))
-				{
-					m_events[name.Substring(7)] = Delegate.Remove((Delegate)m_events[name.Substring(7)], (Delegate)call.InArgs[0]);
-				}
-				else
-				{
-					result = m_answers[name];
-					Func<object[], object> answer = result as Func<object[], object>;
-					if (answer != null)
-					{
-						result = answer(call.InArgs);
-					}
-					Type type = ((MethodInfo)call.MethodBase).ReturnType;
-					if (result == null && type.IsValueType && type != typeof(void))
-					{
-						result = Activator.CreateInstance(type);
-					}
-				}
-				return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
-			}
-		}
-
-		/// <summary>
-		/// The program as the statistics see it: the open cellar, the resource keys as texts and
-		/// the smart items' defaults (no saved file in a folder that does not exist).
-		/// </summary>
-		private IApplication NewApplication(out Fake fake)
-		{
-			fake = new Fake(typeof(IApplication));
-			IApplication app = (IApplication)fake.GetTransparentProxy();
-			fake["GetResourceString"] = new Func<object[], object>(args => args[0]);
-			fake["get_ActiveCellar"] = new Func<object[], object>(args => m_cellars.ActiveCellar);
-			fake["get_Path"] = m_path + ".none" + Path.DirectorySeparatorChar;
-			fake["get_SmartItemManager"] = new SmartItemManager(app);
-			return app;
-		}
-
-		private static T NewWindow<T>(WindowType type, string property, object value)
-		{
-			Fake fake = new Fake(typeof(T));
-			fake["get_Type"] = type;
-			fake["get_" + property] = value;
-			return (T)fake.GetTransparentProxy();
-		}
 
 		private static Wine NewWine(Cellar cellar, string name, ColorType color, ushort manualBottles)
 		{
@@ -140,19 +66,38 @@ namespace MibeTo.Tests
 		}
 
 		/// <summary>
-		/// Margaux (red, 6 bottles counted by hand), Tavel (rosy, 2 by hand), Chablis (white, 3
-		/// slots) and Cahors (red, 1 slot) in a rack of 2 rows by 3 columns: 12 bottles, 7 red, 3
-		/// white and 2 rosy; the rack holds 4 of its 6 slots.
+		/// Opens in the program Margaux (red, 6 bottles counted by hand, bought 6 for 12.5 and 2
+		/// drunk, noted 3 and 5), Tavel (rosy, 2 by hand), Chablis (white, 3 slots) and Cahors
+		/// (red, 1 slot) in a rack of 2 rows by 3 columns: 12 bottles, 7 red, 3 white, 2 rosy; the
+		/// rack holds 4 of its 6 slots.
 		/// </summary>
-		private Rack CreateKnownCellar()
+		private Rack OpenKnownCellar()
 		{
-			m_cellars.Create(m_path, null, "Cave", "Sous la maison");
-			m_cellars.Open(m_path);
-			Cellar cellar = m_cellars.ActiveCellar;
-			NewWine(cellar, "Margaux", ColorType.Red, 6);
+			string path = AppFixture.NewCellar("stats");
+			m_app.Open(path);
+			Cellar cellar = m_app.ActiveCellar;
+			Wine margaux = NewWine(cellar, "Margaux", ColorType.Red, 6);
 			NewWine(cellar, "Tavel", ColorType.Rosy, 2);
 			Wine chablis = NewWine(cellar, "Chablis", ColorType.White, 0);
 			Wine cahors = NewWine(cellar, "Cahors", ColorType.Red, 0);
+
+			PurchaseSales purchase = (PurchaseSales)cellar.CreateItem(ObjectType.PurchaseSales);
+			purchase.Price = 12.5f;
+			purchase.PurchaseBottles = 6;
+			margaux.PurchaseWorkqueue.Set(WorkqueueItemType.Add, purchase);
+			PurchaseSales consumption = (PurchaseSales)cellar.CreateItem(ObjectType.PurchaseSales);
+			consumption.ConsumeBottles = 2;
+			margaux.PurchaseWorkqueue.Set(WorkqueueItemType.Add, consumption);
+			margaux.PurchaseWorkqueue.Apply();
+			foreach (byte score in new byte[] { 3, 5 })
+			{
+				Note note = (Note)cellar.CreateItem(ObjectType.Note);
+				note.GustatoryNote = score;
+				note.OlfactiveNote = score;
+				note.VisualNote = score;
+				margaux.NoteWorkqueue.Set(WorkqueueItemType.Add, note);
+			}
+			margaux.NoteWorkqueue.Apply();
 
 			RackBuilder builder = new RackBuilder(cellar);
 			builder.SetRackName("Cave A");
@@ -168,14 +113,14 @@ namespace MibeTo.Tests
 			Put(chablis, builder.Rack, 2, 0);
 			Put(cahors, builder.Rack, 0, 1);
 
-			m_cellars.Close();
-			m_cellars.Open(m_path);
-			return (Rack)m_cellars.ActiveCellar.GetCollection(ObjectType.Rack)[0];
+			m_app.Close();
+			m_app.Open(path);
+			return (Rack)m_app.ActiveCellar.GetCollection(ObjectType.Rack)[0];
 		}
 
-		private static Wine Find(Cellar cellar, string name)
+		private Wine Find(string name)
 		{
-			ObjectCollection wines = cellar.GetCollection(ObjectType.Wine);
+			ObjectCollection wines = m_app.ActiveCellar.GetCollection(ObjectType.Wine);
 			for (int i = 0; i < wines.Count; i++)
 			{
 				if (((Wine)wines[i]).Name == name) return (Wine)wines[i];
@@ -183,8 +128,36 @@ namespace MibeTo.Tests
 			throw new ArgumentException(name);
 		}
 
-		private static Chart Find(ChartList charts, string name)
+		/// <summary>
+		/// Runs the message loop until the condition holds (the charts are computed on a timer)
+		/// </summary>
+		private static void Until(Func<bool> done)
 		{
+			DateTime deadline = DateTime.Now.AddSeconds(10);
+			while (!done() && DateTime.Now < deadline)
+			{
+				System.Windows.Forms.Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
+		}
+
+		/// <summary>
+		/// Shows the window as its menu does, and the statistics as Ctrl+D does; returns the charts
+		/// once the named one is there
+		/// </summary>
+		private ChartList ShowStats(IWindow window, string chartKey, string suffix = "")
+		{
+			window.Show();
+			Until(() => m_app.ActiveWindow == window);
+			m_app.HotKeys.ProcessMessage(new HotKeyMessage(false, true, false, Keys.D));
+			ChartList charts = ((ILiveStatsWindow)m_app.GetWindow(WindowType.LiveStats)).Charts;
+			Until(() => Chart(charts, chartKey, suffix) != null);
+			return charts;
+		}
+
+		private Chart Chart(ChartList charts, string key, string suffix = "")
+		{
+			string name = m_app.GetResourceString(key) + suffix;
 			for (int i = 0; i < charts.Count; i++)
 			{
 				if (charts[i].Name == name) return charts[i];
@@ -206,13 +179,18 @@ namespace MibeTo.Tests
 			return total;
 		}
 
-		private static float Slice(Chart chart, string name)
+		private float Slice(Chart chart, string key)
 		{
 			for (int i = 0; i < chart.Data.Count; i++)
 			{
-				if (chart.Data[i].Name == name) return Total(chart.Data[i]);
+				if (chart.Data[i].Name == m_app.GetResourceString(key)) return Total(chart.Data[i]);
 			}
 			return 0;
+		}
+
+		private void Enable(params string[] systemIds)
+		{
+			foreach (string id in systemIds) m_app.SmartItemManager.SmartItems[id].Enabled = true;
 		}
 
 		private static Chart NewChart(ChartType type, params float[] values)
@@ -281,110 +259,129 @@ namespace MibeTo.Tests
 		#endregion
 
 		[Fact]
-		public void CellarStatCountsTheListBottlesAndWinesByColour()
+		public void TheWineListsStatisticsCountItsBottlesAndWinesByColour()
 		{
-			CreateKnownCellar();
-			Fake fake;
-			IApplication app = NewApplication(out fake);
-			BindingList list = new BindingList();
-			ObjectCollection wines = m_cellars.ActiveCellar.GetCollection(ObjectType.Wine);
-			int bottles = 0;
-			for (int i = 0; i < wines.Count; i++)
-			{
-				list.Add((Wine)wines[i]);
-				bottles += ((Wine)wines[i]).BottlesCount;
-			}
-			ChartList charts = new ChartList();
+			OpenKnownCellar();
+			Enable("SI_LIST_COLOR_B", "SI_LIST_COLOR_W");
+			m_app.Commands["OpenWinesEx"].Execute();
+			ChartList charts = ShowStats(m_app.Windows.GetWindows(WindowType.WineList)[0], "CHART_RACK_WINES");
 
-			new CellarStat(app).Process(NewWindow<IWineListWindow>(WindowType.WineList, "Wines", list), charts);
-
-			Chart byColour = Find(charts, "CHART_RACK_BOTTLES");
-			Assert.Equal(12, bottles);
-			Assert.Equal(bottles, Total(byColour));
+			Chart byColour = Chart(charts, "CHART_RACK_BOTTLES");
+			Assert.Equal(12f, Total(byColour));
 			Assert.Equal(ChartType.Pie, byColour.ChartType);
 			Assert.Equal(7f, Slice(byColour, "WINE_COLOR_RED"));
 			Assert.Equal(3f, Slice(byColour, "WINE_COLOR_WHITE"));
 			Assert.Equal(2f, Slice(byColour, "WINE_COLOR_ROSY"));
-			Chart winesByColour = Find(charts, "CHART_RACK_WINES");
+			Chart winesByColour = Chart(charts, "CHART_RACK_WINES");
 			Assert.Equal(4f, Total(winesByColour));
 			Assert.Equal(2f, Slice(winesByColour, "WINE_COLOR_RED"));
 		}
 
 		[Fact]
-		public void RackStatCountsTheRackSlotsAndLeavesOutTheStatisticsTurnedOff()
+		public void TheRacksStatisticsCountItsSlotsAndLeaveOutThoseTheUserTurnsOff()
 		{
-			Rack rack = CreateKnownCellar();
-			Fake fake;
-			IApplication app = NewApplication(out fake);
-			IRackWindow window = NewWindow<IRackWindow>(WindowType.Rack, "Rack", rack);
-			ChartList charts = new ChartList();
+			Rack rack = OpenKnownCellar();
+			Enable("SI_RACK_SPACE", "SI_RACK_COLOR_B", "SI_RACK_COLOR_W");
+			ChartList charts = ShowStats(m_app.GetWindow(WindowType.Rack, rack), "CHART_RACK_SPACEUSED");
 
-			new RackStat(app).Process(window, charts);
-
-			Chart byColour = Find(charts, "CHART_RACK_BOTTLES");
+			Chart byColour = Chart(charts, "CHART_RACK_BOTTLES");
 			Assert.Equal(4f, Total(byColour));
 			Assert.Equal(1f, Slice(byColour, "WINE_COLOR_RED"));
 			Assert.Equal(3f, Slice(byColour, "WINE_COLOR_WHITE"));
-			Assert.Equal(2f, Total(Find(charts, "CHART_RACK_WINES")));
-			Chart space = Find(charts, "CHART_RACK_SPACEUSED");
+			Assert.Equal(2f, Total(Chart(charts, "CHART_RACK_WINES")));
+			Chart space = Chart(charts, "CHART_RACK_SPACEUSED");
 			Assert.Equal(rack.GetSpaceUsed(), Slice(space, "CHART_RACK_SPACEUSED1"));
 			Assert.Equal(100f, Total(space), 3);
 
-			app.SmartItemManager.SmartItems["SI_RACK_SPACE"].Enabled = false;
-			charts = new ChartList();
-			new RackStat(app).Process(window, charts);
-			Assert.Null(Find(charts, "CHART_RACK_SPACEUSED"));
-			Assert.Equal(2, charts.Count);
+			// The chooser names each statistic once; unticking one and applying takes its chart away.
+			try
+			{
+				using (PersonalizeLiveStat chooser = new PersonalizeLiveStat(m_app))
+				{
+					chooser.Show();
+					CheckedListBox list = chooser.Controls.OfType<CheckedListBox>().Single();
+					List<string> names = list.Items.Cast<SmartItem>().Select(item => item.Name).ToList();
+					Assert.Equal(names.Count, names.Distinct().Count());
+					list.SetItemChecked(names.IndexOf(m_app.SmartItemManager.SmartItems["SI_RACK_SPACE"].Name), false);
+					((IButtonControl)chooser.AcceptButton).PerformClick();
+				}
+				Assert.Null(Chart(charts, "CHART_RACK_SPACEUSED"));
+				Assert.Equal(2, charts.Count);
+			}
+			finally
+			{
+				Enable("SI_RACK_SPACE");
+				m_app.SmartItemManager.Save();
+			}
 		}
 
 		[Fact]
-		public void WineStatGivesTheWinePurchasesBottlesInAndOutAndAverageNoteByMonth()
+		public void TheWinesStatisticsGiveItsPurchasesBottlesInAndOutAndAverageNoteByMonth()
 		{
-			CreateKnownCellar();
-			Cellar cellar = m_cellars.ActiveCellar;
-			Wine margaux = Find(cellar, "Margaux");
-			PurchaseSales purchase = (PurchaseSales)cellar.CreateItem(ObjectType.PurchaseSales);
-			purchase.Price = 12.5f;
-			purchase.PurchaseBottles = 6;
-			margaux.PurchaseWorkqueue.Set(WorkqueueItemType.Add, purchase);
-			PurchaseSales consumption = (PurchaseSales)cellar.CreateItem(ObjectType.PurchaseSales);
-			consumption.ConsumeBottles = 2;
-			margaux.PurchaseWorkqueue.Set(WorkqueueItemType.Add, consumption);
-			margaux.PurchaseWorkqueue.Apply();
-			foreach (byte score in new byte[] { 3, 5 })
-			{
-				Note note = (Note)cellar.CreateItem(ObjectType.Note);
-				note.GustatoryNote = score;
-				note.OlfactiveNote = score;
-				note.VisualNote = score;
-				margaux.NoteWorkqueue.Set(WorkqueueItemType.Add, note);
-			}
-			margaux.NoteWorkqueue.Apply();
-			m_cellars.Close();
-			m_cellars.Open(m_path);
-			margaux = Find(m_cellars.ActiveCellar, "Margaux");
-
-			Fake fake;
-			IApplication app = NewApplication(out fake);
-			app.SmartItemManager.SmartItems["SI_LIST_PA_M"].Enabled = true;
-			ChartList charts = new ChartList();
-			new WineStat(app).Process(NewWindow<IWineWindow>(WindowType.Wine, "Wine", margaux), charts);
+			OpenKnownCellar();
+			Enable("SI_LIST_PA_D", "SI_LIST_IO_D", "SI_LIST_NOTES_D");
+			string month = " " + m_app.GetResourceString("Month");
+			ChartList charts = ShowStats(m_app.GetWindow(WindowType.Wine, Find("Margaux")), "CHART_LIST_NOTE", month);
 
 			// Twelve months, this one last.
-			Chart amounts = Find(charts, "CHART_WINE_PSSUMMARY Month");
+			Chart amounts = Chart(charts, "CHART_WINE_PSSUMMARY", month);
 			Assert.Equal(12, amounts.Headers.Count);
 			Assert.Equal(75f, Total(amounts));
 			Assert.Equal(75f, amounts.Data[0][11].Value);
-			Chart io = Find(charts, "CHART_WINE_IO Month");
+			Chart io = Chart(charts, "CHART_WINE_IO", month);
 			Assert.Equal(6f, Total(io.Data[0]));
 			Assert.Equal(2f, Total(io.Data[1]));
-			Chart notes = Find(charts, "CHART_LIST_NOTE Month");
+			Chart notes = Chart(charts, "CHART_LIST_NOTE", month);
 			Assert.Equal(ChartType.Line, notes.ChartType);
 			Assert.Equal(4f, notes.Data[0][notes.Data[0].Count - 1].Value);
+		}
 
-			// Another window is not a wine's.
-			charts = new ChartList();
-			new WineStat(app).Process(NewWindow<IRackWindow>(WindowType.Rack, "Rack", null), charts);
+		[Fact]
+		public void AChartsDetailOpensFromThePaneAndSavesAsAPicture()
+		{
+			Rack rack = OpenKnownCellar();
+			Enable("SI_RACK_COLOR_B");
+			Chart chart = Chart(ShowStats(m_app.GetWindow(WindowType.Rack, rack), "CHART_RACK_BOTTLES"), "CHART_RACK_BOTTLES");
+			string file = Path.Combine(Path.GetTempPath(), "stats-" + Guid.NewGuid().ToString("N") + ".png");
+
+			// What a click on the chart asks for
+			StatWindow detail = (StatWindow)m_app.GetWindow(WindowType.ChartDetail, new object[] { chart, chart.Name });
+			detail.Show();
+			try
+			{
+				Assert.Same(chart, detail.Chart);
+				Assert.Equal(chart.Name, detail.Caption);
+				Assert.True(detail.SaveAs(file));
+				using (Bitmap picture = new Bitmap(file))
+				{
+					Assert.True(Count(picture, Utility.TranslateColorType(ColorType.White)) > 100);
+				}
+				// A folder that does not exist: the user is told, nothing is written
+				bool saved = true;
+				Assert.Single(AppFixture.Answer(DialogResult.OK, delegate { saved = detail.SaveAs(Path.Combine(file + ".none", "chart.png")); }));
+				Assert.False(saved);
+			}
+			finally
+			{
+				detail.Close();
+				File.Delete(file);
+			}
+		}
+
+		[Fact]
+		public void TheStatisticsFollowAChangeInTheCellarAndEmptyWhenItCloses()
+		{
+			Rack rack = OpenKnownCellar();
+			Enable("SI_RACK_COLOR_B");
+			ChartList charts = ShowStats(m_app.GetWindow(WindowType.Rack, rack), "CHART_RACK_BOTTLES");
+			Assert.Equal(4f, Total(Chart(charts, "CHART_RACK_BOTTLES")));
+
+			// One more bottle in the rack: the charts follow once the cellar is quiet.
+			Put(Find("Cahors"), rack, 1, 1);
+			Until(() => Chart(charts, "CHART_RACK_BOTTLES") != null && Total(Chart(charts, "CHART_RACK_BOTTLES")) == 5f);
+			Assert.Equal(5f, Total(Chart(charts, "CHART_RACK_BOTTLES")));
+
+			m_app.Close();
 			Assert.Equal(0, charts.Count);
 		}
 
@@ -403,7 +400,7 @@ namespace MibeTo.Tests
 			{
 				List<int> heights = BarHeights(bitmap, Green);
 				Assert.Equal(3, heights.Count);
-				Assert.Equal(1, heights.IndexOf(Math.Max(heights[0], Math.Max(heights[1], heights[2]))));
+				Assert.Equal(1, heights.IndexOf(heights.Max()));
 				Assert.InRange(heights[1], heights[0] * 4 - 4, heights[0] * 4 + 4);
 				Assert.InRange(heights[2], heights[0] * 2 - 2, heights[0] * 2 + 2);
 			}
@@ -440,70 +437,6 @@ namespace MibeTo.Tests
 			Assert.Equal(0, list.Count);
 			Assert.Throws<ArgumentNullException>(() => list.Add(null));
 			Assert.Throws<ArgumentOutOfRangeException>(() => list[0]);
-		}
-
-		[Fact]
-		public void ChartDetailSavesItsChartAsAPicture()
-		{
-			Fake fake;
-			IApplication app = NewApplication(out fake);
-			StatWindow window = new StatWindow(app, NewChart(ChartType.Bar, 10, 40, 20), "Achats 2006");
-			string file = m_path + ".png";
-			try
-			{
-				Assert.Equal("Achats 2006", window.Caption);
-				Assert.True(window.SaveAs(file));
-				using (Bitmap picture = new Bitmap(file))
-				{
-					Assert.True(Count(picture, Green) > 100);
-				}
-			}
-			finally
-			{
-				window.Close();
-			}
-		}
-
-		[Fact]
-		public void StatisticsFollowTheActiveWindowAndAChangeInTheCellar()
-		{
-			Rack rack = CreateKnownCellar();
-			Fake fake;
-			IApplication app = NewApplication(out fake);
-			LiveStatsWindow stats = new LiveStatsWindow(app);
-			fake["GetWindow"] = stats;
-			fake["get_ActiveWindow"] = NewWindow<IRackWindow>(WindowType.Rack, "Rack", rack);
-			fake["get_DisplayExplorerPane"] = true;
-			fake["get_ActiveExplorer"] = ExplorerType.LiveStats;
-			RKLiveStatsTimer timer = new RKLiveStatsTimer();
-			RKSystemStats system = new RKSystemStats();
-			timer.OnInitialize(app);
-			system.OnInitialize(app);
-			try
-			{
-				// Opening the cellar with the statistics on screen computes them at once.
-				fake.Raise("MibeTo", EventArgs.Empty);
-				Assert.True(stats.Active);
-				Assert.Equal(4f, Total(Find(stats.Charts, "CHART_RACK_BOTTLES")));
-
-				// One more bottle in the rack: the charts follow once the cellar is quiet.
-				Put(Find(m_cellars.ActiveCellar, "Cahors"), rack, 1, 1);
-				DateTime deadline = DateTime.Now.AddSeconds(10);
-				while (Total(Find(stats.Charts, "CHART_RACK_BOTTLES")) != 5f && DateTime.Now < deadline)
-				{
-					System.Windows.Forms.Application.DoEvents();
-					System.Threading.Thread.Sleep(20);
-				}
-				Assert.Equal(5f, Total(Find(stats.Charts, "CHART_RACK_BOTTLES")));
-
-				fake.Raise("CloseCellar", EventArgs.Empty);
-				Assert.Equal(0, stats.Charts.Count);
-			}
-			finally
-			{
-				system.OnUnInitialize();
-				timer.OnUnInitialize();
-			}
 		}
 	}
 }

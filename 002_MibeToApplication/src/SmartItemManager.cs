@@ -80,10 +80,10 @@ namespace MibeTo.Application
 
 			items.Add(CreateItem("SI_TRACKER", "CHART_SECURE_TITLE", null, true));
 			items.Add(CreateItem("SI_RACK_SPACE", "CHART_RACK_SPACEUSED", null, true));
-			items.Add(CreateItem("SI_RACK_COLOR_W", "CHART_RACK_WINES", null, true));
-			items.Add(CreateItem("SI_RACK_COLOR_B", "CHART_RACK_BOTTLES", null, true));
-			items.Add(CreateItem("SI_LIST_COLOR_W", "CHART_RACK_WINES", null, true));
-			items.Add(CreateItem("SI_LIST_COLOR_B", "CHART_RACK_BOTTLES", null, true));
+			items.Add(CreateItem("SI_RACK_COLOR_W", "CHART_RACK_WINES", "SH_RACK", true));
+			items.Add(CreateItem("SI_RACK_COLOR_B", "CHART_RACK_BOTTLES", "SH_RACK", true));
+			items.Add(CreateItem("SI_LIST_COLOR_W", "CHART_RACK_WINES", "SH_LIST", true));
+			items.Add(CreateItem("SI_LIST_COLOR_B", "CHART_RACK_BOTTLES", "SH_LIST", true));
 			items.Add(CreateItem("SI_LIST_COUNTRY_W", "CHART_LIST_COUNTRY_WINES", null, true));
 			items.Add(CreateItem("SI_LIST_COUNTRY_B", "CHART_LIST_COUNTRY_BOTTLES", null, true));
 			items.Add(CreateItem("SI_LIST_AREA_W", "CHART_LIST_AREA_WINES", null, true));
@@ -97,22 +97,31 @@ namespace MibeTo.Application
 		}
 
 		/// <summary>
-		/// _D (dynamic), then _M, _Q and _Y; the period is named as the charts name it.
+		/// _D (dynamic, named "by period"), then _M, _Q and _Y; the period is named as the charts
+		/// name it.
 		/// </summary>
 		private void AddPeriodItems(SmartItemCollection items, string systemId, string key)
 		{
-			items.Add(CreateItem(systemId + "_D", key, null, true));
+			items.Add(CreateItem(systemId + "_D", key, "Period", true));
 			items.Add(CreateItem(systemId + "_M", key, PeriodType.Month.ToString(), false));
 			items.Add(CreateItem(systemId + "_Q", key, PeriodType.Quarter.ToString(), false));
 			items.Add(CreateItem(systemId + "_Y", key, PeriodType.Year.ToString(), false));
 		}
 
-		private SmartItem CreateItem(string systemId, string key, string periodKey, bool enabled)
+		/// <summary>
+		/// The rack's and the list's colour charts share their titles; the chooser tells them
+		/// apart by the window they follow (an SH_ key, in brackets).
+		/// </summary>
+		private SmartItem CreateItem(string systemId, string key, string suffixKey, bool enabled)
 		{
 			string name = m_application.GetResourceString(key);
-			if (periodKey != null)
+			if (suffixKey != null && suffixKey.StartsWith("SH_"))
 			{
-				name += " " + m_application.GetResourceString(periodKey);
+				name += " (" + m_application.GetResourceString(suffixKey) + ")";
+			}
+			else if (suffixKey != null)
+			{
+				name += " " + m_application.GetResourceString(suffixKey);
 			}
 
 			SmartItem item = new SmartItem(systemId, name);

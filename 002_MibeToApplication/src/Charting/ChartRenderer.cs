@@ -131,8 +131,10 @@ namespace MibeTo.Application.Charting
 			{
 				ChartItemCollection row = chart.Data[i];
 				string text = row.Name + " (" + Math.Round(Sum(row) * 100 / total).ToString() + "%)";
-				DrawLegendItem(g, x, y, area.Right - x, row, text, font, textBrush);
-				y += font.Height + 2;
+				// A name too long for the narrow pane wraps, its share on the following lines.
+				int height = Math.Max(font.Height, (int)Math.Ceiling(g.MeasureString(text, font, Math.Max(1, area.Right - x - LEGEND_BOX - PADDING)).Height));
+				DrawLegendItem(g, x, y, area.Right - x, height, row, text, font, textBrush);
+				y += height + 2;
 			}
 		}
 
@@ -158,7 +160,7 @@ namespace MibeTo.Application.Charting
 					x = area.X;
 					y += font.Height + 2;
 				}
-				DrawLegendItem(g, x, y, width, row, row.Name, font, textBrush);
+				DrawLegendItem(g, x, y, width, font.Height, row, row.Name, font, textBrush);
 				x += width + PADDING * 2;
 			}
 			if(chart.Data.Count > 0)
@@ -329,7 +331,7 @@ namespace MibeTo.Application.Charting
 			return sum;
 		}
 
-		private static void DrawLegendItem(Graphics g, int x, int y, int width, ChartItemCollection row, string text, Font font, Brush textBrush)
+		private static void DrawLegendItem(Graphics g, int x, int y, int width, int height, ChartItemCollection row, string text, Font font, Brush textBrush)
 		{
 			int top = y + (font.Height - LEGEND_BOX) / 2;
 			using(SolidBrush brush = new SolidBrush(row.Color))
@@ -341,7 +343,7 @@ namespace MibeTo.Application.Charting
 			int textWidth = width - LEGEND_BOX - PADDING;
 			if(textWidth > 0)
 			{
-				g.DrawString(text, font, textBrush, new RectangleF(x + LEGEND_BOX + PADDING, y, textWidth, font.Height));
+				g.DrawString(text, font, textBrush, new RectangleF(x + LEGEND_BOX + PADDING, y, textWidth, height));
 			}
 		}
 

@@ -251,6 +251,60 @@ namespace MibeTo.Tests
 			Assert.False(File.Exists(file));
 		}
 
+		/// <summary>
+		/// Clicks an entry of the report center's system reports menu, answering the message it
+		/// may show; returns the report it wrote in the reports folder, or null.
+		/// </summary>
+		private string ClickReportCenter(string key)
+		{
+			MenuItem center = null;
+			foreach (MenuItem menu in m_app.MainMenuManager.MainMenu.MenuItems)
+			{
+				if (menu.Text == m_app.GetResourceString(LanguageConstants.MNU_REPORTS_CENTER))
+					center = menu.MenuItems[(int)ReportItemType.SystemReport];
+			}
+			string folder = m_app.Path + "Reports" + Path.DirectorySeparatorChar;
+			Directory.CreateDirectory(folder);
+			string[] before = Directory.GetFiles(folder);
+			foreach (MenuItem item in center.MenuItems)
+			{
+				if (item.Text == m_app.GetResourceString(key))
+					AppFixture.Answer(DialogResult.OK, delegate { item.PerformClick(); });
+			}
+			foreach (string file in Directory.GetFiles(folder))
+			{
+				if (Array.IndexOf(before, file) < 0)
+				{
+					string copy = Path.Combine(m_folder, Guid.NewGuid().ToString("N") + ".pdf");
+					File.Move(file, copy);
+					return copy;
+				}
+			}
+			return null;
+		}
+
+		[Fact]
+		public void TheReportCenterPrintsAllRacksAndTheWinesOpenInTheirWindows()
+		{
+			OpenCellar();
+			string racks = Text(ClickReportCenter(LanguageConstants.RK_CENTER_PRINT_ALL_RACKS));
+			Assert.Contains("Cave nord", racks);
+			Assert.Contains("Margaux", racks);
+
+			Assert.Null(ClickReportCenter(LanguageConstants.RK_CENTER_PRINT_ALL_OPEN_WINES));
+			IWindow window = m_app.GetWindow(WindowType.Wine, m_pomerol);
+			try
+			{
+				string wines = ClickReportCenter(LanguageConstants.RK_CENTER_PRINT_ALL_OPEN_WINES);
+				Assert.Contains("Pomerol", Outline(wines));
+				Assert.DoesNotContain("Margaux", Outline(wines));
+			}
+			finally
+			{
+				window.Close();
+			}
+		}
+
 		[Fact]
 		public void TheWizardsLastStepPrintsTheReportAndWritesAScriptThatPrintsItAgain()
 		{

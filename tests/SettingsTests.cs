@@ -6,8 +6,9 @@ using Xunit;
 namespace MibeTo.Tests
 {
 	/// <summary>
-	/// ApplicationSettings against the Settings.xml beside MibeTo.Application.dll (a shadow copy
-	/// under the test runner); each test starts from the shipped file and puts it back afterwards.
+	/// ApplicationSettings against the Settings.xml beside the program; each test starts from the
+	/// shipped file (the project's own, since the started program's tests change the copy) and
+	/// puts it back afterwards.
 	/// </summary>
 	public class SettingsTests : IDisposable
 	{
@@ -17,7 +18,7 @@ namespace MibeTo.Tests
 		public SettingsTests()
 		{
 			m_file = Path.Combine(Path.GetDirectoryName(typeof(ApplicationSettings).Assembly.Location), "Settings.xml");
-			m_shipped = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Settings.xml"));
+			m_shipped = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "002_MibeToApplication", "Settings.xml"));
 			File.WriteAllText(m_file, m_shipped);
 		}
 

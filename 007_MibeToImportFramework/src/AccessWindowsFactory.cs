@@ -18,7 +18,7 @@ namespace MibeTo.Import.Framework
 
 			// The factory shows a modal dialog, so it refuses to run without an interactive
 			// session.
-			if(System.Environment.UserInteractive == false)
+			if(UIUtility.UserInteractive == false)
 			{
 				throw new ApplicationException("AccessWindowsFactory::Environment.UserInteractive = false");
 			}

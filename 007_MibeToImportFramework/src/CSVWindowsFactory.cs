@@ -17,7 +17,7 @@ namespace MibeTo.Import.Framework
 
 			// The factory shows a modal dialog, so it refuses to run without an interactive
 			// session.
-			if(System.Environment.UserInteractive == false)
+			if(UIUtility.UserInteractive == false)
 			{
 				throw new ApplicationException("CSVWindowsFactory::Environment.UserInteractive = false");
 			}

@@ -39,7 +39,7 @@ namespace MibeTo.Import.Framework
 		}
 
 		/// <summary>
-		/// Builds a new list on each call. The three built-in factories come first, then one per
+		/// Builds a new list on each call. The built-in factories come first, then one per
 		/// registered connector in registration order. Connectors whose CreateFactory returns null
 		/// are skipped.
 		/// </summary>
@@ -49,8 +49,13 @@ namespace MibeTo.Import.Framework
 
 			//connector builtin
 			list.Add(new CSVWindowsFactory());
-			list.Add(new AccessWindowsFactory());
-			list.Add(new OleDBWindowsFactory());
+			// Mono has no OLE DB provider: an OleDbConnection there throws, and its finalizer then
+			// ends the process, so the Access and OLE DB sources are offered only on .NET.
+			if (UIUtility.IsMono == false)
+			{
+				list.Add(new AccessWindowsFactory());
+				list.Add(new OleDBWindowsFactory());
+			}
 
 			for(int i = 0; i < this.connectors.Count; i++)
 			{

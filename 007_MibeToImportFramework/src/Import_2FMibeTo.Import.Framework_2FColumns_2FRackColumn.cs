@@ -34,7 +34,7 @@ namespace MibeTo.Import.Framework
 
          // check if already exists
          bool exists = false;
-         ObjectCollection racks = wine.Cellar.GetCollection((ushort)CellarObjectType.Rack);
+         ObjectCollection racks = wine.Cellar.GetCollection((ushort)ObjectType.Rack);
          for (int i = 0; i < racks.Count; i++)
          {
             string name = ((Rack)racks[i]).Name.Trim().ToLower();

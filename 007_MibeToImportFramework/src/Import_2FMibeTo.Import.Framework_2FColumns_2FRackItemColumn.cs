@@ -69,7 +69,7 @@ namespace MibeTo.Import.Framework
 
          // Get rack
          Rack rack = null;
-         ObjectCollection racks = wine.Cellar.GetCollection((ushort)CellarObjectType.Rack);
+         ObjectCollection racks = wine.Cellar.GetCollection((ushort)ObjectType.Rack);
          for (i = 0; i < racks.Count; i++)
          {
             string name = ((Rack)racks[i]).Name.Trim().ToLower();
@@ -124,6 +124,7 @@ namespace MibeTo.Import.Framework
             // CreateRackItem takes row first, then column.
             ri = rb.CreateRackItem(row_, column);
             ri.Save();
+            rb.Close();
          }
 
          // Files workqueue

@@ -18,9 +18,9 @@ namespace MibeTo.Import.Framework
 
 			// The factory shows a modal dialog, so it refuses to run without an interactive
 			// session.
-			if(System.Environment.UserInteractive == false)
+			if(UIUtility.UserInteractive == false)
 			{
-				throw new ApplicationException("AccessWindowsFactory::Environment.UserInteractive = false");
+				throw new ApplicationException("OleDBWindowsFactory::Environment.UserInteractive = false");
 			}
 
 			using(OleDBLayer gui = new OleDBLayer())

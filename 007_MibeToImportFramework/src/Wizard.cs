@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using MibeTo.Framework.Core;
 
-using NorteDor.Windows.Controls;
-
 namespace MibeTo.Import.Framework
 {
 	/// <summary>

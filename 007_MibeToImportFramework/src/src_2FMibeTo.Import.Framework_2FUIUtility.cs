@@ -52,6 +52,30 @@ namespace MibeTo.Import.Framework
       }
 
       /// <summary>
+      /// Whether the program runs on Mono, which has no OLE DB provider and always reports
+      /// Environment.UserInteractive as false.
+      /// </summary>
+      public static bool IsMono
+      {
+         get
+         {
+            return Type.GetType("Mono.Runtime") != null;
+         }
+      }
+
+      /// <summary>
+      /// Whether the source dialogs can be shown. On Mono the session is taken as interactive:
+      /// there WinForms itself fails when no display is available.
+      /// </summary>
+      public static bool UserInteractive
+      {
+         get
+         {
+            return System.Environment.UserInteractive || IsMono;
+         }
+      }
+
+      /// <summary>
       /// Lets long loops keep the window responsive by processing queued messages.
       /// </summary>
       public static void DoEvents()

@@ -127,6 +127,74 @@ namespace MibeTo.Tests
 			Assert.Equal(0, live.ServerServices.Count);
 		}
 
+		[Fact]
+		public void LoggingOffThroughTheMenuSaysItOnce()
+		{
+			LiveManager live = (LiveManager)m_app.LiveManager;
+			live.Connect(LIVE_LOGIN, LIVE_PASSWORD);
+			m_app.AppSettings["Live"]["DisplayAlert"] = "1";
+			string[] shown = AppFixture.Answer(DialogResult.OK, delegate { m_app.Commands["LiveDisconnectCommand"].Execute(); });
+
+			Assert.Equal(ConnectionState.Disconnected, live.State);
+			Assert.Single(shown);
+		}
+
+		/// <summary>
+		/// A session that ends while the services window is open (as the keep-alive finds it, on
+		/// its timer's thread) closes the window, which says so on its own thread
+		/// </summary>
+		[Fact]
+		public void TheServicesWindowClosesWhenTheSessionEndsOnAnotherThread()
+		{
+			LiveManager live = (LiveManager)m_app.LiveManager;
+			live.Connect(LIVE_LOGIN, LIVE_PASSWORD);
+			bool ended = false;
+			bool forced = false;
+			DateTime start = DateTime.Now;
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (!form.Visible)
+						continue;
+					if (form is LiveServicePage && !ended)
+					{
+						ended = true;
+						ThreadPool.QueueUserWorkItem(delegate { live.Disconnect(); });
+					}
+					else if (form is LiveServicePage && (DateTime.Now - start).TotalSeconds > 15)
+					{
+						forced = true;
+						form.Close();
+					}
+					else if (!(form is LiveServicePage) && form.Modal)
+					{
+						form.DialogResult = DialogResult.OK;
+					}
+					else
+					{
+						continue;
+					}
+					break;
+				}
+			};
+			timer.Start();
+			try
+			{
+				m_app.Commands["AddRemoveLiveServiceCommand"].Execute();
+			}
+			finally
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+			Assert.True(ended);
+			Assert.False(forced);
+			Assert.Equal(ConnectionState.Disconnected, live.State);
+		}
+
 		/// <summary>
 		/// The logon command asks through the login form; with automatic connection chosen, the
 		/// account is kept in the Live settings and the start's root kit signs in with it.
@@ -262,6 +330,8 @@ namespace MibeTo.Tests
 			downloader.Start();
 			Assert.True(downloaded.WaitOne(15000));
 			Assert.Equal(File.ReadAllBytes(Path.Combine(m_data, "gws/pictures/gws-10452.png")), File.ReadAllBytes(wine.LocalPath));
+			using (System.Drawing.Image label = System.Drawing.Image.FromFile(wine.LocalPath))
+				Assert.Equal(90, label.Width);
 
 			wrapper.Query = GWSSimpleQueryBuilder.Build(wrapper, "margaux", 9999, GWSCurrencyType.EUR, null);
 			Assert.Equal(GWSResponseType.EmptyResult, wrapper.ExecuteQuery());
@@ -315,6 +385,87 @@ namespace MibeTo.Tests
 			}
 		}
 
+		/// <summary>
+		/// The update center asks for the manifest itself, lists the updates, installs the
+		/// checked one and offers the restart; the installed update is no longer offered
+		/// </summary>
+		[Fact]
+		public void TheUpdateCenterListsTheUpdatesInstallsOneAndOffersTheRestart()
+		{
+			string target = Path.Combine(m_app.Path, "Languages", "Deutsch.txt");
+			Form page = null;
+			try
+			{
+				m_app.Commands["UpdateCenterCommand"].Execute();
+				foreach (Form child in ((Form)m_app.Parent).MdiChildren)
+				{
+					if (child is UpdateCenterPage)
+						page = child;
+				}
+				UpdateCenterTreeView tree = Find<UpdateCenterTreeView>(page);
+				DateTime start = DateTime.Now;
+				while (!(tree.Visible && tree.Nodes.Count > 0) && (DateTime.Now - start).TotalSeconds < 15)
+				{
+					System.Windows.Forms.Application.DoEvents();
+					Thread.Sleep(20);
+				}
+				Assert.Equal(2, tree.Nodes.Count);
+
+				MibeTo.Controls.OCButton install = null;
+				foreach (Control control in page.Controls)
+				{
+					if (control is MibeTo.Controls.OCButton && control.Text == m_app.GetResourceString("WIN_UPD_INSTALL"))
+						install = (MibeTo.Controls.OCButton)control;
+				}
+				string[] shown = AppFixture.Answer(DialogResult.No, delegate { install.PerformClick(); });
+
+				Assert.Equal(new string[] { m_app.GetResourceString("DEFAULT_MSG_CAPTION") }, shown);
+				Assert.Equal(File.ReadAllBytes(Path.Combine(m_data, "updates/Deutsch.txt")), File.ReadAllBytes(target));
+				Assert.Equal(1, tree.Nodes.Count);
+			}
+			finally
+			{
+				if (page != null)
+					page.Close();
+				File.Delete(target);
+			}
+		}
+
+		/// <summary>
+		/// A file that cannot be replaced (a folder stands in its way, with one of the file's name
+		/// inside so that no system copies into it) leaves the update not installed and offered
+		/// again, and the installer free
+		/// </summary>
+		[Fact]
+		public void AnUpdateWhoseFileCannotBeReplacedIsNotInstalled()
+		{
+			UpdateManager manager = new UpdateManager(m_app);
+			ManualResetEvent done = new ManualResetEvent(false);
+			manager.ConnectionChanged += delegate
+			{
+				if (manager.ConnectionState == ConnectionStateEx.Success)
+					done.Set();
+			};
+			manager.DownloadManifest();
+			Assert.True(done.WaitOne(15000));
+			UpdateFile general = manager.UpdateFiles.Get(UpdateType.General)[0];
+
+			string target = Path.Combine(m_app.Path, "Languages", "Deutsch.txt");
+			Directory.CreateDirectory(Path.Combine(target, "Deutsch.txt"));
+			try
+			{
+				manager.Installer.Add(general);
+				Assert.Equal(0, manager.Installer.Install());
+				Assert.False(manager.IsWorking());
+				Assert.False(general.IsWaitingForInstall());
+				Assert.False(general.IsInstalled());
+			}
+			finally
+			{
+				Directory.Delete(target, true);
+			}
+		}
+
 		[Fact]
 		public void AnUnreachableManifestIsAnErrorState()
 		{
@@ -330,6 +481,32 @@ namespace MibeTo.Tests
 			Assert.True(done.WaitOne(15000));
 			Assert.Equal(ConnectionStateEx.Error, manager.ConnectionState);
 			Assert.False(manager.IsManifestFileDownloaded());
+		}
+
+		#endregion
+
+		#region Online pane
+
+		[Fact]
+		public void TheOnlinePaneShowsTheServicesBanner()
+		{
+			Online online = new Online(m_app);
+			try
+			{
+				PictureBox picture = Find<PictureBox>(online.GetControl());
+				DateTime start = DateTime.Now;
+				while (picture.Image == null && (DateTime.Now - start).TotalSeconds < 30)
+				{
+					System.Windows.Forms.Application.DoEvents();
+					Thread.Sleep(50);
+				}
+				Assert.NotNull(picture.Image);
+				Assert.Equal(468, picture.Image.Width);
+			}
+			finally
+			{
+				online.UnInitialize();
+			}
 		}
 
 		#endregion

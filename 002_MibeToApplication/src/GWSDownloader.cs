@@ -29,10 +29,11 @@ namespace MibeTo.Application
 			if(workingDir == null || workingDir == string.Empty)
 				throw new ArgumentNullException("workingDir");
 
-			// Ensures a trailing backslash so file names can be appended directly, for example
-			// "C:\img" becomes "C:\img\".
-			if(workingDir[workingDir.Length - 1] != '\\')
-				this.workingDir = workingDir + "\\";
+			// Ensures a trailing separator so file names can be appended directly, for example
+			// "C:\img" becomes "C:\img\" (the system's own: the label is opened by GDI+, which
+			// reads the path as given).
+			if(workingDir[workingDir.Length - 1] != Path.DirectorySeparatorChar)
+				this.workingDir = workingDir + Path.DirectorySeparatorChar;
 			else
 				this.workingDir = workingDir;
 		}

@@ -105,7 +105,7 @@ namespace MibeTo.Application
 					return null;
 			
 				imgUrl = Path.GetFileName(imgUrl);
-				string fullImgPath = Path.GetTempPath() + "\\" + imgUrl;
+				string fullImgPath = Path.Combine(Path.GetTempPath(), imgUrl);
 				if (!File.Exists(fullImgPath))
 					return null;
 

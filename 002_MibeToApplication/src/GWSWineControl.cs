@@ -19,10 +19,18 @@ namespace MibeTo.Application
 		private GWSWine wine;
 		private Image image;
 		/// <summary>
-		/// Never assigned here, so it stays at 0x0 unless set elsewhere; the layout and scaling
-		/// below depend on its value.
+		/// The label's slot: 150 wide at x=25 of the 200x200 tile (25 pixels each side), 140 high
+		/// from y=4, above the caption at y=150; the layout and scaling below depend on it.
 		/// </summary>
-		private static Size ImageSize;
+		private static Size ImageSize = new Size(150, 140);
+
+		static GWSWineControl()
+		{
+			// The caption is centred in its area both ways.
+			Center = new StringFormat();
+			Center.Alignment = StringAlignment.Center;
+			Center.LineAlignment = StringAlignment.Center;
+		}
 
 		
 		

@@ -148,8 +148,8 @@ namespace MibeTo.Application
 			m_user = null;
 			m_userServices.Clear();
 			m_serverServices.Clear();
+			// Le message est celui de la commande qui déconnecte
 			SetState(ConnectionState.Disconnected);
-			Alert("MSG_LIVE_DISCONNECTED", MessageBoxIcon.Information);
 		}
 
 		/// <summary>

@@ -43,10 +43,11 @@ namespace MibeTo.Application
             SetValues("MibeTo Online", "Jean Martin", "Volet MibeTo Online");
             this.SetControl(m_onlineControl);
             m_onlineControl.ClickAds += new EventHandler(m_onlineControl_ClickAds);
-            // The banner folder is formed by appending "Online\" directly to application.Path, so
-            // the path must end with a separator. The constructor casts application to
+            // The banner folder is formed by appending "Online" and the system's separator directly
+            // to application.Path (the images are opened by GDI+, which reads the path as given),
+            // so the path must end with a separator. The constructor casts application to
             // OCApplication, so it accepts only that type.
-            m_engine = new MibeTo.Messaging.Core.BannerEngine(application.Path + "Online\\",
+            m_engine = new MibeTo.Messaging.Core.BannerEngine(application.Path + "Online" + Path.DirectorySeparatorChar,
                 ((OCApplication)application).Settings.Url, 10, 15, ((OCApplication)application).Settings.Proxy);
             m_engine.BannerChange += new EventHandler(m_engine_BannerChange);
 

@@ -65,10 +65,10 @@ namespace MibeTo.Application
 		}
 
 		/// <summary>
-		/// Stops at the first listed file that exists and matches. An existing .ocs file counts
-		/// without a version check. Other files must match Major, Minor and Build of their file
-		/// version, so a differing fourth part is ignored. With no listed files the result is
-		/// false.
+		/// Stops at the first listed file that exists and matches. An existing .ocs file, or any
+		/// file that carries no version (texts, pictures), counts without a version check. Other
+		/// files must match Major, Minor and Build of their file version, so a differing fourth
+		/// part is ignored. With no listed files the result is false.
 		/// </summary>
 		public bool IsInstalled()
 		{			
@@ -90,6 +90,11 @@ namespace MibeTo.Application
 						try
 						{							
 							info = FileVersionInfo.GetVersionInfo(cPath);
+							if(info.FileVersion == null || info.FileVersion == string.Empty)
+							{
+								ret = true;
+								break;
+							}
 							filever = new UpdateVersion(info.FileVersion);
 							if(filever.Major == Version.Major &&
 								filever.Minor == Version.Minor &&

@@ -72,34 +72,53 @@ namespace MibeTo.Application
 		}
 
 		/// <summary>
-		/// Télécharge puis installe chaque mise à jour de la liste, qui est vidée ensuite
+		/// Télécharge puis installe chaque mise à jour de la liste, qui est vidée ensuite ; rend le
+		/// nombre de mises à jour installées. Une mise à jour qui ne se télécharge pas ou dont un
+		/// fichier ne peut être remplacé (verrouillé, protégé) n'est pas installée : son fichier
+		/// téléchargé est effacé pour qu'elle reste proposée
 		/// </summary>
-		public void Install()
+		public int Install()
 		{
+			int installed = 0;
 			m_working = true;
 			if (BeginInstall != null) BeginInstall(this, EventArgs.Empty);
 			string path = m_manager.Application.Path;
-			for (int i = 0; i < m_list.Count; i++)
+			try
 			{
-				m_current = (UpdateFile)m_list[i];
-				m_downloadedBytes = 0;
-				if (ProgressChanged != null) ProgressChanged(this, EventArgs.Empty);
-				if (m_current.Download())
+				for (int i = 0; i < m_list.Count; i++)
 				{
-					string downloaded = path + "update\\" + Path.GetFileName(m_current.FilePath);
-					for (int f = 0; f < m_current.Files.Count; f++)
+					m_current = (UpdateFile)m_list[i];
+					m_downloadedBytes = 0;
+					if (ProgressChanged != null) ProgressChanged(this, EventArgs.Empty);
+					if (m_current.Download())
 					{
-						string target = path + m_current.Files[f];
-						Directory.CreateDirectory(Path.GetDirectoryName(target));
-						File.Copy(downloaded, target, true);
+						string downloaded = path + "update\\" + Path.GetFileName(m_current.FilePath);
+						try
+						{
+							for (int f = 0; f < m_current.Files.Count; f++)
+							{
+								string target = path + m_current.Files[f];
+								Directory.CreateDirectory(Path.GetDirectoryName(target));
+								File.Copy(downloaded, target, true);
+							}
+							installed++;
+						}
+						catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+						{
+							EventLog.Write(e);
+						}
+						File.Delete(downloaded);
 					}
-					File.Delete(downloaded);
 				}
 			}
-			m_list.Clear();
-			m_current = null;
-			m_working = false;
-			if (EndInstall != null) EndInstall(this, EventArgs.Empty);
+			finally
+			{
+				m_list.Clear();
+				m_current = null;
+				m_working = false;
+				if (EndInstall != null) EndInstall(this, EventArgs.Empty);
+			}
+			return installed;
 		}
 	}
 }

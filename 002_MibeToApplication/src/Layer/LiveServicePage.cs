@@ -454,11 +454,19 @@ namespace MibeTo.Application.Layer {
     }
 
     /// <summary>
-    /// Only the transition to Connected closes the dialog; other states are ignored.
+    /// The dialog opens only once connected; a session lost meanwhile (found by the keep-alive,
+    /// on its timer's thread) empties both lists, so the dialog says so and closes, on its own
+    /// thread.
     /// </summary>
     private void OnLiveConnectionChanged(object sender, System.EventArgs e) {
-      if (m_application.LiveManager.State == ConnectionState.Connected) {
-        m_application.ShowMessage(m_application.GetResourceString("DEFAULT_MSG_CAPTION"), m_application.GetResourceString("MSG_LIVE_ALREADY_CONNECTED"), MessageBoxIcon.Information, MessageBoxButtons.OK);
+      if (m_application.LiveManager.State != ConnectionState.Connected && this.IsHandleCreated) {
+        this.BeginInvoke(new MethodInvoker(this.OnSessionLost));
+      }
+    }
+
+    private void OnSessionLost() {
+      if (this.Visible) {
+        m_application.ShowMessage(m_application.GetResourceString("DEFAULT_MSG_CAPTION"), m_application.GetResourceString("MSG_LIVE_DISCONNECTED"), MessageBoxIcon.Information, MessageBoxButtons.OK);
         this.Close();
       }
     }

@@ -330,9 +330,17 @@ namespace MibeTo.Application.Layer
 
 			if (m_update.Installer.Count > 0)
 			{
-				// The restart runs as soon as Install returns.
-				m_update.Installer.Install();
-				m_application.Commands["RestartCommand"].Execute();
+				// The restart is offered as soon as Install returns, once something was installed;
+				// an update that could not be downloaded or copied is reported first.
+				int selected = m_update.Installer.Count;
+				int installed = m_update.Installer.Install();
+				if (installed < selected)
+					m_application.ShowMessage(m_application.GetResourceString("DEFAULT_MSG_CAPTION"),
+						m_application.GetResourceString("WIN_UPD_ERROR"),
+						MessageBoxIcon.Warning,
+						MessageBoxButtons.OK);
+				if (installed > 0)
+					m_application.Commands["RestartCommand"].Execute();
 			}
 			else
 			{
@@ -454,6 +462,7 @@ namespace MibeTo.Application.Layer
 			this.install.Cursor = System.Windows.Forms.Cursors.Hand;
 			this.install.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.install.Image = null;
+			this.install.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.install.Location = new System.Drawing.Point(456, 459);
 			this.install.Name = "install";
 			this.install.Size = new System.Drawing.Size(96, 24);

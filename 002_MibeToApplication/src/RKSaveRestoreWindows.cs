@@ -260,6 +260,10 @@ namespace MibeTo.Application {
 										}
 
 										if (window != null) {
+											// Shown first: the form scales itself to its font when it loads,
+											// and the size kept is already scaled.
+											window.Show ();
+
 											if (!size.IsEmpty) {
 												window.Size = size;
 											}
@@ -267,8 +271,6 @@ namespace MibeTo.Application {
 											if (!location.IsEmpty) {
 												window.Location = location;
 											}
-
-											window.Show ();
 
 											System.Windows.Forms.Application.DoEvents();
 										}

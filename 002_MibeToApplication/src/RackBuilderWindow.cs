@@ -12,8 +12,14 @@ namespace MibeTo.Application
 		internal RackBuilderWindow(IApplication application) : base(application, false)
 		{
             m_rack = new AdministrationRackPage(application);
-            m_rack.Size = ((OCApplication)application).Settings.AdminRackPageSize;
+            // Sized at Load, once the page has scaled itself to its font: the size kept is already scaled.
+            m_rack.Load += new EventHandler(OnRackLoad);
             m_rack.ForceToRefresh();
+        }
+
+        private void OnRackLoad(object sender, EventArgs e)
+        {
+            m_rack.Size = ((OCApplication)Application).Settings.AdminRackPageSize;
         }
 
         AdministrationRackPage	m_rack = null;

@@ -334,6 +334,13 @@ namespace MibeTo.Application.Component
 			}
 		}
 
+		// KeyState bit 8 is the Ctrl key; where the runtime leaves KeyState at 0 (Mono), the
+		// keyboard's own state tells it.
+		private static bool CtrlHeld(DragEventArgs drgevent)
+		{
+			return ((drgevent.KeyState & 8) == 8) || ((Control.ModifierKeys & Keys.Control) == Keys.Control);
+		}
+
 		// DragOver
 		protected override void OnDragOver(DragEventArgs drgevent)
 		{
@@ -349,7 +356,7 @@ namespace MibeTo.Application.Component
 				{
 					// KeyState bit 8 is the Ctrl key. Copy needs Ctrl held and the source to allow
 					// it; otherwise the effect is Move.
-					if (((drgevent.KeyState & 8) == 8) && ((drgevent.AllowedEffect & DragDropEffects.Copy) == DragDropEffects.Copy))
+					if (CtrlHeld(drgevent) && ((drgevent.AllowedEffect & DragDropEffects.Copy) == DragDropEffects.Copy))
 					{
 						drgevent.Effect= DragDropEffects.Copy;
 					}
@@ -372,7 +379,7 @@ namespace MibeTo.Application.Component
 			
 				if ((r!=null) && (r.IsEmpty))
 				{
-					if (((drgevent.KeyState & 8) == 8) && ((drgevent.AllowedEffect & DragDropEffects.Copy) == DragDropEffects.Copy))
+					if (CtrlHeld(drgevent) && ((drgevent.AllowedEffect & DragDropEffects.Copy) == DragDropEffects.Copy))
 					{
 						drgevent.Effect= DragDropEffects.Copy;
 					}
@@ -410,7 +417,7 @@ namespace MibeTo.Application.Component
 				{
 					DragDropType t = DragDropType.Move;
 				
-					if (((drgevent.KeyState & 8) == 8) && ((drgevent.AllowedEffect & DragDropEffects.Copy) == DragDropEffects.Copy))
+					if (CtrlHeld(drgevent) && ((drgevent.AllowedEffect & DragDropEffects.Copy) == DragDropEffects.Copy))
 					{
 						t = DragDropType.Copy;
 					}

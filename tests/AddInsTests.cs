@@ -2,8 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using MibeTo.Application;
+using MibeTo.Application.Component;
+using MibeTo.Application.Layer;
 using MibeTo.Framework.Core;
 using Xunit;
 
@@ -90,6 +93,22 @@ namespace MibeTo.Tests
 			}
 		}
 
+		/// <summary>
+		/// A rack of one row of two slots, made as the rack editor makes it.
+		/// </summary>
+		private static Rack TwoSlots(Cellar cellar, string name)
+		{
+			RackBuilder builder = new RackBuilder(cellar);
+			builder.SetRackName(name);
+			builder.SetRowsSize(1);
+			builder.SetColumnsSize(2);
+			builder.CreateRackItem(0, 0);
+			builder.CreateRackItem(0, 1);
+			builder.Save();
+			builder.Close();
+			return builder.Rack;
+		}
+
 		private static void Bottle(Cellar cellar, RackItem slot, BottleType type)
 		{
 			Wine wine = (Wine)cellar.CreateItem(ObjectType.Wine);
@@ -136,15 +155,7 @@ namespace MibeTo.Tests
 			BottleType magnum = (BottleType)cellar.CreateItem(ObjectType.BottleType);
 			magnum.Name = "Magnum";
 			magnum.Save();
-			RackBuilder builder = new RackBuilder(cellar);
-			builder.SetRackName("A");
-			builder.SetRowsSize(1);
-			builder.SetColumnsSize(2);
-			builder.CreateRackItem(0, 0);
-			builder.CreateRackItem(0, 1);
-			builder.Save();
-			builder.Close();
-			Rack rack = builder.Rack;
+			Rack rack = TwoSlots(cellar, "A");
 			Bottle(cellar, rack.Get(0, 0), magnum);
 			Bottle(cellar, rack.Get(1, 0), null);
 
@@ -161,6 +172,233 @@ namespace MibeTo.Tests
 				Assert.True(Pixels(renderer, bitmap, rack.Get(0, 0), red) > standard);
 			}
 			m_app.Close();
+		}
+
+		[Fact]
+		public void TheRaldenorRenderAltersTheSlotsOfARackNamedRaldenorOnly()
+		{
+			CellarRendererManager renderers = LoadRenderers();
+			ICellarRenderer renderer = null;
+			for (int i = 0; i < renderers.Count; i++)
+			{
+				if (renderers[i].GetName() == "Rendu Raldenor") renderer = renderers[i];
+			}
+			m_app.Open(AppFixture.NewCellar("raldenor"));
+			try
+			{
+				foreach (string name in new[] { "Casier Raldenor", "Bas" })
+				{
+					Rack rack = TwoSlots(m_app.ActiveCellar, name);
+					Bottle(m_app.ActiveCellar, rack.Get(0, 0), null);
+					Bottle(m_app.ActiveCellar, rack.Get(1, 0), null);
+					using (Bitmap bitmap = new Bitmap(160, 100))
+					{
+						using (Graphics g = Graphics.FromImage(bitmap))
+						{
+							g.Clear(Color.White);
+							renderer.Draw(g, new Rectangle(0, 0, 160, 100), rack, null, null, RendererMode.Window);
+						}
+						Color red = Utility.GetWineColor(rack.Get(0, 0).Wine);
+						int first = Pixels(renderer, bitmap, rack.Get(0, 0), red);
+						int second = Pixels(renderer, bitmap, rack.Get(1, 0), red);
+						// Checkerboard: the first slot is drawn smaller, the next one larger.
+						if (name == "Bas")
+							Assert.Equal(first, second);
+						else
+							Assert.True(first < second);
+					}
+				}
+			}
+			finally
+			{
+				m_app.Close();
+			}
+		}
+
+		[Fact]
+		public void ChoosingARenderReopensTheCellarWithItsRackWindowAsItWas()
+		{
+			CellarRendererManager renderers = m_app.CellarRendererManager;
+			ICellarRenderer before = renderers.Selected;
+			ICellarRenderer chosen = renderers[0] == before ? renderers[1] : renderers[0];
+			m_app.Open(AppFixture.NewCellar("render"));
+			Rack rack = TwoSlots(m_app.ActiveCellar, "A");
+			IWindow window = m_app.GetWindow(WindowType.Rack, rack);
+			window.Show();
+			window.Size = new Size(600, 480);
+			try
+			{
+				Assert.Single(AppFixture.Answer(DialogResult.OK, delegate { renderers.Selected = chosen; }));
+				Assert.Equal(chosen.GetType().ToString(), m_app.AppSettings["Renderer"]["Active"]);
+				IWindow reopened = m_app.Windows.GetWindows(WindowType.Rack)[0];
+				Assert.NotSame(window, reopened);
+				Assert.Equal(rack.SystemUID, ((IRackWindow)reopened).Rack.SystemUID);
+				// The form's scaling on loading leaves the saved size as it is.
+				Assert.Equal(new Size(600, 480), reopened.Size);
+			}
+			finally
+			{
+				m_app.Close();
+				renderers.Selected = before;
+			}
+		}
+
+		private static T Find<T>(Control parent) where T : Control
+		{
+			foreach (Control control in parent.Controls)
+			{
+				T found = control as T;
+				if (found == null)
+					found = Find<T>(control);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// A point of the viewer where a renderer like its own, drawn on the viewer's bounds,
+		/// finds the slot.
+		/// </summary>
+		private Point Where(RackViewer2 viewer, RackItem slot)
+		{
+			ICellarRenderer renderer = m_app.CellarRendererManager.Create();
+			using (Bitmap bitmap = new Bitmap(viewer.Width, viewer.Height))
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				renderer.Draw(g, new Rectangle(0, 0, viewer.Width, viewer.Height), viewer.Rack, null, null, RendererMode.Window);
+			}
+			for (int x = 0; x < viewer.Width; x++)
+			{
+				for (int y = 0; y < viewer.Height; y++)
+				{
+					if (renderer.GetItemAt(new Point(x, y)) == slot) return new Point(x, y);
+				}
+			}
+			throw new InvalidOperationException("slot not drawn");
+		}
+
+		private Bitmap Render(ICellarRenderer renderer, Rack rack)
+		{
+			Bitmap bitmap = new Bitmap(160, 100);
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				g.Clear(Color.White);
+				renderer.Draw(g, new Rectangle(0, 0, 160, 100), rack, null, m_app.Legends.Legends, RendererMode.Window);
+			}
+			return bitmap;
+		}
+
+		private static Bitmap Preview(IWinePreview preview, RackItem slot)
+		{
+			Bitmap bitmap = new Bitmap(preview.GetSize().Width, preview.GetSize().Height);
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				preview.Draw(g, slot);
+			}
+			return bitmap;
+		}
+
+		private static bool Same(Bitmap a, Bitmap b)
+		{
+			for (int x = 0; x < a.Width; x++)
+			{
+				for (int y = 0; y < a.Height; y++)
+				{
+					if (a.GetPixel(x, y) != b.GetPixel(x, y)) return false;
+				}
+			}
+			return true;
+		}
+
+		[Fact]
+		public void TheEvsaRexNoteOnARacksBottleIsMarkedByItsRenderAndShownInItsPreview()
+		{
+			// Add-ins, then previews on the same thread, as the program's start loads them.
+			AddInManager addIns = new AddInManager(m_app);
+			addIns.Load(Built("AddIns"), new MenuItem());
+			WinePreviewManager previews = new WinePreviewManager(m_app);
+			previews.Load(Built("Previews"));
+			IWinePreview preview = null;
+			for (int i = 0; i < previews.Count; i++)
+			{
+				if (previews[i].GetName() == "Prévisualisation étendue 2 - (480 * 190)") preview = previews[i];
+			}
+			CellarRendererManager renderers = LoadRenderers();
+			ICellarRenderer render = null;
+			for (int i = 0; i < renderers.Count; i++)
+			{
+				if (renderers[i].GetName() == "Rendu Raldenor, magnums, caisses, alerte et suivi") render = renderers[i];
+			}
+			RackItem slot = null;
+			try
+			{
+				m_app.Open(AppFixture.NewCellar("note"));
+				Cellar cellar = m_app.ActiveCellar;
+				Rack rack = TwoSlots(cellar, "A");
+				slot = rack.Get(1, 0);
+				Bottle(cellar, slot, null);
+				Bitmap unmarked = Render(render, rack);
+				Bitmap unnoted = Preview(preview, slot);
+
+				m_app.GetWindow(WindowType.Rack, rack).Show();
+				RackPage2 page = null;
+				foreach (Form child in m_app.Parent.MdiChildren)
+				{
+					if (child is RackPage2 && ((RackPage2)child).Rack == rack) page = (RackPage2)child;
+				}
+				RackViewer2 viewer = Find<RackViewer2>(page);
+				// Drawn, so its renderer knows where the slots are.
+				viewer.Refresh();
+				// A right click on the bottle as the viewer gets it; the menu it opens is left
+				// with Escape, as the user would once it is shown.
+				page.RackContextMenu.Popup += delegate
+				{
+					page.BeginInvoke((MethodInvoker)delegate
+					{
+						Message escape = Message.Create(page.Handle, 0x100, (IntPtr)Keys.Escape, IntPtr.Zero);
+						page.PreProcessControlMessage(ref escape);
+					});
+				};
+				typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(viewer, new object[] { new MouseEventArgs(MouseButtons.Right, 1, Where(viewer, slot).X, Where(viewer, slot).Y, 0) });
+				MenuItem tracking = page.RackContextMenu.MenuItems[page.RackContextMenu.MenuItems.Count - 1];
+				Assert.Equal("Suivi des bouteilles", tracking.Text);
+				Assert.Equal("Annotez une anomalie pour la bouteille \"Margaux\"", tracking.MenuItems[0].Text);
+
+				// The note typed in its dialog and validated.
+				Timer timer = new Timer();
+				timer.Interval = 50;
+				timer.Tick += delegate
+				{
+					foreach (Form form in System.Windows.Forms.Application.OpenForms)
+					{
+						if (form.Modal && form.Visible)
+						{
+							Find<TextBox>(form).Text = "Bouchon suintant";
+							form.DialogResult = DialogResult.OK;
+							break;
+						}
+					}
+				};
+				timer.Start();
+				tracking.MenuItems[0].PerformClick();
+				timer.Dispose();
+
+				Assert.Equal("Bouchon suintant", m_app.AppSettings["rlp"][slot.SystemUID]);
+				Assert.False(Same(unmarked, Render(render, rack)));
+				Assert.False(Same(unnoted, Preview(preview, slot)));
+				// With the note taken off, both are drawn as before.
+				m_app.AppSettings["rlp"][slot.SystemUID] = "";
+				Assert.True(Same(unmarked, Render(render, rack)));
+				Assert.True(Same(unnoted, Preview(preview, slot)));
+			}
+			finally
+			{
+				if (slot != null) m_app.AppSettings["rlp"][slot.SystemUID] = "";
+				addIns.SendCloseMessage();
+				m_app.Close();
+			}
 		}
 
 		[Fact]

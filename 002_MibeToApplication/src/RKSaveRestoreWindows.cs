@@ -260,15 +260,17 @@ namespace MibeTo.Application {
 										}
 
 										if (window != null) {
-											if (!size.IsEmpty) {
-												window.Size = size;
-											}
-
 											if (!location.IsEmpty) {
 												window.Location = location;
 											}
 
 											window.Show ();
+
+											// Sized once shown: the form's auto-scaling on loading
+											// would otherwise scale the saved size again.
+											if (!size.IsEmpty) {
+												window.Size = size;
+											}
 
 											System.Windows.Forms.Application.DoEvents();
 										}

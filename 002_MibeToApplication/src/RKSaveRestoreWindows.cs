@@ -260,16 +260,16 @@ namespace MibeTo.Application {
 										}
 
 										if (window != null) {
-											// Shown first: the form scales itself to its font when it loads,
-											// and the size kept is already scaled.
-											window.Show ();
-
-											if (!size.IsEmpty) {
-												window.Size = size;
-											}
-
 											if (!location.IsEmpty) {
 												window.Location = location;
+											}
+
+											window.Show ();
+
+											// Sized once shown: the form's auto-scaling on loading
+											// would otherwise scale the saved size again.
+											if (!size.IsEmpty) {
+												window.Size = size;
 											}
 
 											System.Windows.Forms.Application.DoEvents();

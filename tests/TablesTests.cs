@@ -312,6 +312,94 @@ namespace MibeTo.Tests
 			}
 		}
 
+		[Fact]
+		public void TheWineListClosesWithItsCellar()
+		{
+			Cellar cellar = Open("winelist");
+			AddWine(cellar, "Margaux", 2005, 10f);
+			m_app.GetWindow(WindowType.WineList).Show();
+			Assert.Equal(1, m_app.Windows.GetWindows(WindowType.WineList).Count);
+
+			m_app.Close();
+			Assert.Equal(0, m_app.Windows.GetWindows(WindowType.WineList).Count);
+		}
+
+		[Fact]
+		public void AfterADeleteTheWineListShowsAllTheOtherWines()
+		{
+			Cellar cellar = Open("winelist");
+			Wine margaux = AddWine(cellar, "Margaux", 2005, 10f);
+			AddWine(cellar, "Latour", 2010, 10f);
+			AddWine(cellar, "Clos du Val", 1998, 10f);
+			IWineListWindow list = (IWineListWindow)m_app.GetWindow(WindowType.WineList);
+			list.Show();
+
+			margaux.Delete();
+			Assert.Equal(2, list.Wines.Count);
+			// Inside a word '*' still stands for a space
+			Assert.Equal(1, cellar.Find("clos*du").Count);
+		}
+
+		[Fact]
+		public void ANewTrackerIsMadeForTheWineChosenInTheTrackersWindow()
+		{
+			Cellar cellar = Open("trackers");
+			Wine latour = AddWine(cellar, "Latour", 2010, 10f);
+			m_app.GetWindow(WindowType.Trackers).Show();
+			Form page = null;
+			foreach (Form form in System.Windows.Forms.Application.OpenForms)
+				if (form is MibeTo.Application.Layer.TrackerListPage)
+					page = form;
+			LinkLabel link = Child<LinkLabel>(page, m_app.GetResourceString("WIN_CMD_NEW_TRACK"));
+
+			// The wine chooser: the wine ticked, then Apply; the new tracker's dialog: Save
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (!form.Modal || !form.Visible)
+						continue;
+					CheckedListBox wines = Child<CheckedListBox>(form, null);
+					if (wines != null)
+						wines.SetItemChecked(0, true);
+					Child<OCButton>(form, m_app.GetResourceString(wines != null ? "BTN_APPLY" : "BTN_SAVE")).PerformClick();
+					break;
+				}
+			};
+			timer.Start();
+			try
+			{
+				typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+					.Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+			}
+			finally
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+
+			Assert.Equal(1, cellar.GetCollection(ObjectType.Tracker).Count);
+			Assert.Equal(latour.SystemUID, ((Tracker)cellar.GetCollection(ObjectType.Tracker)[0]).Wine.SystemUID);
+		}
+
+		/// <summary>
+		/// The first control of the type under the control with the given text (any text when null)
+		/// </summary>
+		private static T Child<T>(Control control, string text) where T : Control
+		{
+			foreach (Control c in control.Controls)
+			{
+				if (c is T && (text == null || c.Text == text))
+					return (T)c;
+				T found = Child<T>(c, text);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
 		/// <summary>
 		/// The list editor the page shows for its chosen list; null when it has none
 		/// </summary>

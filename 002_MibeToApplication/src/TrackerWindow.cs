@@ -47,8 +47,6 @@ namespace MibeTo.Application
 			if (m_form == null)
 			{
 				m_form = new TrackerInfoPage(this.Application, m_builder);
-								
-				m_form.MdiParent = (MibeTo.Application.Layer.OCMainWindow)((MibeTo.Application.OCApplication)Application).Parent;
 
 				m_form.Load += new EventHandler(m_form_Load);
 				m_form.Closed += new EventHandler(m_form_Closed);
@@ -113,6 +111,9 @@ namespace MibeTo.Application
 		{
 			base.Show();
 
+			// The form becomes an MDI child only when shown as one: under Mono a form that has
+			// had an MDI parent cannot be shown modally (ShowDialog) once the parent is removed.
+			m_form.MdiParent = (MibeTo.Application.Layer.OCMainWindow)((MibeTo.Application.OCApplication)Application).Parent;
 			m_form.Show();
 			if (m_form.Focused == false)
 				m_form.Focus();

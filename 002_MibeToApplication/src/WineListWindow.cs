@@ -20,6 +20,8 @@ namespace MibeTo.Application
 		internal WineListWindow(IApplication application) : base(application, true)
 		{
 			EnsureFormCreated();
+
+			((OCApplication)application).InternalBeginCloseCellar += new EventHandler(OnBeginCloseCellar);
 		}
 		#endregion
 
@@ -151,6 +153,7 @@ namespace MibeTo.Application
 
 		private void m_form_Closed(object sender, EventArgs e)
 		{
+			((OCApplication)Application).InternalBeginCloseCellar -= new EventHandler(OnBeginCloseCellar);
 			Fire_Close();
 		}
 
@@ -187,6 +190,15 @@ namespace MibeTo.Application
 		private void m_manager_RequestPersonalize(object sender, EventArgs e)
 		{
 			ShowPersonalizeDialog();
+		}
+
+		/// <summary>
+		/// La liste montre les vins de la cave : elle se ferme quand la cave commence à se fermer,
+		/// après que la disposition des fenêtres l'a notée.
+		/// </summary>
+		private void OnBeginCloseCellar(object sender, EventArgs e)
+		{
+			Close();
 		}
 		#endregion
 	}

@@ -157,6 +157,10 @@ namespace MibeTo.Framework.Core
         {
             IFilter filter = null;
 
+            // A lone '*' is the query for all wines (the grid's empty search and its "all wines"
+            // shortcut): the empty text, which every wine holds.
+            if (value == "*") return new StringFilter(string.Empty);
+
             // si on a mis des '*' pour remplacer les espaces dans un champs de la recherche
             // on les replace par des espaces
             value = value.Replace("*", " ");

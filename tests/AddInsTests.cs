@@ -33,7 +33,7 @@ namespace MibeTo.Tests
 		/// A folder of the program's output (002_MibeToApplication/bin/Debug/) for the tests' own
 		/// configuration (tests/bin/Debug/).
 		/// </summary>
-		private static string Built(string folder)
+		internal static string Built(string folder)
 		{
 			DirectoryInfo output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
 			return Path.Combine(output.Parent.Parent.Parent.FullName, "002_MibeToApplication", "bin", output.Name, folder);

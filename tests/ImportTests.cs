@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Windows.Forms;
+using MibeTo.Application;
 using MibeTo.Framework.Core;
 using MibeTo.Import.Framework;
 using Xunit;
@@ -173,6 +175,50 @@ namespace MibeTo.Tests
 			Assert.True(ended);
 			Assert.Equal(0, doc.Rows.Count);
 			Assert.Equal(0, Reopen().GetCollection((ushort)ObjectType.Wine).Count);
+		}
+	}
+
+	/// <summary>
+	/// The import wizard add-in as the program loads it (the built DLL through its AddInManager),
+	/// reached from the entry it adds to the started program's File menu.
+	/// </summary>
+	[Collection("app")]
+	public class ImportWizardAddInTests
+	{
+		private readonly OCApplication m_app;
+
+		public ImportWizardAddInTests(AppFixture fixture)
+		{
+			m_app = fixture.App;
+			m_app.Close();
+		}
+
+		[Fact]
+		public void TheFileMenuEntryAsksForACellarThenOpensTheWizardOnTheOpenCellar()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "importaddin-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			File.Copy(Path.Combine(AddInsTests.Built("AddIns"), "MibeTo.AddIn.ImportWizard.dll"), Path.Combine(folder, "MibeTo.AddIn.ImportWizard.dll"));
+			AddInManager addIns = new AddInManager(m_app);
+			addIns.Load(folder, new MenuItem());
+			try
+			{
+				MenuItem import = ((Form)m_app.Parent).Menu.MenuItems[0].MenuItems[2];
+				Assert.Equal("Importer des données externes...", import.Text);
+
+				// No cellar: the entry asks to open one; No leaves without the wizard.
+				Assert.Equal(new[] { "MibeTo" }, AppFixture.Answer(DialogResult.No, import.PerformClick));
+				Assert.Null(m_app.ActiveCellar);
+
+				m_app.Open(AppFixture.NewCellar("import"));
+				Assert.Equal(new[] { "Assistant utilisateur" }, AppFixture.Answer(DialogResult.Cancel, import.PerformClick));
+			}
+			finally
+			{
+				addIns.SendCloseMessage();
+				m_app.Close();
+				Directory.Delete(folder, true);
+			}
 		}
 	}
 }

@@ -81,6 +81,15 @@ namespace MibeTo.Import.Framework
 		}
 
 		/// <summary>
+		/// Mono shows the list's scroll bar only on a layout made once the panel has its handle.
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			this.mappingPanel.PerformLayout();
+		}
+
+		/// <summary>
 		/// A chosen property is cloned with the source Index and added to Columns, which replaces
 		/// the column mapped before at that Index; NO_MAPPING removes it.
 		/// </summary>

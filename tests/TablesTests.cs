@@ -313,15 +313,21 @@ namespace MibeTo.Tests
 		}
 
 		[Fact]
-		public void TheWineListClosesWithItsCellar()
+		public void TheWineListTableAndNotesWindowsCloseWithTheirCellar()
 		{
 			Cellar cellar = Open("winelist");
 			AddWine(cellar, "Margaux", 2005, 10f);
 			m_app.GetWindow(WindowType.WineList).Show();
+			m_app.Commands["TableCommand"].Execute();
+			m_app.Commands["ShowNotes"].Execute();
 			Assert.Equal(1, m_app.Windows.GetWindows(WindowType.WineList).Count);
+			Assert.Equal(1, m_app.Windows.GetWindows(WindowType.Table).Count);
+			Assert.Equal(1, m_app.Windows.GetWindows(WindowType.Notes).Count);
 
 			m_app.Close();
 			Assert.Equal(0, m_app.Windows.GetWindows(WindowType.WineList).Count);
+			Assert.Equal(0, m_app.Windows.GetWindows(WindowType.Table).Count);
+			Assert.Equal(0, m_app.Windows.GetWindows(WindowType.Notes).Count);
 		}
 
 		[Fact]

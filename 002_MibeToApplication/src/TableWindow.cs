@@ -31,6 +31,8 @@ namespace MibeTo.Application
 
 			m_table = table;
 			EnsureFormCreated();
+
+			((OCApplication)application).InternalBeginCloseCellar += new EventHandler(OnBeginCloseCellar);
 		}
 		#endregion
 
@@ -175,7 +177,16 @@ namespace MibeTo.Application
 
 		private void m_form_Closed(object sender, EventArgs e)
 		{
+			((OCApplication)Application).InternalBeginCloseCellar -= new EventHandler(OnBeginCloseCellar);
 			Fire_Close();
+		}
+
+		/// <summary>
+		/// La table montre des lignes de la cave : elle se ferme avec la cave.
+		/// </summary>
+		private void OnBeginCloseCellar(object sender, EventArgs e)
+		{
+			Close();
 		}
 
 		private void m_form_Activated(object sender, EventArgs e)

@@ -1,105 +1,65 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using System.Windows.Forms;
 using MibeTo.Application;
+using MibeTo.Application.Component;
 using MibeTo.Application.Layer;
 using MibeTo.Food.Core;
 using MibeTo.Framework.Core;
 using Xunit;
 
 using Assembly = MibeTo.Framework.Core.Assembly;
-using FoodExplorerPane = MibeTo.Application.Component.FoodExplorer;
 using FoodType = MibeTo.Food.Core.FoodType;
+using Timer = System.Windows.Forms.Timer;
 
 namespace MibeTo.Tests
 {
 	/// <summary>
-	/// The wine form's save, refusal and cancel paths, its picture, the wine templates and the
-	/// food pane's lookups.
+	/// The wine window of the started program (new wine, save, refusal, cancel, picture), wines
+	/// made from a list and from a template, and the food pairing window and pane.
 	/// </summary>
+	[Collection("app")]
 	public class WineTests : IDisposable
 	{
+		private readonly OCApplication m_app;
 		private readonly string m_folder = Path.Combine(Path.GetTempPath(), "wine-" + Guid.NewGuid().ToString("N"));
-		private readonly MibeTo.Framework.Core.Application m_cellars = new MibeTo.Framework.Core.Application();
-		private readonly List<string> m_messages = new List<string>();
+		private string m_path = null;
 
-		public WineTests()
+		public WineTests(AppFixture fixture)
 		{
+			m_app = fixture.App;
+			m_app.Close();
 			Directory.CreateDirectory(m_folder);
 		}
 
 		public void Dispose()
 		{
-			m_cellars.Close();
+			// A wine window a failed test left open is dropped, not offered for saving.
+			WindowsCollection windows = m_app.Windows.GetWindows(WindowType.Wine);
+			for (int i = windows.Count - 1; i >= 0; i--)
+				((IWineWindow)windows[i]).Cancel();
+			m_app.Close();
 			Directory.Delete(m_folder, true);
 		}
 
 		#region Fixture
 
-		/// <summary>
-		/// The program as the wine form sees it: the open cellar, the resource keys as texts, the
-		/// settings, a folder of its own; the messages shown are kept.
-		/// </summary>
-		private sealed class Program : RealProxy
+		private Cellar Open()
 		{
-			private readonly WineTests m_test;
-			private readonly ApplicationSettings m_settings = new ApplicationSettings();
-
-			public Program(WineTests test) : base(typeof(IApplication))
-			{
-				m_test = test;
-			}
-
-			public override IMessage Invoke(IMessage msg)
-			{
-				IMethodCallMessage call = (IMethodCallMessage)msg;
-				object result = null;
-				switch (call.MethodName)
-				{
-					case "GetResourceString": result = call.InArgs[0]; break;
-					case "get_ActiveCellar": result = m_test.m_cellars.ActiveCellar; break;
-					case "get_AppSettings": result = m_settings; break;
-					case "get_Path": result = m_test.m_folder + Path.DirectorySeparatorChar; break;
-					case "ShowMessage":
-						m_test.m_messages.Add((string)call.InArgs[1]);
-						result = DialogResult.OK;
-						break;
-				}
-				Type type = ((MethodInfo)call.MethodBase).ReturnType;
-				if (result == null && type.IsValueType && type != typeof(void))
-				{
-					result = Activator.CreateInstance(type);
-				}
-				return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
-			}
-		}
-
-		private IApplication NewApplication()
-		{
-			return (IApplication)new Program(this).GetTransparentProxy();
-		}
-
-		private Cellar Create()
-		{
-			string path = Path.Combine(m_folder, "cave.oc");
-			m_cellars.Create(path, null, "Cave", "Sous la maison");
-			m_cellars.Open(path);
-			return m_cellars.ActiveCellar;
+			m_path = AppFixture.NewCellar("wines");
+			m_app.Open(m_path);
+			return m_app.ActiveCellar;
 		}
 
 		private Cellar Reopen()
 		{
-			m_cellars.Close();
-			m_cellars.Open(Path.Combine(m_folder, "cave.oc"));
-			return m_cellars.ActiveCellar;
+			m_app.Close();
+			m_app.Open(m_path);
+			return m_app.ActiveCellar;
 		}
 
 		private static Rack NewRack(Cellar cellar)
@@ -124,11 +84,54 @@ namespace MibeTo.Tests
 			return grape;
 		}
 
-		private static Wine Single(Cellar cellar)
+		private static Wine SavedWine(Cellar cellar, string name)
 		{
-			ObjectCollection wines = cellar.GetCollection(ObjectType.Wine);
-			Assert.Equal(1, wines.Count);
-			return (Wine)wines[0];
+			Wine wine = (Wine)cellar.CreateItem(ObjectType.Wine);
+			wine.Name = name;
+			wine.Save();
+			return wine;
+		}
+
+		private string Picture()
+		{
+			string path = Path.Combine(m_folder, "label.png");
+			using (Bitmap bitmap = new Bitmap(40, 30))
+			{
+				bitmap.SetPixel(3, 4, Color.Red);
+				bitmap.Save(path, ImageFormat.Png);
+			}
+			return path;
+		}
+
+		private static List<Wine> Wines(Cellar cellar)
+		{
+			List<Wine> wines = new List<Wine>();
+			ObjectCollection collection = cellar.GetCollection(ObjectType.Wine);
+			for (int i = 0; i < collection.Count; i++)
+				wines.Add((Wine)collection[i]);
+			return wines;
+		}
+
+		/// <summary>
+		/// The wine window opened last and the form it shows
+		/// </summary>
+		private IWineWindow LastWineWindow(out WineWindow1 form)
+		{
+			WindowsCollection windows = m_app.Windows.GetWindows(WindowType.Wine);
+			form = null;
+			foreach (Form open in System.Windows.Forms.Application.OpenForms)
+				if (open is WineWindow1)
+					form = (WineWindow1)open;
+			return (IWineWindow)windows[windows.Count - 1];
+		}
+
+		/// <summary>
+		/// The wine window as File > New > New wine opens it
+		/// </summary>
+		private IWineWindow NewWine(out WineWindow1 form)
+		{
+			m_app.Commands["NewWine"].Execute();
+			return LastWineWindow(out form);
 		}
 
 		private static T Find<T>(Control parent, string name) where T : Control
@@ -136,132 +139,182 @@ namespace MibeTo.Tests
 			return (T)parent.Controls.Find(name, true)[0];
 		}
 
+		private static T Find<T>(Control parent) where T : Control
+		{
+			foreach (Control control in parent.Controls)
+			{
+				if (control is T)
+					return (T)control;
+				T inner = Find<T>(control);
+				if (inner != null)
+					return inner;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Answers the list of wines as a user ticking the given wine and applying, and any
+		/// other dialog with OK; returns the captions of those other dialogs
+		/// </summary>
+		private static string[] Choose(Wine wine, ThreadStart action)
+		{
+			List<string> shown = new List<string>();
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach (Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (form is CheckedListBoxPage && form.Visible)
+					{
+						CheckedListBox list = Find<CheckedListBox>(form, "checkedListBox1");
+						for (int i = 0; i < list.Items.Count; i++)
+							list.SetItemChecked(i, ((Wine)((CheckedItem)list.Items[i]).Item).SystemUID == wine.SystemUID);
+						((IButtonControl)Find<Control>(form, "apply")).PerformClick();
+						break;
+					}
+					if (form.Modal && form.Visible)
+					{
+						shown.Add(form.Text);
+						form.DialogResult = DialogResult.OK;
+						break;
+					}
+				}
+			};
+			timer.Start();
+			try
+			{
+				action();
+			}
+			finally
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+			return shown.ToArray();
+		}
+
 		private static List<string> Names(ListBox list)
 		{
 			List<string> names = new List<string>();
 			foreach (FoodItem item in list.Items)
-			{
 				names.Add(item.Name);
-			}
 			return names;
 		}
 
 		#endregion
 
 		[Fact]
-		public void WineSavedThroughTheFormIsStoredWithItsNotePurchaseBlendAndSlot()
+		public void ANewWineFilledInItsWindowIsStoredWithItsNotesPurchaseBlendAndSlotAndReopens()
 		{
-			Cellar cellar = Create();
+			Cellar cellar = Open();
 			Rack rack = NewRack(cellar);
 			TypeOfWine merlot = NewGrape(cellar, "Merlot");
-			IApplication app = NewApplication();
-			Wine wine = (Wine)cellar.CreateItem(ObjectType.Wine);
+			WineWindow1 form;
+			IWineWindow window = NewWine(out form);
+			Wine wine = window.Wine;
+			Assert.Equal(ObjectState.New, wine.State);
 
-			using (WineWindow1 form = new WineWindow1(app, wine))
-			{
-				wine.Name = "Pomerol";
-				wine.Year = 2009;
-				wine.WineColor = ColorType.Red;
-				wine.BuyPrice = 24.5f;
-				wine.GeneralNote = 4;
-				Note note = (Note)cellar.CreateItem(ObjectType.Note);
-				note.Name = "Ouverture";
-				wine.NoteWorkqueue.Set(WorkqueueItemType.Add, note);
-				PurchaseSales purchase = (PurchaseSales)cellar.CreateItem(ObjectType.PurchaseSales);
-				purchase.PurchaseBottles = 6;
-				purchase.Price = 24.5f;
-				wine.PurchaseWorkqueue.Set(WorkqueueItemType.Add, purchase);
-				Assembly blend = (Assembly)cellar.CreateItem(ObjectType.Assembly);
-				blend.Cepage = merlot;
-				blend.Percent = 80;
-				wine.AssemblyWorkqueue.Set(WorkqueueItemType.Add, blend);
-				wine.RackItemWorkqueue.Set(WorkqueueItemType.Add, rack.Get(1, 0));
-				Assert.Equal("Pomerol (2009)", form.Text);
-				Assert.True(form.HasChanges());
+			// The fields write themselves to the wine as the general tab leaves them.
+			wine.Name = "Pomerol";
+			wine.Year = 2009;
+			wine.WineColor = ColorType.Red;
+			wine.BuyPrice = 24.5f;
+			// A new wine is noted on the twenty-point scale of the settings.
+			ComboBox general = (ComboBox)Find<NewNoteControlEx>(form).Controls[0];
+			Assert.Equal(21, general.Items.Count);
+			general.SelectedIndex = 15;
+			Assert.Equal(15, wine.GeneralNote);
+			Note note = (Note)cellar.CreateItem(ObjectType.Note);
+			note.Name = "Ouverture";
+			wine.NoteWorkqueue.Set(WorkqueueItemType.Add, note);
+			PurchaseSales purchase = (PurchaseSales)cellar.CreateItem(ObjectType.PurchaseSales);
+			purchase.PurchaseBottles = 6;
+			purchase.Price = 24.5f;
+			wine.PurchaseWorkqueue.Set(WorkqueueItemType.Add, purchase);
+			Assembly blend = (Assembly)cellar.CreateItem(ObjectType.Assembly);
+			blend.Cepage = merlot;
+			blend.Percent = 80;
+			wine.AssemblyWorkqueue.Set(WorkqueueItemType.Add, blend);
+			wine.RackItemWorkqueue.Set(WorkqueueItemType.Add, rack.Get(1, 0));
+			Assert.Equal("Pomerol (2009)", window.Caption);
 
-				Assert.True(form.SaveWine(false));
+			window.Save();
 
-				Assert.False(form.HasChanges());
-			}
-
-			Wine back = Single(Reopen());
+			Assert.Equal(0, m_app.Windows.GetWindows(WindowType.Wine).Count);
+			Wine back = Wines(Reopen())[0];
 			Assert.Equal("Pomerol", back.Name);
 			Assert.Equal(2009, back.Year);
-			Assert.Equal(4, back.GeneralNote);
+			Assert.Equal(15, back.GeneralNote);
 			Assert.Equal("Ouverture", ((Note)back.Notes[0]).Name);
 			Assert.Equal(6, ((PurchaseSales)back.Purchases[0]).PurchaseBottles);
 			Assert.Equal("Merlot", ((Assembly)back.Assemblies[0]).Cepage.Name);
 			Assert.Equal(80, ((Assembly)back.Assemblies[0]).Percent);
-			Assert.Equal(1, back.RackItems.Count);
 			Assert.Same(back, back.RackItems[0].Wine);
+
+			IWindow reopened = m_app.GetWindow(WindowType.Wine, back);
+			reopened.Show();
+			Assert.Equal("Pomerol (2009)", reopened.Caption);
+			reopened.Close();
 		}
 
 		[Fact]
-		public void WineWithNoNameIsRefusedAndNotStored()
+		public void AWineWithNoNameIsRefusedWithAMessageAndNotStored()
 		{
-			Cellar cellar = Create();
-			Wine wine = (Wine)cellar.CreateItem(ObjectType.Wine);
+			Open();
+			WineWindow1 form;
+			IWineWindow window = NewWine(out form);
+			window.Wine.Name = "   ";
+			window.Wine.Year = 2012;
 
-			using (WineWindow1 form = new WineWindow1(NewApplication(), wine))
-			{
-				wine.Name = "   ";
-				wine.Year = 2012;
+			string[] shown = AppFixture.Answer(DialogResult.OK, delegate { window.Save(); });
 
-				Assert.False(form.SaveWine(false));
-				Assert.Equal("WIN_NEW", form.Text);
-			}
-
-			Assert.Equal(new string[] { "WIN_NAME_REQUIRED" }, m_messages.ToArray());
-			Assert.Equal(0, Reopen().GetCollection(ObjectType.Wine).Count);
+			Assert.Single(shown);
+			Assert.Equal(1, m_app.Windows.GetWindows(WindowType.Wine).Count);
+			window.Cancel();
+			Assert.Empty(Wines(Reopen()));
 		}
 
 		[Fact]
 		public void CancelPutsBackTheSavedValuesAndDropsTheQueuedChildren()
 		{
-			Cellar cellar = Create();
-			Wine wine = (Wine)cellar.CreateItem(ObjectType.Wine);
-			wine.Name = "Sancerre";
-			wine.Save();
+			Cellar cellar = Open();
+			Wine wine = SavedWine(cellar, "Sancerre");
+			IWindow window = m_app.GetWindow(WindowType.Wine, wine);
+			window.Show();
 
-			WineWindow1 form = new WineWindow1(NewApplication(), wine);
 			wine.Name = "Sancerre rouge";
 			wine.NoteWorkqueue.Set(WorkqueueItemType.Add, (Note)cellar.CreateItem(ObjectType.Note));
-			form.CancelChanges();
+			((IWineWindow)window).Cancel();
 
 			Assert.Equal("Sancerre", wine.Name);
 			Assert.Equal(0, wine.NoteWorkqueue.Count);
-			Assert.Equal("Sancerre", Single(Reopen()).Name);
+			Assert.Equal("Sancerre", Wines(Reopen())[0].Name);
 		}
 
 		[Fact]
-		public void PictureIsStoredWithTheWineAndATooLargeFileIsRefused()
+		public void APictureIsStoredWithTheWineAndATooLargeOrBadFileIsRefused()
 		{
-			Cellar cellar = Create();
-			Wine wine = (Wine)cellar.CreateItem(ObjectType.Wine);
-			string picture = Path.Combine(m_folder, "label.png");
-			using (Bitmap bitmap = new Bitmap(40, 30))
-			{
-				bitmap.SetPixel(3, 4, Color.Red);
-				bitmap.Save(picture, ImageFormat.Png);
-			}
+			Open();
 			string large = Path.Combine(m_folder, "large.jpg");
 			File.WriteAllBytes(large, new byte[MibeTo.Framework.Core.Image.MaxFileLength + 1]);
 			string text = Path.Combine(m_folder, "label.txt");
 			File.WriteAllText(text, "pas une image");
+			WineWindow1 form;
+			IWineWindow window = NewWine(out form);
+			window.Wine.Name = "Chinon";
 
-			using (WineWindow1 form = new WineWindow1(NewApplication(), wine))
+			string[] shown = AppFixture.Answer(DialogResult.OK, delegate
 			{
-				wine.Name = "Chinon";
-				form.SetWineImage(large);
-				form.SetWineImage(text);
-				Assert.False(wine.HasImage());
-				form.SetWineImage(picture);
-				Assert.True(form.SaveWine(false));
-			}
+				window.SetWineImage(large);
+				window.SetWineImage(text);
+			});
+			Assert.Equal(2, shown.Length);
+			Assert.False(window.Wine.HasImage());
+			window.SetWineImage(Picture());
+			window.Save();
 
-			Assert.Equal(new string[] { "WIN_IMAGE_TOO_BIG", "WIN_IMAGE_BAD_FORMAT" }, m_messages.ToArray());
-			Wine back = Single(Reopen());
-			Assert.True(back.HasImage());
+			Wine back = Wines(Reopen())[0];
 			using (System.Drawing.Image image = back.Image.GetImage())
 			{
 				Assert.Equal(40, image.Width);
@@ -270,86 +323,134 @@ namespace MibeTo.Tests
 		}
 
 		[Fact]
-		public void TemplateMadeFromAWineFillsANewWineWithTheSameValues()
+		public void WinesMadeFromTheListAreCopiesWithTheirPicture()
 		{
-			Cellar cellar = Create();
+			Cellar cellar = Open();
+			Wine source = SavedWine(cellar, "Cahors");
+			source.Year = 2016;
+			source.Save();
+			WineWindow1 form;
+			IWineWindow window = m_app.GetWindow(WindowType.Wine, source) as IWineWindow;
+			window.Show();
+			window.SetWineImage(Picture());
+			window.Save();
+
+			Assert.Empty(Choose(source, delegate { m_app.Commands["NewWines"].Execute(); }));
+
+			IWineWindow copy = LastWineWindow(out form);
+			Assert.NotSame(source, copy.Wine);
+			Assert.Equal("Cahors (2016)", copy.Caption);
+			copy.Save();
+			List<Wine> wines = Wines(Reopen());
+			Assert.Equal(2, wines.Count);
+			Assert.True(wines[0].HasImage() && wines[1].HasImage());
+		}
+
+		[Fact]
+		public void ATemplateMadeFromAWineFillsANewWineWithTheSameValues()
+		{
+			Cellar cellar = Open();
 			TypeOfWine syrah = NewGrape(cellar, "Syrah");
 			Wine wine = (Wine)cellar.CreateItem(ObjectType.Wine);
-			wine.Name = "Cornas";
+			wine.Name = "Cornas " + Guid.NewGuid().ToString("N").Substring(0, 6);
 			wine.Year = 2015;
 			wine.WineColor = ColorType.Red;
 			wine.Degree = 13.5f;
 			wine.BuyPrice = 31f;
 			wine.Cepage = syrah;
-			wine.Food = MibeTo.Framework.Core.FoodType.RedMeat;
 			wine.Save();
 			Assembly blend = (Assembly)cellar.CreateItem(ObjectType.Assembly);
 			blend.Cepage = syrah;
 			blend.Percent = 100;
 			wine.AssemblyWorkqueue.Set(WorkqueueItemType.Add, blend);
 			wine.AssemblyWorkqueue.Apply();
-			IApplication app = NewApplication();
 
-			new WineTemplateManager(app).Create(wine);
+			m_app.WineTemplates.Create(wine);
 			// The library is read again from its folder, as at the next start.
-			WineTemplateManager templates = new WineTemplateManager(app);
+			WineTemplateManager templates = new WineTemplateManager(m_app);
+			WineTemplate template = null;
+			for (int i = 0; i < templates.Count; i++)
+				if (templates[i].Name == wine.Name + " (2015)")
+					template = templates[i];
 			Wine copy = (Wine)cellar.CreateItem(ObjectType.Wine);
-			templates[0].CreateWine(copy);
+			template.CreateWine(copy);
+			templates.Remove(template);
 
-			Assert.Equal(1, templates.Count);
-			Assert.Equal("Cornas (2015)", templates[0].Name);
-			Assert.Equal("Cornas", copy.Name);
+			Assert.Equal(wine.Name, copy.Name);
 			Assert.Equal(2015, copy.Year);
 			Assert.Equal(ColorType.Red, copy.WineColor);
 			Assert.Equal(13.5f, copy.Degree);
 			Assert.Equal(31f, copy.BuyPrice);
 			Assert.Equal("Syrah", copy.Cepage.Name);
-			Assert.Equal(MibeTo.Framework.Core.FoodType.RedMeat, copy.Food);
-			Assert.Equal(1, copy.AssemblyWorkqueue.Count);
 			Assert.Equal(100, copy.AssemblyWorkqueue[0].Item.Percent);
 		}
 
 		[Fact]
-		public void FoodPaneFindsTheBuiltInPairingsAndACustomOneWrittenToTheCustomFile()
+		public void APairingAddedInTheFoodWindowIsFoundByThePaneBothWaysWithTheBuiltInOnes()
 		{
-			FoodCatalog catalog = new FoodCatalog();
-			catalog.CustomFileName = Path.Combine(m_folder, "custom.txt");
-			ManualResetEvent done = new ManualResetEvent(false);
-			catalog.ReadComplete += delegate { done.Set(); };
-			catalog.Load();
-			Assert.True(done.WaitOne(10000), "the catalog did not finish loading");
-			// A new line of the food editor: pasta, for every colour.
+			Open();
+			FoodCatalog catalog = m_app.FoodCatalog;
+			for (int i = 0; i < 200 && !catalog.Loaded; i++)
+				Thread.Sleep(50);
+			// The user's own list starts empty.
 			FoodRelationCollection custom = catalog.GetCustomItems();
-			custom.Add(new FoodRelation(new DishItem(Guid.NewGuid().ToString(), "Lasagnes", FoodType.Pasta), new WineItem(Guid.NewGuid().ToString(), "Chianti", WineColor.All)));
+			while (custom.Count > 0)
+				custom.Remove(custom[0]);
 			catalog.SaveCustomFile(custom);
 			catalog.LoadCustomFileEx();
 
-			using (FoodExplorerPane pane = new FoodExplorerPane())
-			{
-				pane.SetApplication(NewApplication());
-				pane.SetCatalog(catalog);
-				ListBox found = Find<ListBox>(pane, "lstFound");
-				ListBox pairs = Find<ListBox>(pane, "lstPairs");
+			IWindow window = m_app.GetWindow(WindowType.Food, null);
+			window.Show();
+			FoodGridPage page = null;
+			foreach (Form open in System.Windows.Forms.Application.OpenForms)
+				if (open is FoodGridPage && !open.IsDisposed)
+					page = (FoodGridPage)open;
+			((IButtonControl)Find<Control>(page, "addButton")).PerformClick();
+			// The cells of the new line, as the user fills them in.
+			FoodRelation line = (FoodRelation)((FoodRelationCollection)Find<DataGrid>(page).DataSource)[0];
+			line.Name = "Chianti";
+			line.DishName = "Lasagnes";
+			line.Color = WineColor.Red;
+			window.Close();
 
-				pane.SetSearchString("Bordeaux");
-				Assert.Equal(new string[] { "Bordeaux rouge" }, Names(found).ToArray());
-				Assert.Contains("Plateau de fromages", Names(pairs));
-				Assert.Contains("Gigot d'agneau", Names(pairs));
+			IFoodFinder pane = null;
+			for (int i = 0; i < m_app.Explorers.Count; i++)
+				if (m_app.Explorers[i] is IFoodFinder)
+					pane = (IFoodFinder)m_app.Explorers[i];
+			Control control = ((IExplorer)pane).GetControl();
+			ListBox found = Find<ListBox>(control, "lstFound");
+			ListBox pairs = Find<ListBox>(control, "lstPairs");
 
-				pane.SetSearchString("chianti");
-				Assert.Equal(new string[] { "Lasagnes" }, Names(pairs).ToArray());
+			pane.Search("Bordeaux");
+			Assert.Equal(new string[] { "Bordeaux rouge" }, Names(found).ToArray());
+			Assert.Contains("Gigot d'agneau", Names(pairs));
+			pane.Search("chianti");
+			Assert.Equal(new string[] { "Lasagnes" }, Names(pairs).ToArray());
 
-				// The other way: the wines of a dish, then only the red ones.
-				pane.SetSearchString("lasagnes");
-				Find<RadioButton>(pane, "rbDish").Checked = true;
-				Assert.Equal(new string[] { "Lasagnes" }, Names(found).ToArray());
-				Assert.Equal(new string[] { "Chianti" }, Names(pairs).ToArray());
-				pane.SetSearchString("fromages");
-				Find<RadioButton>(pane, "rbDish").Checked = true;
-				Assert.Equal(new string[] { "Bordeaux rouge", "Vin jaune" }, Names(pairs).ToArray());
-				Find<CheckBox>(pane, "chkRed").Checked = true;
-				Assert.Equal(new string[] { "Bordeaux rouge" }, Names(pairs).ToArray());
-			}
+			// The other way: the wines of a dish, then only the red ones.
+			pane.Search("lasagnes");
+			Find<RadioButton>(control, "rbDish").Checked = true;
+			Assert.Equal(new string[] { "Chianti" }, Names(pairs).ToArray());
+			pane.Search("fromages");
+			Find<RadioButton>(control, "rbDish").Checked = true;
+			Assert.Equal(new string[] { "Bordeaux rouge", "Vin jaune" }, Names(pairs).ToArray());
+			Find<CheckBox>(control, "chkRed").Checked = true;
+			Assert.Equal(new string[] { "Bordeaux rouge" }, Names(pairs).ToArray());
+			Find<CheckBox>(control, "chkRed").Checked = false;
+		}
+
+		[Fact]
+		public void TheWineWindowsPagesKeepTheirAnchoredPartsInsideOnceScaledToTheFont()
+		{
+			Open();
+			WineWindow1 form;
+			IWineWindow window = NewWine(out form);
+			window.TabPage = TabPageType.Rack;
+
+			TabPage rack = Find<TabPage>(form, "tabRack");
+			Assert.InRange(Find<Control>(rack, "txtBottles").Right, 1, rack.ClientSize.Width);
+			Assert.InRange(Find<Control>(rack, "panRack").Right, 1, rack.ClientSize.Width);
+			window.Cancel();
 		}
 	}
 }

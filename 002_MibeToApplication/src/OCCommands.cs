@@ -696,7 +696,9 @@ namespace MibeTo.Application
 							// The image is written to a new file under Cache with a GUID name, so
 							// several wines copied in one run never write to the same file. The
 							// path is then handed to the wine window.
-							string filepath = this.Application.Path + "Cache\\" + Guid.NewGuid().ToString() + ".jpg";
+							// Built with the system's separator: the picture library writes the
+							// name as given.
+							string filepath = Path.Combine(this.Application.Path + "Cache", Guid.NewGuid().ToString() + ".jpg");
 							img.Save(filepath, ImageFormat.Jpeg);
 							img.Dispose();
 

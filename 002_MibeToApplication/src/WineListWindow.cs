@@ -20,6 +20,10 @@ namespace MibeTo.Application
 		internal WineListWindow(IApplication application) : base(application, true)
 		{
 			EnsureFormCreated();
+
+			// The page leaves the cellar's spies when it closes, so it closes while the cellar
+			// is still open.
+			((OCApplication)application).InternalBeginCloseCellar += new EventHandler(OnBeginCloseCellar);
 		}
 		#endregion
 
@@ -151,7 +155,13 @@ namespace MibeTo.Application
 
 		private void m_form_Closed(object sender, EventArgs e)
 		{
+			((OCApplication)Application).InternalBeginCloseCellar -= new EventHandler(OnBeginCloseCellar);
 			Fire_Close();
+		}
+
+		private void OnBeginCloseCellar(object sender, EventArgs e)
+		{
+			Close();
 		}
 
 		private void m_form_Activated(object sender, EventArgs e)

@@ -45,11 +45,11 @@ namespace MibeTo.Application.Component
 				Controls.Add(control);
 				control.Change += new EventHandler(OnNoteChange);
 			}// end if
-			else if(m_notation == WineNotationType.OneStar)
+			else if(m_notation == WineNotationType.OneStar || m_notation == WineNotationType.TwentyPoint)
 			{
-				// Builds "0" to "10" with the index equal to the value. A note above 10 is clamped
-				// to 10 just below.
-				OCComboBox	cbNote = CreateCombo(0, 11);
+				// Builds "0" to "10" ("20" on the twenty-point scale, the default of new wines)
+				// with the index equal to the value. A note above the top is clamped just below.
+				OCComboBox	cbNote = CreateCombo(0, m_notation == WineNotationType.TwentyPoint ? 21 : 11);
 					
 				// sélect
 				if(note >= cbNote.Items.Count)

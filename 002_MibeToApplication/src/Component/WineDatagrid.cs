@@ -37,6 +37,10 @@ namespace MibeTo.Application.Component
 
     public bool m_isRowFullSelect = false;
     private int m_scrollValue = 0;
+    /// <summary>
+    /// When the last single click on a cell came (Environment.TickCount)
+    /// </summary>
+    private int m_lastCellClick = 0;
     private const int WM_KEYDOWN = 0x100;
 
 		#region Constructor
@@ -65,6 +69,26 @@ namespace MibeTo.Application.Component
     public void UserInit()
     {
       LoadGridStyle();
+
+      // The current cell shows a text box over it, which takes the clicks that follow: a second
+      // click there opens the wine as a double click on the cell does.
+      if (this.TableStyles.Count > 0)
+      {
+        foreach (DataGridColumnStyle column in this.TableStyles[0].GridColumnStyles)
+        {
+          if (column is DataGridTextBoxColumn)
+            ((DataGridTextBoxColumn)column).TextBox.MouseDown += new MouseEventHandler(OnCellTextMouseDown);
+        }
+      }
+    }
+
+    private void OnCellTextMouseDown(object sender, MouseEventArgs e)
+    {
+      if (e.Button == MouseButtons.Left && (e.Clicks > 1 || Environment.TickCount - m_lastCellClick <= SystemInformation.DoubleClickTime))
+      {
+        m_lastCellClick = 0;
+        OnBaseObjectSelect(new BaseObjectEventArgs(null));
+      }
     }
 
     /// <summary>
@@ -132,6 +156,7 @@ namespace MibeTo.Application.Component
         DataGrid.HitTestInfo hti = this.HitTest(e.X, e.Y);
         if (hti.Type == DataGrid.HitTestType.Cell)
         {
+          m_lastCellClick = Environment.TickCount;
           FireRowChanged();
         }
 

@@ -52,6 +52,9 @@ namespace MibeTo.Application.Layer
 
 		protected override void OnClosing(CancelEventArgs e)
 		{
+			// A choice still open in its cell is taken, as when the user moves on.
+			if (customItems.Count > 0)
+				m_grid.EndEdit (m_grid.TableStyles[0].GridColumnStyles[m_grid.CurrentCell.ColumnNumber], m_grid.CurrentCell.RowNumber, false);
 			// The save runs on every close attempt, even one that a Closing handler then cancels.
 			SaveCustomFile();
 			// The reload comes after the save so the catalog picks up what was just written.
@@ -245,8 +248,16 @@ namespace MibeTo.Application.Layer
 		private void OnAddClick (object sender, EventArgs e)
 		{
 			// A new row gets fresh GUID ids, the placeholder name "name", Pasta and WineColor.All.
+			// The first line is bound anew: a grid bound to an empty list moves to the new row
+			// before it counts it.
+			bool first = customItems.Count == 0;
+			if (first)
+				m_grid.SetDataBinding (null, "");
 			customItems.Add (new FoodRelation (new DishItem (Guid.NewGuid().ToString(), "name", FoodType.Pasta), new WineItem (Guid.NewGuid().ToString(), "name", WineColor.All)));
-			customItems.NotifyEx();
+			if (first)
+				m_grid.SetDataBinding (customItems, "");
+			else
+				customItems.NotifyEx();
 			// Count - 1 is the row just added; editing opens in its first column.
 			m_grid.BeginEdit (m_grid.TableStyles[0].GridColumnStyles[0], customItems.Count - 1);
 		}

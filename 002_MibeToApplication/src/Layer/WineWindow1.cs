@@ -374,6 +374,19 @@ namespace MibeTo.Application.Layer
 		#region Closing
 
 		/// <summary>
+		/// The pages wait while the form scales itself to its font, before Load: their anchored
+		/// parts would otherwise grow with the page first and be scaled again after.
+		/// </summary>
+		protected override void OnCreateControl()
+		{
+			foreach (TabPage page in tabWine.TabPages)
+				page.SuspendLayout();
+			base.OnCreateControl();
+			foreach (TabPage page in tabWine.TabPages)
+				page.ResumeLayout(true);
+		}
+
+		/// <summary>
 		/// Changes not saved are offered for saving; No drops them, Cancel keeps the window.
 		/// </summary>
 		protected override void OnClosing(CancelEventArgs e)

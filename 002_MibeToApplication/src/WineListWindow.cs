@@ -21,6 +21,8 @@ namespace MibeTo.Application
 		{
 			EnsureFormCreated();
 
+			// The page leaves the cellar's spies when it closes, so it closes while the cellar
+			// is still open.
 			((OCApplication)application).InternalBeginCloseCellar += new EventHandler(OnBeginCloseCellar);
 		}
 		#endregion

@@ -293,45 +293,12 @@ namespace MibeTo.Application
 		#region circles
 		protected void DrawCircleItem(Graphics g, Rectangle bounds, byte row, byte column)
 		{
-			RackItem item = Take(bounds, row, column);
-			if(item == null)
-			{
-				return;
-			}
-			Rectangle r = Inner(bounds);
-			if(!item.IsEmpty)
-			{
-				FillCircle(g, r, GetColors(item.Wine));
-			}
-			using(Pen pen = GetOutline(item))
-			{
-				g.DrawEllipse(pen, r);
-			}
+			DrawShapeItem(g, bounds, row, column, true);
 		}
 
 		protected void DrawCircleSelectionItem(Graphics g, Rectangle bounds, byte row, byte column)
 		{
-			RackItem item = Take(bounds, row, column);
-			if(item == null)
-			{
-				return;
-			}
-			Color fill, border;
-			bool cross;
-			GetSelection(item, out fill, out border, out cross);
-			Rectangle r = Inner(bounds);
-			if(fill != Color.Empty)
-			{
-				FillCircle(g, r, new Color[] { fill, Color.Empty });
-			}
-			if(cross)
-			{
-				DrawCross(g, r);
-			}
-			using(Pen pen = new Pen(border))
-			{
-				g.DrawEllipse(pen, r);
-			}
+			DrawShapeSelectionItem(g, bounds, row, column, true);
 		}
 
 		/// <summary>
@@ -339,22 +306,53 @@ namespace MibeTo.Application
 		/// </summary>
 		protected void DrawPrintCircleItem(Graphics g, Rectangle bounds, byte row, byte column)
 		{
-			RackItem item = Take(bounds, row, column);
-			if(item == null)
-			{
-				return;
-			}
-			Rectangle r = Inner(bounds);
-			if(!item.IsEmpty)
-			{
-				FillCircle(g, r, GetColors(item.Wine));
-			}
-			g.DrawEllipse(Pens.Black, r);
+			DrawPrintShapeItem(g, bounds, row, column, true);
 		}
 		#endregion
 
 		#region squares
 		protected void DrawSquareItem(Graphics g, Rectangle bounds, byte row, byte column)
+		{
+			DrawShapeItem(g, bounds, row, column, false);
+		}
+
+		protected void DrawSquareSelectionItem(Graphics g, Rectangle bounds, byte row, byte column)
+		{
+			DrawShapeSelectionItem(g, bounds, row, column, false);
+		}
+
+		protected void DrawPrintSquareItem(Graphics g, Rectangle bounds, byte row, byte column)
+		{
+			DrawPrintShapeItem(g, bounds, row, column, false);
+		}
+		#endregion
+
+		#region circles and squares
+		private static void FillShape(Graphics g, Rectangle r, Color[] colors, bool circle)
+		{
+			if(circle)
+			{
+				FillCircle(g, r, colors);
+			}
+			else
+			{
+				FillSquare(g, r, colors);
+			}
+		}
+
+		private static void DrawOutline(Graphics g, Pen pen, Rectangle r, bool circle)
+		{
+			if(circle)
+			{
+				g.DrawEllipse(pen, r);
+			}
+			else
+			{
+				g.DrawRectangle(pen, r);
+			}
+		}
+
+		private void DrawShapeItem(Graphics g, Rectangle bounds, byte row, byte column, bool circle)
 		{
 			RackItem item = Take(bounds, row, column);
 			if(item == null)
@@ -364,15 +362,15 @@ namespace MibeTo.Application
 			Rectangle r = Inner(bounds);
 			if(!item.IsEmpty)
 			{
-				FillSquare(g, r, GetColors(item.Wine));
+				FillShape(g, r, GetColors(item.Wine), circle);
 			}
 			using(Pen pen = GetOutline(item))
 			{
-				g.DrawRectangle(pen, r);
+				DrawOutline(g, pen, r, circle);
 			}
 		}
 
-		protected void DrawSquareSelectionItem(Graphics g, Rectangle bounds, byte row, byte column)
+		private void DrawShapeSelectionItem(Graphics g, Rectangle bounds, byte row, byte column, bool circle)
 		{
 			RackItem item = Take(bounds, row, column);
 			if(item == null)
@@ -385,7 +383,7 @@ namespace MibeTo.Application
 			Rectangle r = Inner(bounds);
 			if(fill != Color.Empty)
 			{
-				FillSquare(g, r, new Color[] { fill, Color.Empty });
+				FillShape(g, r, new Color[] { fill, Color.Empty }, circle);
 			}
 			if(cross)
 			{
@@ -393,11 +391,11 @@ namespace MibeTo.Application
 			}
 			using(Pen pen = new Pen(border))
 			{
-				g.DrawRectangle(pen, r);
+				DrawOutline(g, pen, r, circle);
 			}
 		}
 
-		protected void DrawPrintSquareItem(Graphics g, Rectangle bounds, byte row, byte column)
+		private void DrawPrintShapeItem(Graphics g, Rectangle bounds, byte row, byte column, bool circle)
 		{
 			RackItem item = Take(bounds, row, column);
 			if(item == null)
@@ -407,9 +405,9 @@ namespace MibeTo.Application
 			Rectangle r = Inner(bounds);
 			if(!item.IsEmpty)
 			{
-				FillSquare(g, r, GetColors(item.Wine));
+				FillShape(g, r, GetColors(item.Wine), circle);
 			}
-			g.DrawRectangle(Pens.Black, r);
+			DrawOutline(g, Pens.Black, r, circle);
 		}
 		#endregion
 

@@ -96,6 +96,22 @@ namespace MibeTo.Tests
 			return list;
 		}
 
+		/// <summary>
+		/// With no cellar open the wine list opens nothing and the program goes on; the notes item
+		/// of the View menu is off.
+		/// </summary>
+		[Fact]
+		public void WithNoCellarTheWineListOpensNothingAndTheNotesItemIsOff()
+		{
+			m_app.Run("OpenWinesEx");
+			Assert.Empty(Windows(WindowType.WineList));
+
+			MenuItem view = ((Form)m_app.Parent).Menu.MenuItems[1];
+			typeof(MenuItem).GetMethod("OnPopup", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(view, new object[] { EventArgs.Empty });
+			foreach (MenuItem item in view.MenuItems)
+				Assert.Equal(item.Text != m_app.GetResourceString("MNU_VIEW_NOTES"), item.Enabled);
+		}
+
 		[Fact]
 		public void TheHotKeysRunWhatTheyAreMappedTo()
 		{

@@ -14,6 +14,8 @@ using MibeTo.Messaging.Core;
 using MibeTo.Stubs;
 using Xunit;
 
+using Core = MibeTo.Framework.Core;
+
 namespace MibeTo.Tests
 {
 	/// <summary>
@@ -335,6 +337,23 @@ namespace MibeTo.Tests
 
 			wrapper.Query = GWSSimpleQueryBuilder.Build(wrapper, "margaux", 9999, GWSCurrencyType.EUR, null);
 			Assert.Equal(GWSResponseType.EmptyResult, wrapper.ExecuteQuery());
+		}
+
+		[Fact]
+		public void AGwsWineImportedIntoTheCellarHasItsCountryRegionAndAppellationOfTheirKinds()
+		{
+			m_app.Open(AppFixture.NewCellar("gws"));
+			GWSWrapper wrapper = new GWSWrapper(GWSSoftware.MibeTo, new GWSAccount(GWS_EMAIL, GWS_PASSWORD, GWS_KEY));
+			wrapper.Query = GWSSimpleQueryBuilder.Build(wrapper, "belair monge", 2000, GWSCurrencyType.EUR, "GWS-10452");
+			Assert.Equal(GWSResponseType.AvailableWineResult, wrapper.ExecuteQuery());
+			Core.Wine wine = (Core.Wine)m_app.ActiveCellar.CreateItem(Core.ObjectType.Wine);
+			((GWSWine)wrapper.Query.Wines[0]).ToMibeTo(wine);
+
+			Assert.Equal("France", Assert.IsType<Core.Country>(wine.Country).Name);
+			Assert.Equal("Bordeaux", Assert.IsType<Core.Area>(wine.Area).Name);
+			Assert.Equal("Pomerol", Assert.IsType<Core.Name>(wine.Appellation).Name);
+			Assert.Equal(0, m_app.ActiveCellar.GetCollection(Core.ObjectType.Cepage).Count);
+			m_app.Close();
 		}
 
 		#endregion

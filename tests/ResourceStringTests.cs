@@ -90,6 +90,31 @@ namespace MibeTo.Tests
 			Assert.Equal("Shellfish", strings.GetString("_FOOD64"));
 		}
 
+		/// <summary>
+		/// The statistics chooser names its items with the texts of the keys SmartItemManager
+		/// gives (CHART_, SH_, "Period") and of the period names.
+		/// </summary>
+		[Fact]
+		public void EveryNameTheStatisticsChooserLooksUpIsInBothLanguageFiles()
+		{
+			ArrayList keys = new ArrayList(Enum.GetNames(typeof(PeriodType)));
+			string source = File.ReadAllText(Path.Combine(SourceFolder(), "SmartItemManager.cs"));
+			foreach (Match m in new Regex("\"([A-Z][A-Za-z]*(?:_[A-Z]+)*)\"").Matches(source))
+				if (!m.Groups[1].Value.StartsWith("SI"))
+					keys.Add(m.Groups[1].Value);
+			Assert.True(keys.Contains("Period"));
+
+			LanguageStrings french = new LanguageStrings();
+			Hashtable english;
+			using (Stream stream = File.OpenRead(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Languages", "English.txt")))
+				english = LanguageStrings.Read(stream);
+			foreach (string key in keys)
+			{
+				Assert.NotEqual(key, french.GetString(key));
+				Assert.True(english.ContainsKey(key), key);
+			}
+		}
+
 		[Fact]
 		public void AFileLineGivesItsTextAndSkipsCommentsAndBlankLines()
 		{

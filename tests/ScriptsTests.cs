@@ -83,6 +83,12 @@ namespace MibeTo.Tests
 				Assert.StartsWith("Ligne 2 :", host.Errors);
 				Assert.False(host.Run());
 			}
+			// A ';' missing at the end is found at the closing brace around the script.
+			using (ScriptHost host = new ScriptHost(m_app, "int bottles = 1;\r\nbottles = 2\r\n", m_cache))
+			{
+				Assert.False(host.Compil());
+				Assert.StartsWith("Ligne 2 :", host.Errors);
+			}
 			using (ScriptHost host = new ScriptHost(m_app, "throw new InvalidOperationException(\"cave vide\");", m_cache))
 			{
 				Assert.True(host.Compil(), host.Errors);

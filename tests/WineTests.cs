@@ -259,6 +259,21 @@ namespace MibeTo.Tests
 		}
 
 		[Fact]
+		public void ATastingNoteIsScoredOverItsScalesMaximum()
+		{
+			Note note = (Note)Open().CreateItem(ObjectType.Note);
+			note.VisualNote = 16;
+			note.OlfactiveNote = 17;
+			note.GustatoryNote = 18;
+			note.Notation = NotationType.H20;
+			Assert.Equal("17/20", NoteViewer.Rate(note));
+			note.Notation = NotationType.From100;
+			Assert.Equal("17/100", NoteViewer.Rate(note));
+			note.Notation = NotationType.H10;
+			Assert.Equal("17/10", NoteViewer.Rate(note));
+		}
+
+		[Fact]
 		public void AWineWithNoNameIsRefusedWithAMessageAndNotStored()
 		{
 			Open();
@@ -411,7 +426,9 @@ namespace MibeTo.Tests
 			line.Name = "Chianti";
 			line.DishName = "Lasagnes";
 			line.Color = WineColor.Red;
-			window.Close();
+			// Fermer closes the window, which saves the user's pairs.
+			((IButtonControl)Find<Control>(page, "btnClose")).PerformClick();
+			Assert.True(page.IsDisposed);
 
 			IFoodFinder pane = null;
 			for (int i = 0; i < m_app.Explorers.Count; i++)

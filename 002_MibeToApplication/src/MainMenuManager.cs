@@ -18,6 +18,7 @@ namespace MibeTo.Application
 		private MenuItem m_recentFiles = null;
 		private MenuItem m_explorers = null;
 		private MenuItem m_showExplorerPane = null;
+		private MenuItem m_notes = null;
 		private MenuItem m_renderers = null;
 		private MenuItem m_winePreviews = null;
 		private MenuItem m_scriptsConfig = null;
@@ -57,7 +58,7 @@ namespace MibeTo.Application
 			view.MenuItems.Add("-");
 			AddCommand(view.MenuItems, "MNU_VIEW_WINES", "OpenWinesEx");
 			AddCommand(view.MenuItems, "MNU_VIEW_TABLE", "TableCommand");
-			AddCommand(view.MenuItems, "MNU_VIEW_NOTES", "ShowNotes");
+			m_notes = AddCommand(view.MenuItems, "MNU_VIEW_NOTES", "ShowNotes");
 			AddCommand(view.MenuItems, "MNU_VIEW_TRACKERS", "ShowTrackersCommand");
 			AddCommand(view.MenuItems, LanguageConstants.MNU_TOOLS_RACK, "ShowRackCommand");
 			AddCommand(view.MenuItems, "MNU_VIEW_MAP", "ShowMap");
@@ -136,10 +137,11 @@ namespace MibeTo.Application
 			return item;
 		}
 
-		private void AddCommand(Menu.MenuItemCollection items, string key, string command)
+		private MenuItem AddCommand(Menu.MenuItemCollection items, string key, string command)
 		{
 			MenuItem item = AddMenu(items, key);
 			item.Click += new EventHandler(delegate(object sender, EventArgs e) { m_application.Run(command); });
+			return item;
 		}
 
 		private void AddLanguage(MenuItem menu, string key, LanguageType language)
@@ -224,6 +226,8 @@ namespace MibeTo.Application
 		private void OnViewPopup(object sender, EventArgs e)
 		{
 			m_showExplorerPane.Checked = m_application.DisplayExplorerPane;
+			// Les notes de dégustation se lisent dans la cave ouverte
+			m_notes.Enabled = m_application.ActiveCellar != null;
 		}
 
 		private void OnShowExplorerPaneClick(object sender, EventArgs e)

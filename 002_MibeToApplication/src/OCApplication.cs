@@ -551,6 +551,8 @@ namespace MibeTo.Application
 				args = (object[])args[0];
 			}
 			object arg = Argument(args, 0);
+			// Les fenêtres de la cave (liste des vins, casiers, plans, listes) ne s'ouvrent pas sans elle
+			bool cellarOpen = ActiveCellar != null;
 
 			IWindow window = null;
 			switch (windowType)
@@ -567,7 +569,7 @@ namespace MibeTo.Application
 				case WindowType.GlobalWineStocks: window = new GWSWindow(this); break;
 				case WindowType.HelpCenter: window = new HelpWindow(this); break;
 				case WindowType.Legend: window = new LegendWindow(this); break;
-				case WindowType.List: window = new ListWindow(this); break;
+				case WindowType.List: if (cellarOpen) window = new ListWindow(this); break;
 				case WindowType.LiveStats:
 					// Une seule fenêtre des statistiques, partagée avec le volet
 					if (m_windows.GetWindows(WindowType.LiveStats).Count > 0)
@@ -578,14 +580,14 @@ namespace MibeTo.Application
 					break;
 				case WindowType.LiveAddRemoveServices: window = new AddRemoveServiceWindow(this); break;
 				case WindowType.LiveConnectionDialog: window = new LoggonWindow(this); break;
-				case WindowType.MapBuilder: window = new MapBuilderWindow(this); break;
+				case WindowType.MapBuilder: if (cellarOpen) window = new MapBuilderWindow(this); break;
 				case WindowType.MibeTo: window = new MibeToWindow(this); break;
 				case WindowType.Navigator: window = new NavigatorWindow(this); break;
 				case WindowType.NewCellar: window = new NewCellarWindow(this); break;
 				case WindowType.Note: window = new NoteWindowEx(this, arg as Note); break;
-				case WindowType.Map: window = new MapWindow(this, arg as Map); break;
-				case WindowType.Rack: window = new RackWindow(this, arg as Rack); break;
-				case WindowType.RackBuilder: window = new RackBuilderWindow(this); break;
+				case WindowType.Map: if (cellarOpen) window = new MapWindow(this, arg as Map); break;
+				case WindowType.Rack: if (cellarOpen) window = new RackWindow(this, arg as Rack); break;
+				case WindowType.RackBuilder: if (cellarOpen) window = new RackBuilderWindow(this); break;
 				case WindowType.Script:
 					// Une seule fenêtre de scripts, partagée
 					if (m_windows.GetWindows(WindowType.Script).Count > 0)
@@ -597,7 +599,7 @@ namespace MibeTo.Application
 				case WindowType.Shell: window = new ShellWindow(this); break;
 				case WindowType.Table: window = new TableWindow(this, arg as TableManager); break;
 				case WindowType.Notes: window = new NotesWindow(this, arg as TableManager); break;
-				case WindowType.WineList: window = new WineListWindow(this); break;
+				case WindowType.WineList: if (cellarOpen) window = new WineListWindow(this); break;
 				case WindowType.Trackers: window = new TrackersWindow(this); break;
 				case WindowType.Tracker: window = new TrackerWindow(this, arg as TrackerBuilder); break;
 				case WindowType.UpdateCenter: window = new UpdateCenterWindow(this); break;

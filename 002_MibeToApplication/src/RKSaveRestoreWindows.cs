@@ -260,14 +260,14 @@ namespace MibeTo.Application {
 										}
 
 										if (window != null) {
+											window.Show ();
+
+											// Placed and sized once shown: the form's auto-scaling
+											// on loading would otherwise scale the saved place and
+											// size again.
 											if (!location.IsEmpty) {
 												window.Location = location;
 											}
-
-											window.Show ();
-
-											// Sized once shown: the form's auto-scaling on loading
-											// would otherwise scale the saved size again.
 											if (!size.IsEmpty) {
 												window.Size = size;
 											}

@@ -87,13 +87,16 @@ namespace MibeTo.Application
 
 			CompilerResults results = m_provider.CompileAssemblyFromSource(parameters, source);
 			// The user's text starts on the line of the slot, so compiler lines are shifted back
-			// by the template lines above it: line 1 is the first line of the script.
+			// by the template lines above it: line 1 is the first line of the script. An error
+			// found at the template's closing brace (a missing ';' at the end) is on the script's
+			// last line.
 			int offset = CountLines(AppConstants.TemplateClass.Substring(0, AppConstants.TemplateClass.IndexOf(SLOT)));
+			int lastLine = CountLines(m_scriptText.TrimEnd()) + 1;
 			StringBuilder errors = new StringBuilder();
 			foreach (CompilerError error in results.Errors)
 			{
 				if (error.IsWarning) continue;
-				errors.AppendFormat("Ligne {0} : {1} {2}", error.Line - offset, error.ErrorNumber, error.ErrorText);
+				errors.AppendFormat("Ligne {0} : {1} {2}", Math.Min(error.Line - offset, lastLine), error.ErrorNumber, error.ErrorText);
 				errors.Append(Environment.NewLine);
 			}
 			m_errors = errors.ToString();

@@ -280,7 +280,7 @@ namespace MibeTo.Application.Component
 
 		/// <summary>
 		/// Star scores draw one 15-pixel-wide star per point starting 90 pixels from the right, so
-		/// 6 stars fill the space; other scores print as "n/100" or "n/10".
+		/// 6 stars fill the space; other scores print over their scale's maximum.
 		/// </summary>
 		private void DrawNote(Graphics g, Note n, Rectangle r, Font f, Brush brush)
 		{
@@ -294,15 +294,24 @@ namespace MibeTo.Application.Component
 			}
 			else
 			{
-				string rate = n.Average.ToString();
-				if(n.Notation == NotationType.From100)
-					rate += "/100";
-				else
-					rate += "/10";
-
 				// Draw it
-				g.DrawString(rate, f, brush, r.Right - 50, r.Y + 1);
+				g.DrawString(Rate(n), f, brush, r.Right - 50, r.Y + 1);
 			}
+		}
+
+		/// <summary>
+		/// The score as "n/100", "n/20" or "n/10", after the note's scale.
+		/// </summary>
+		internal static string Rate(Note n)
+		{
+			string rate = n.Average.ToString();
+			if(n.Notation == NotationType.From100)
+				rate += "/100";
+			else if(n.Notation == NotationType.H20)
+				rate += "/20";
+			else
+				rate += "/10";
+			return rate;
 		}
 
 		/// <summary>

@@ -241,8 +241,8 @@ namespace MibeTo.Application.Layer
 		
 		private void OnCloseClick (object sender, EventArgs e)
 		{
-			// With ShowDialog this closes the form, which still runs the save in OnClosing.
-			this.DialogResult = DialogResult.Cancel;
+			// Closing runs the save in OnClosing, shown with Show or ShowDialog.
+			this.Close();
 		}
 
 		private void OnAddClick (object sender, EventArgs e)

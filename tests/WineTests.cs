@@ -259,6 +259,46 @@ namespace MibeTo.Tests
 		}
 
 		[Fact]
+		public void ANoteMadeOnANewUnsavedWineIsScoredOnTheWinesScale()
+		{
+			Open();
+			WineWindow1 form;
+			IWineWindow window = NewWine(out form);
+			window.Wine.Name = "Cahors";
+			List<int> counts = new List<int>();
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach (Form dialog in System.Windows.Forms.Application.OpenForms)
+				{
+					if (!(dialog is NoteWindow) || !dialog.Visible)
+						continue;
+					timer.Stop();
+					foreach (TabPage page in Find<TabControl>(dialog).TabPages)
+					{
+						NewNoteControlEx score = Find<NewNoteControlEx>(page);
+						ComboBox list = score == null ? null : score.Controls[0] as ComboBox;
+						if (list == null)
+							continue;
+						counts.Add(list.Items.Count);
+						list.SelectedIndex = 15 + counts.Count;
+					}
+					dialog.DialogResult = DialogResult.OK;
+					break;
+				}
+			};
+			timer.Start();
+			typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+				.Invoke(Find<Label>(form, "lblCreate"), new object[] { EventArgs.Empty });
+			timer.Dispose();
+
+			Assert.Equal(new int[] { 21, 21, 21 }, counts.ToArray());
+			window.Save();
+			Assert.Equal("17/20", NoteViewer.Rate((Note)Wines(Reopen())[0].Notes[0]));
+		}
+
+		[Fact]
 		public void ATastingNoteIsScoredOverItsScalesMaximum()
 		{
 			Note note = (Note)Open().CreateItem(ObjectType.Note);

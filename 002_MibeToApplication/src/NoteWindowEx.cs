@@ -30,7 +30,7 @@ namespace MibeTo.Application
 			DialogResult ret = DialogResult.Cancel;
 			Application.DisplayingModalDialog = true;
 
-			using (NoteWindow w = new NoteWindow(Application, note))
+			using (NoteWindow w = new NoteWindow(Application, note, note.Wine))
 			{
 				if(w.ShowDialog(((OCApplication)Application).Parent) == DialogResult.OK)
 				{

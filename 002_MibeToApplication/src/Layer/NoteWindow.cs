@@ -19,6 +19,7 @@ namespace MibeTo.Application.Layer
 		#region Variables
 		private IApplication m_application = null;
 		private Note m_note = null;
+		private Wine m_wine = null;
 		private ComboBoxEnumHelper m_enum = new ComboBoxEnumHelper();
 
 		private TabControl tabs;
@@ -60,16 +61,17 @@ namespace MibeTo.Application.Layer
 		#endregion
 
 		#region Constructeur
-		internal NoteWindow(IApplication application, Note note)
+		internal NoteWindow(IApplication application, Note note, Wine wine)
 		{
 			if (note == null)
 				throw new ArgumentNullException("note");
 
 			m_application = application;
 			m_note = note;
+			m_wine = wine;
 
-			// Les notes chiffrées se saisissent dans la notation du vin de la note.
-			WineNotationType notation = note.Wine != null ? note.Wine.Notation : WineNotationType.Starts;
+			// Les notes chiffrées se saisissent dans la notation du vin de la note, même pas encore enregistré.
+			WineNotationType notation = wine != null ? wine.Notation : WineNotationType.Starts;
 			visualNote = new NewNoteControlEx(notation, note.VisualNote);
 			olfactiveNote = new NewNoteControlEx(notation, note.OlfactiveNote);
 			gustatoryNote = new NewNoteControlEx(notation, note.GustatoryNote);
@@ -127,7 +129,7 @@ namespace MibeTo.Application.Layer
 		/// </summary>
 		private void CreateTabs()
 		{
-			Text = m_application.GetResourceString("WIN_NOTE") + (m_note.Wine != null ? " - " + m_note.Wine.Name.Trim() : string.Empty);
+			Text = m_application.GetResourceString("WIN_NOTE") + (m_wine != null ? " - " + m_wine.Name.Trim() : string.Empty);
 			btnOk.Text = m_application.GetResourceString("BTN_SAVE");
 			btnCancel.Text = m_application.GetResourceString("BTN_CANCEL");
 

@@ -526,7 +526,7 @@ namespace MibeTo.Application.Layer
 			m_application.DisplayingModalDialog = true;
 			try
 			{
-				using (NoteWindow page = new NoteWindow(m_application, note))
+				using (NoteWindow page = new NoteWindow(m_application, note, m_wine))
 				{
 					if (page.ShowDialog(this) == DialogResult.OK)
 					{

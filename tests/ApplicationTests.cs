@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using MibeTo.Application;
+using MibeTo.Application.Wizard;
 using MibeTo.Framework.Core;
 using Xunit;
 
@@ -64,6 +65,28 @@ namespace MibeTo.Tests
 			m_app.Commands["CloseCommand"].Execute();
 			Assert.True(closed);
 			Assert.Null(m_app.ActiveCellar);
+		}
+
+		[Fact]
+		public void TheNewCellarWizardClosesTheOpenCellarThenOpensTheNewOne()
+		{
+			m_app.Open(AppFixture.NewCellar("before"));
+			int closed = 0;
+			EventHandler handler = delegate { closed++; };
+			m_app.CloseCellar += handler;
+			NewCellarWizard wizard = new NewCellarWizard(m_app);
+			wizard.Params["TYPE"] = false;
+			wizard.Params["FILE"] = Path.Combine(Path.GetTempPath(), "wizard-" + Guid.NewGuid().ToString("N") + ".oc");
+			wizard.Params["NAME"] = "Nouvelle";
+			wizard.Params["DESCRIPTION"] = "";
+			wizard.GetWizards()[2].OnWizardLoad();
+			m_app.CloseCellar -= handler;
+			WindowsCollection wines = m_app.Windows.GetWindows(WindowType.Wine);
+			((IWineWindow)wines[wines.Count - 1]).Cancel();
+			m_app.Windows.GetWindows(WindowType.Rack).CloseAll();
+
+			Assert.Equal(1, closed);
+			Assert.Equal("Nouvelle", m_app.ActiveCellar.Name);
 		}
 
 		[Fact]

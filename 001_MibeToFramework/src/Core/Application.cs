@@ -145,6 +145,9 @@ namespace MibeTo.Framework.Core
         /// <param name="path">Nom du chemin du fichier.</param>
         public void Create(string path,string template, string name, string description)
         {
+            //On ferme le rangement actif
+            Close();
+
             // The new cellar is never made active, gets no handlers and raises no events.
             // Afterwards ActiveCellar is null, so the file must be opened with Open to be used.
             m_activeCellar = new Cellar(this);

@@ -26,7 +26,7 @@ namespace MibeTo.Framework.Core
 public class Note:BaseObject,IIndexContainer
 {
 	// Attributes
-	private	string m_wineUid = string.Empty;
+	private	string m_wineUid = "0000";
 	/// <summary>
 	/// Creation and update times start as the moment the object is built; Load overwrites both from
 	/// the record, so these defaults only hold for notes never saved.
@@ -749,6 +749,10 @@ public class Note:BaseObject,IIndexContainer
         n.VisualComment = VisualComment;
         n.VisualIntensity = VisualIntensity;
         n.VisualNote = VisualNote;
+        n.RedXCoordinate = RedXCoordinate;
+        n.RedYCoordinate = RedYCoordinate;
+        n.WhiteXCoordinate = WhiteXCoordinate;
+        n.WhiteYCoordinate = WhiteYCoordinate;
         // Times are copied last because the setters above do not touch them, so the clone keeps
         // the original dates.
         n.UpdatedTime = UpdatedTime;

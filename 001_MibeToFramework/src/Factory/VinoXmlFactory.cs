@@ -151,7 +151,7 @@ namespace MibeTo.Framework.Factory {
           w.BestMax > MIN_YEAR)
       {
         wxml.vintage.bottle.apogee.firstyear = w.BestMin.ToString();
-        // The best year is set equal to the first year; on import only firstyear and bestyear are
+        // The best year is set equal to the first year; on import only firstyear and pastyear are
         // read back.
         wxml.vintage.bottle.apogee.bestyear = w.BestMin.ToString();
         wxml.vintage.bottle.apogee.pastyear = w.BestMax.ToString();
@@ -380,7 +380,7 @@ namespace MibeTo.Framework.Factory {
           {
             try
             {
-              wine.BestMax = Convert.ToUInt16(wxml.vintage.bottle.apogee.bestyear);
+              wine.BestMax = Convert.ToUInt16(wxml.vintage.bottle.apogee.pastyear);
             }
             catch
             {

@@ -386,7 +386,19 @@ namespace MibeTo.Application
 		/// </summary>
 		public void RemoveSort()
 		{
-			// Remplacement par la liste originale
+			// Remplacement par la liste originale, limitée aux vins encore présents, suivie des vins ajoutés depuis
+			ArrayList remaining	= new ArrayList(InnerList);
+			ArrayList restored	= new ArrayList();
+			foreach(object item in m_originalList)
+			{
+				if(remaining.Contains(item))
+				{
+					restored.Add(item);
+					remaining.Remove(item);
+				}
+			}
+			restored.AddRange(remaining);
+			m_originalList		= restored;
 			ResetList(m_originalList);
 			m_sortProperty		= null;
 

@@ -576,7 +576,7 @@ namespace MibeTo.Tests
 		{
 			string log = Path.Combine(Path.GetDirectoryName(typeof(BugReport).Assembly.Location), "debug.log");
 			string saved = File.Exists(log) ? File.ReadAllText(log) : null;
-			string marker = "crash " + Guid.NewGuid().ToString("N");
+			string marker = "crash &a=1+1 " + Guid.NewGuid().ToString("N");
 			try
 			{
 				File.WriteAllText(log, marker + Environment.NewLine);

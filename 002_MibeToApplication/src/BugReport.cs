@@ -36,9 +36,9 @@ namespace MibeTo.Application
 
 			// Préparation des données à envoyer
 			UTF8Encoding Enc	= new UTF8Encoding();
-			// The log is sent without URL encoding, so '&', '=' and '+' in it change how the
+			// The log is URL encoded, so '&', '=' and '+' in it do not change how the
 			// server parses the form.
-			string poststring	= "bug="+ content;
+			string poststring	= "bug="+ WebUtility.UrlEncode(content);
 			byte[] data			= Enc.GetBytes (poststring);
 
 			// On vérifie l'apsetting de la configuration

@@ -181,18 +181,18 @@ namespace MibeTo.Stubs
 		}
 
 		/// <summary>
-		/// Keeps a posted bug report (form "bug=" followed by the log as sent, not URL-encoded) as a
-		/// file of the data folder's bugreports/; a post without it is refused.
+		/// Keeps a posted bug report (the form field "bug", URL-encoded) as a file of the data
+		/// folder's bugreports/; a post without it is refused.
 		/// </summary>
 		private StubResponse StoreBugReport(StubRequest request)
 		{
-			string body = request.BodyText;
-			if (request.Method != "POST" || !body.StartsWith("bug=") || body.Length == 4)
+			string report = request.Form["bug"];
+			if (request.Method != "POST" || string.IsNullOrEmpty(report))
 				return StubResponse.Text(400, "text/plain", "No bug report.");
 			string folder = Path.Combine(m_dataDirectory, "bugreports");
 			Directory.CreateDirectory(folder);
 			string file = Path.Combine(folder, DateTime.Now.ToString("yyyyMMdd-HHmmss") + "-" + Interlocked.Increment(ref m_reports) + ".log");
-			File.WriteAllText(file, body.Substring(4), new UTF8Encoding(false));
+			File.WriteAllText(file, report, new UTF8Encoding(false));
 			return StubResponse.Text(200, "text/plain", "Report stored.");
 		}
 

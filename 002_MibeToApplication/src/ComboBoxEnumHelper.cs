@@ -621,9 +621,10 @@ namespace MibeTo.Application
 
 		public void Select(ComboBox cb, ColorType color)
 		{
-			// Red is not handled, so selecting Red keeps the current index rather than moving to
-			// 0.
-			if (color == ColorType.White)
+			// Positions follow the add order in PushColorType, with Red at 0.
+			if (color == ColorType.Red)
+				cb.SelectedIndex = 0;
+			else if (color == ColorType.White)
 				cb.SelectedIndex = 1;
 			else if (color == ColorType.Rosy)
 				cb.SelectedIndex = 2;

@@ -33,7 +33,13 @@ namespace MibeTo.Application.Component
             {
                 ((SimpleRackViewer)base.Controls[i]).ClearBitmap(true);
             }
+            Control[] old = new Control[base.Controls.Count];
+            base.Controls.CopyTo(old, 0);
             base.Controls.Clear();
+            foreach (Control c in old)
+            {
+                c.Dispose();
+            }
         }
 
         public void SetContextMenu(ContextMenu menu)

@@ -114,8 +114,8 @@ namespace MibeTo.Application.Component
 				{
 					// Centres the marker on the click. With a 16 px marker, a click at (100,50)
 					// stores (92,42).
-					m_startX = (byte)(e.X - m_point.Width/2);
-					m_startY = (byte)(e.Y - m_point.Height/2);
+					m_startX = (byte)System.Math.Max(0, e.X - m_point.Width/2);
+					m_startY = (byte)System.Math.Max(0, e.Y - m_point.Height/2);
 				}// end else
 
 				this.Invalidate();

@@ -162,7 +162,7 @@ namespace MibeTo.Application.Component
 		protected override void OnResize(EventArgs e)
 		{
 			base.OnResize (e);
-			if(Visible && m_rack!=null)
+			if(m_rack!=null)
 			{
 				Clear(false);
 			}

@@ -179,6 +179,7 @@ namespace MibeTo.Application.Component
 				if ((value == null) && (m_itemOver!=null))
 				{
 					FireItemLeave();
+					m_itemOver = null;
 					
 				}
 				else
@@ -188,7 +189,10 @@ namespace MibeTo.Application.Component
 						FireItemLeave();
 					}
 					m_itemOver = value;
-					FireItemEnter();
+					if (value!=null)
+					{
+						FireItemEnter();
+					}
 				}
 			}
 		}

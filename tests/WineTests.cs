@@ -331,6 +331,30 @@ namespace MibeTo.Tests
 		}
 
 		[Fact]
+		public void TheListButtonBesideAFieldWithNoChosenEntryOpensTheListOfItsType()
+		{
+			Open();
+			WineWindow1 form;
+			IWineWindow window = NewWine(out form);
+			AdminButton button = null;
+			foreach (Control control in form.Controls.Find("cmbCountry", true)[0].Parent.Controls)
+			{
+				if (control is AdminButton && ((AdminButton)control).ObjectType == ObjectType.Country)
+					button = (AdminButton)control;
+			}
+			button.Source.SelectedIndex = -1;
+
+			string[] shown = AppFixture.Answer(DialogResult.Cancel, delegate
+			{
+				typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(button, new object[] { EventArgs.Empty });
+			});
+
+			Assert.Single(shown);
+			AppFixture.Answer(DialogResult.No, delegate { window.Cancel(); });
+		}
+
+		[Fact]
 		public void CancelPutsBackTheSavedValuesAndDropsTheQueuedChildren()
 		{
 			Cellar cellar = Open();

@@ -2062,9 +2062,9 @@ namespace MibeTo.Application.Component
 			
 			IListWindow	ei		=	(IListWindow)m_application.GetWindow	(WindowType.List);
 			
-			// Throws if SelectedIndex is -1, for example when the combo holds text that matches no
-			// entry.
-			object m	=	source.Items[source.SelectedIndex];
+			// SelectedIndex is -1 when the combo holds text that matches no entry; nothing is
+			// selected then.
+			object m	=	source.SelectedIndex > -1 ? source.Items[source.SelectedIndex] : null;
 			// A selected object opens the list focused on it; the NullItem placeholder opens the
 			// list on the whole type instead.
 			if	(m != null && m is BaseObject)

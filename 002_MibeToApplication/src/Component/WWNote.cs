@@ -292,10 +292,10 @@ namespace MibeTo.Application.Component
         private void PrepareContext()
         {
             // Runs before every context menu display, so the label matches the note that is
-            // selected now. Only an Update workqueue entry turns the item into "cancel delete".
+            // selected now. Only a Delete workqueue entry turns the item into "cancel delete".
             WorkqueueItemType status = m_wine.NoteWorkqueue.GetType(m_noteViewer.SelectedNote);
 
-            if (status == WorkqueueItemType.Update)
+            if (status == WorkqueueItemType.Delete)
                 m_delete.Text = CANCEL_DELETE;
             else
                 m_delete.Text = DELETE;

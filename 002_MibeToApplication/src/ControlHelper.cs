@@ -36,12 +36,13 @@ namespace MibeTo.Application
             cb.SuspendLayout();			
             cb.BeginUpdate();
    
+            cb.DataSource = null;
             cb.Items.Clear();
 
             if (datasource != null)
             {
                 // Bind values
-                cb.Items.AddRange(datasource.ToArray());
+                cb.DataSource = datasource.ToArray();
                 cb.ValueMember = "SystemUID";
                 cb.DisplayMember = "Name";
             }

@@ -57,7 +57,10 @@ namespace MibeTo.Application
 
 			// Wines without an image are dropped without notice.
 			if(wine.HasImage)
-				list.Add(wine);
+			{
+				lock(lockWrite)
+					list.Add(wine);
+			}
 		}
 		
 		/// <summary>
@@ -137,13 +140,14 @@ namespace MibeTo.Application
 			req.Timeout = 1000 * 90;
 
 			HttpWebResponse res = null;
+			FileStream fs = null;
 			try
 			{
 				res = (HttpWebResponse)req.GetResponse();
 				if((int)res.StatusCode == 200)
 				{					
 					Stream stream = res.GetResponseStream();
-					FileStream fs = new FileStream(destFile, FileMode.Create);
+					fs = new FileStream(destFile, FileMode.Create);
 					
 					byte[] buffer = new byte[BUFFER_SIZE];
 					int count = stream.Read(buffer, 0, BUFFER_SIZE);
@@ -163,6 +167,12 @@ namespace MibeTo.Application
 				// Any exception during the request or the write reports the download as not
 				// complete.
 				complete = false;
+				if(fs != null)
+				{
+					// A partly written file is removed so it is not taken as a finished image later.
+					try { fs.Close(); } catch {}
+					try { File.Delete(destFile); } catch {}
+				}
 			}
 			finally
 			{

@@ -330,7 +330,15 @@ namespace MibeTo.Application
 		/// </summary>
 		private void SendQueryAsyncThread()
 		{
-			GWSResponseType e = this.ExecuteQuery();
+			GWSResponseType e = GWSResponseType.None;
+			try
+			{
+				e = this.ExecuteQuery();
+			}
+			catch ( Exception ex )
+			{
+				this.OnError( ex );
+			}
 			GWSAsyncEventArgs a = new GWSAsyncEventArgs( e, null );
 			this.OnEndExecuteQuery( a );
 		}

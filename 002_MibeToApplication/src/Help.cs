@@ -95,6 +95,7 @@ namespace MibeTo.Application
 		{
 			HelpComponent hc = null;
 			m_hcFind = null;
+			if (m_reader.Root == null) return;
             m_reader.Root.GetIterator().Reset();
 			Find(name,m_reader.Root.GetIterator());
 			hc = m_hcFind;

@@ -28,7 +28,18 @@ namespace MibeTo.Application
 			// Ouverture du fichier
 			XmlDocument doc = new XmlDocument();
 			doc.XmlResolver = null;
-			doc.Load(m_fileName);
+			try
+			{
+				doc.Load(m_fileName);
+			}
+			catch (System.IO.IOException)
+			{
+				return false;
+			}
+			catch (XmlException)
+			{
+				return false;
+			}
 
 			// Parse datas files
 			XmlNodeList nodes = doc.GetElementsByTagName("HelpCenter");
@@ -49,6 +60,8 @@ namespace MibeTo.Application
 			for(int i=0;i<nodes.Count;i++)
 			{
 				HelpComponent current = null;
+				if ( nodes[i].NodeType != XmlNodeType.Element )
+					continue;
 
 				if ( nodes[i].Attributes["Type"].Value == "T" )
 				{
@@ -56,7 +69,8 @@ namespace MibeTo.Application
 				}
 				else
 				{
-					current = new HelpContent(nodes[i].Attributes["Name"].Value,nodes[i].Attributes["Link"].Value, nodes[i].Attributes["keywords"].Value);
+					XmlAttribute keywords = nodes[i].Attributes["keywords"];
+					current = new HelpContent(nodes[i].Attributes["Name"].Value,nodes[i].Attributes["Link"].Value, keywords != null ? keywords.Value : string.Empty);
 				}
 
 				component.Add(current);

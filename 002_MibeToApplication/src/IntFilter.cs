@@ -7,10 +7,10 @@ namespace MibeTo.Application {
 		}
 
 		/// <summary>
-		/// The arguments are ignored; the copy takes its parent and column from this instance.
+		/// The new filter takes its parent and column from the arguments.
 		/// </summary>
 		public override IFilter Create(TableManager parent, DataColumn column) {
-			return new IntFilter(this.Parent, this.Column);
+			return new IntFilter(parent, column);
 		}
 
 		/// <summary>

@@ -109,7 +109,9 @@ namespace MibeTo.Application.Layer {
             if (this.lstObjectType.Contains(item.ObjectType)) {
                 this.lstObjectType.SelectedObjectType = item.ObjectType;
                 IEditControl iec = m_editFactory.GetIEditControl(this.lstObjectType.SelectedObjectType);
-                iec.SetSelectedItem(item);
+                if (iec != null) {
+                    iec.SetSelectedItem(item);
+                }
 
             } else {
                 this.m_application.ShowMessage("MibeTo", "L'élément spécifié n'est pas géré.\nImpossible de continuer.", MessageBoxIcon.Warning, MessageBoxButtons.OK);

@@ -70,9 +70,9 @@ namespace MibeTo.Application.Layer {
             checkedListBox1.BeginUpdate();
             for(i = 0; i < items.Count; i++) {
                 CheckedItem item = items[i];
-                checkedListBox1.Items.Add(item);
+                int index = checkedListBox1.Items.Add(item);
                 if(item.Checked) {
-                    checkedListBox1.SetItemChecked(i, true);
+                    checkedListBox1.SetItemChecked(index, true);
                 }
             }
             checkedListBox1.EndUpdate();

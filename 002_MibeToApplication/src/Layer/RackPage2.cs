@@ -711,7 +711,9 @@ namespace MibeTo.Application.Layer {
 				m_oldRack.Change	-= new EventHandler(value_Change);
 			}
 			m_oldRack				= this.Rack;
-			m_oldRack.Change		+= new EventHandler(value_Change);
+			if(m_oldRack!=null) {
+				m_oldRack.Change	+= new EventHandler(value_Change);
+			}
 
 			// Without deferred loading the rack is drawn straight away. Otherwise the load is
 			// postponed by StartWaitTimer.

@@ -506,6 +506,7 @@ namespace MibeTo.Application.Layer
           if (typeOfWineList.Items.Count > 0)
           {
             this.typeOfWineList.SelectedIndex = 0;
+            addButton.Enabled = true;
             return;
           }
         }

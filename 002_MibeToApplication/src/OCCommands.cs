@@ -1101,13 +1101,21 @@ namespace MibeTo.Application
 		/// </summary>
 		public override void Execute()
 		{
+			if (this.Application.ActiveCellar == null)
+			{
+				this.Application.ShowMessage(this.Application.GetResourceString("DEFAULT_MSG_CAPTION"),
+					this.Application.GetResourceString("MSG_NULL_CELLAR"),
+					MessageBoxIcon.Warning);
+				return;
+			}
+
 			this.Application.SetCursor(true);
 
 			IWindow window = this.Application.GetWindow(WindowType.Map, null);
 			if (window != null)
 			{
-				// The map collection is taken from the active cellar, which is not checked for
-				// null. When the collection holds one or more maps, the first map is shown; when
+				// The map collection is taken from the active cellar, which was checked above.
+				// When the collection holds one or more maps, the first map is shown; when
 				// it is empty, the window opens without setting a map.
 				ObjectCollection maps = this.Application.ActiveCellar.GetCollection(MapCollectionType);
 				if (maps.Count > 0)

@@ -26,7 +26,7 @@ namespace MibeTo.Tests
 			ApplicationSettings settings = new ApplicationSettings();
 			settings["global"]["welcome"] = "0";
 			settings["global"]["disable_bug_report"] = "1";
-			settings["General"]["DisableUpdateCenterMessage"] = "F";
+			settings["General"]["DisableUpdateCenterMessage"] = "T";
 			settings.Save();
 			OCApplication app = new OCApplication();
 			app.Start();

@@ -41,7 +41,7 @@ namespace MibeTo.Application
 			this.Application.ObjectTree["UpdateCenter"] = updateManager;
 
 			// Test for automatic update after connect
-			if(this.Application.AppSettings["General"]["DisableUpdateCenterMessage"] != "F")
+			if(this.Application.AppSettings["General"]["DisableUpdateCenterMessage"] != "T")
 			{
 				updateManager.ConnectionChanged += new EventHandler(OnUpdateCenterConnectionChanged);
 				// The delay is 10*1000, which is 10000 and reads as milliseconds, about ten

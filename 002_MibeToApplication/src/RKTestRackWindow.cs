@@ -46,7 +46,19 @@ namespace MibeTo.Application {
 
 		private void test(object sender, EventArgs e) {
 			// The file goes to the root of drive C, named after the wine plus ".wxml".
-			rackItem.Cellar.SaveAs(@"c:\" + rackItem.Wine.Name + ".wxml", rackItem.Wine, FileType.WineML);
+			string fileName = rackItem.Wine.Name;
+			foreach (char c in System.IO.Path.GetInvalidFileNameChars())
+				fileName = fileName.Replace(c, '_');
+
+			try {
+				rackItem.Cellar.SaveAs(@"c:\" + fileName + ".wxml", rackItem.Wine, FileType.WineML);
+			} catch (UnauthorizedAccessException ex) {
+				System.Windows.Forms.MessageBox.Show(ex.Message);
+				return;
+			} catch (System.IO.IOException ex) {
+				System.Windows.Forms.MessageBox.Show(ex.Message);
+				return;
+			}
 
 			System.Windows.Forms.MessageBox.Show("Terminé");
 		}

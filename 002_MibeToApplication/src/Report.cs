@@ -355,7 +355,7 @@ namespace MibeTo.Application
 			if(columns.Count==0)
 				return;
 
-			// map[j] holds the last value seen in column j; a cell equal to it is blanked to mark
+			// map[j] holds the last value seen in the j-th grouped column; a cell equal to it is blanked to mark
 			// a repeated group value.
 			string[] map = new string[columns.Count];
 			int lastIndex = columns.Count-1;
@@ -374,13 +374,14 @@ namespace MibeTo.Application
 				// the earlier levels so they show again.
 				for(int j=lastIndex;j>-1;j--)
 				{
-					if(map[j] == row[j])
+					int column = (int)columns[j];
+					if(map[j] == row[column])
 					{
-						row[j] = string.Empty;
+						row[column] = string.Empty;
 					}
 					else
 					{
-						map[j] = row[j];
+						map[j] = row[column];
 						for(int k=0;k<j;k++)
 							map[k] = null;
 					}

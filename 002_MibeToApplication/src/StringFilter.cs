@@ -23,7 +23,7 @@ namespace MibeTo.Application
 
 		public override IFilter Create(TableManager parent, DataColumn column)
 		{
-			return new StringFilter(this.Parent, this.Column);
+			return new StringFilter(parent, column);
 		}
 
 		public override string ToString()

@@ -124,8 +124,8 @@ namespace MibeTo.Application.UI.Components
         }
         else if (result.Wine.Notation == WineNotationType.Note20)
         {
-          // The Note20 mode shows the note over 10.
-          e.Graphics.DrawString(result.Wine.GeneralNote.ToString() + "/10", e.Font, foreBrush, e.Bounds.X + e.Bounds.Width - STAR_X, e.Bounds.Y + 5);
+          // The Note20 mode shows the note over 20.
+          e.Graphics.DrawString(result.Wine.GeneralNote.ToString() + "/20", e.Font, foreBrush, e.Bounds.X + e.Bounds.Width - STAR_X, e.Bounds.Y + 5);
         }
         else if (result.Wine.Notation == WineNotationType.Note100)
         {

@@ -62,7 +62,7 @@ namespace MibeTo.Application
 			{
 				return true;
 			}
-			else if(u1.Major == u2.Major && u1.Minor == u2.Minor && u1.Build < u2.Build)
+			else if(u1.Major == u2.Major && u1.Minor == u2.Minor && u1.Build <= u2.Build)
 			{
 				return true;
 			}

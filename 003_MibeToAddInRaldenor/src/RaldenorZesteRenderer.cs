@@ -53,23 +53,29 @@ namespace MibeTo.AddIn.Raldenor
 			// Starts at 12 px and steps down 1 px at a time until an "X" fits the slot width, with
 			// 6 px as the lower limit. For example, a 9 px slot may stop around 9 or 10 px
 			// depending on glyph width.
+			if( font != null )
+				font.Dispose();
 			font = new Font("Arial", 12, FontStyle.Bold, GraphicsUnit.Pixel);
 			Bitmap b = new Bitmap(1, 1);
 			Graphics g = Graphics.FromImage(b);
 			SizeF size = g.MeasureString("X", font);
 
-			// Each step allocates a new Font without disposing the previous one.
+			// Each step allocates a new Font and disposes the previous one.
 			while (size.Width > base.ItemSize.Width)
 			{
 				// Make the font smaller.
-				font = new Font("Arial", font.Size-1, FontStyle.Bold, GraphicsUnit.Pixel);
+				Font previous = font;
+				font = new Font("Arial", previous.Size-1, FontStyle.Bold, GraphicsUnit.Pixel);
+				previous.Dispose();
 				size = g.MeasureString("X", font);
 				// Stops at the minimum size even when the text still does not fit.
 				if (font.Size <= MIN_FONT_SIZE)
 				{
-					return;
+					break;
 				}
 			}
+			g.Dispose();
+			b.Dispose();
 		
 		}
 

@@ -121,21 +121,21 @@ namespace MibeTo.AddIn.EvsaRex
 							// Smaller ones keep their size and DrawThumb centres them.
 							if( (m_wineImage.Width > ImageSize.Width) | (m_wineImage.Height > ImageSize.Height) )
 							{
-								// Worked sizes: 400x200 becomes 100x80, 200x400 becomes 50x160,
-								// and a square becomes 100x160.
+								// Worked sizes: 400x200 becomes 100x50, 200x400 becomes 80x160,
+								// and a square becomes 100x100.
 								if( m_wineImage.Width > m_wineImage.Height )
 								{
-									Bitmap resizedBitmap  = new Bitmap( m_wineImage, ImageSize.Width, (int) ((float) ImageSize.Height * (float) m_wineImage.Height / (float) m_wineImage.Width ) );
+									Bitmap resizedBitmap  = new Bitmap( m_wineImage, ImageSize.Width, (int) ((float) ImageSize.Width * (float) m_wineImage.Height / (float) m_wineImage.Width ) );
 									m_wineImage = resizedBitmap;								
 								}
 								else if( m_wineImage.Width < m_wineImage.Height )
 								{
-									Bitmap resizedBitmap  = new Bitmap( m_wineImage, (int) ((float) ImageSize.Width * (float) m_wineImage.Width / (float) m_wineImage.Height), ImageSize.Height );
+									Bitmap resizedBitmap  = new Bitmap( m_wineImage, Math.Min( ImageSize.Width, (int) ((float) ImageSize.Height * (float) m_wineImage.Width / (float) m_wineImage.Height) ), Math.Min( ImageSize.Height, (int) ((float) ImageSize.Width * (float) m_wineImage.Height / (float) m_wineImage.Width) ) );
 									m_wineImage = resizedBitmap;								
 								}
 								else
 								{
-									Bitmap resizedBitmap  = new Bitmap( m_wineImage, ImageSize.Width, ImageSize.Height );
+									Bitmap resizedBitmap  = new Bitmap( m_wineImage, ImageSize.Width, ImageSize.Width );
 									m_wineImage = resizedBitmap;								
 								}
 							}						

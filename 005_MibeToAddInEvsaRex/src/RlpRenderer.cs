@@ -51,19 +51,25 @@ namespace MibeTo.AddIn.EvsaRex
 			SetSettings();
 
 			base.DetermineItemSize( r );
+			if( font != null )
+				font.Dispose ();
 			font		= new System.Drawing.Font ("Arial", 12, FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 
-			Bitmap mb	= new Bitmap(1,1);
-			Graphics g	= Graphics.FromImage(mb);
-			SizeF size	= g.MeasureString("X",font);
-
-			while( size.Width > this.ItemSize.Width )
+			using( Bitmap mb	= new Bitmap(1,1) )
+			using( Graphics g	= Graphics.FromImage(mb) )
 			{
-				font	= new System.Drawing.Font ("Arial", font.Size - 1 , FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));						
-				size	= g.MeasureString("X",font);
+				SizeF size	= g.MeasureString("X",font);
 
-				if( font.Size <= MIN_FONT_SIZE )			
-					return;				
+				while( size.Width > this.ItemSize.Width )
+				{
+					System.Drawing.Font oldFont = font;
+					font	= new System.Drawing.Font ("Arial", oldFont.Size - 1 , FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));						
+					oldFont.Dispose ();
+					size	= g.MeasureString("X",font);
+
+					if( font.Size <= MIN_FONT_SIZE )			
+						return;				
+				}
 			}
 		}
 

@@ -37,8 +37,8 @@ namespace MibeTo.Import.Framework
                 wine.PurchaseWorkqueue[0].Item.Comment = row[this.Index];
             }
 
-            // rt is never set to true here, so this method returns false even after writing the
-            // comment.
+            // The comment has been written, so the row counts as handled.
+            rt = true;
             return rt;
         }
 

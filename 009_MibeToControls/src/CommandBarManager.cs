@@ -38,6 +38,7 @@ namespace MibeTo.Controls
 		private Control m_parent = null;
 		private bool m_isInit = true;
         private ArrayList m_commandBars = new ArrayList();
+		private ArrayList m_separators = new ArrayList();
 
 		public CommandBarManager(Control parent)
 		{
@@ -175,6 +176,9 @@ namespace MibeTo.Controls
 				// Height restarts at one 26-pixel row and grows by 26 for each wrap.
 				m_parent.Height = 26;
 				m_parent.Controls.Clear();
+				foreach (PictureBox sep in m_separators)
+					sep.Dispose();
+				m_separators.Clear();
 
 				ToolTipHelper.UnsetDisposed();
 
@@ -191,6 +195,7 @@ namespace MibeTo.Controls
 						pb.Location = new Point(xPos, yPos);
 						pb.Image = RessourceHelper.GetSep();
 						m_parent.Controls.Add(pb);
+						m_separators.Add(pb);
 
 						xPos += 10;
 

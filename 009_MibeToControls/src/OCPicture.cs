@@ -36,18 +36,18 @@ namespace MibeTo.Controls
                 {
                     // The result is a new Bitmap, so the caller's image is left unchanged. The
                     // (int) cast truncates; for example, control 200x100 and image 400x200 give
-                    // 200 x (100*200/400) = 50.
-                    Bitmap image1 = new Bitmap(m_image, this.Width, (int)((float)(this.Height) * (float)(m_image.Height) / m_image.Width));
+                    // 200 x (200*200/400) = 100.
+                    Bitmap image1 = new Bitmap(m_image, this.Width, (int)((float)(this.Width) * (float)(m_image.Height) / m_image.Width));
                     m_image = image1;
                 }
                 else if (m_image.Width < m_image.Height)
                 {
-                    Bitmap image1 = new Bitmap(m_image, (int)((float)(this.Width) * (float)(m_image.Width) / m_image.Height), this.Height);
+                    Bitmap image1 = new Bitmap(m_image, (int)((float)(this.Height) * (float)(m_image.Width) / m_image.Height), this.Height);
                     m_image = image1;
                 }
                 else
                 {
-                    Bitmap image1 = new Bitmap(m_image, (int)((float)(this.Width) * (float)(m_image.Width) / m_image.Height), (int)((float)(this.Height) * (float)(m_image.Height) / m_image.Width));
+                    Bitmap image1 = new Bitmap(m_image, Math.Min(this.Width, this.Height), Math.Min(this.Width, this.Height));
                     m_image = image1;
                 }
             }

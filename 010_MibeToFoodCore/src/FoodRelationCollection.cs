@@ -130,7 +130,21 @@ namespace MibeTo.Food.Core
 		public void RemoveSort()
 		{
 			if (m_originalList != null)
-				ResetList(m_originalList);
+			{
+				ArrayList remaining = new ArrayList(this.InnerList);
+				ArrayList restored = new ArrayList();
+				foreach (object o in m_originalList)
+				{
+					if (remaining.Contains(o))
+					{
+						remaining.Remove(o);
+						restored.Add(o);
+					}
+				}
+				restored.AddRange(remaining);
+				ResetList(restored);
+			}
+			m_originalList = null;
 			m_sortProperty = null;
 
 			// Notify that things may have changed
@@ -163,8 +177,8 @@ namespace MibeTo.Food.Core
 
 		private void SaveList()
 		{
-			// A snapshot taken at the first sort; items added or removed later are lost when
-			// RemoveSort restores it.
+			// A snapshot taken at the first sort; RemoveSort restores its order, keeping items
+			// added later and dropping items removed later.
 			m_originalList = new ArrayList(this);
 		}
 

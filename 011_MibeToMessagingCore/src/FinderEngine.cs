@@ -52,6 +52,16 @@ namespace MibeTo.Messaging.Core
 
 		private void ThreadRun()
 		{
+			ResultCollection results;
+			lock(m_lock)
+			{
+				if (Thread.CurrentThread != m_thread)
+				{
+					return;
+				}
+				results = m_results;
+			}
+
 			// IDENTIFICATION AU SERVEUR
 			Thread.Sleep(500);
 			ProgressEventArgs pea = new ProgressEventArgs(ProgressStatusType.Connecting, "Connexion au service...");
@@ -59,19 +69,29 @@ namespace MibeTo.Messaging.Core
 			
 			// m_stepDelay is in milliseconds, unlike the second-based delays of the other engines.
 			Thread.Sleep(m_stepDelay * 2);
-			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(m_url);
-
-			if (m_proxy != null && m_proxy.Trim() != string.Empty)
+			HttpWebRequest request = null;
+			try
 			{
-				request.Proxy = new WebProxy(m_proxy);
+				request = (HttpWebRequest)WebRequest.Create(m_url);
 
-				string pUserName = System.Configuration.ConfigurationSettings.AppSettings["ProxyUserName"];
-				string pPassword = System.Configuration.ConfigurationSettings.AppSettings["ProxyPassword"];
-
-				if (pUserName != null && pUserName != string.Empty)
+				if (m_proxy != null && m_proxy.Trim() != string.Empty)
 				{
-					request.Proxy.Credentials = new NetworkCredential(pUserName, pPassword);
+					request.Proxy = new WebProxy(m_proxy);
+
+					string pUserName = System.Configuration.ConfigurationSettings.AppSettings["ProxyUserName"];
+					string pPassword = System.Configuration.ConfigurationSettings.AppSettings["ProxyPassword"];
+
+					if (pUserName != null && pUserName != string.Empty)
+					{
+						request.Proxy.Credentials = new NetworkCredential(pUserName, pPassword);
+					}
 				}
+			}
+			catch (Exception ex)
+			{
+				pea = new ProgressEventArgs(ProgressStatusType.Error, "Debug " + ex.ToString());
+				FireProgress(pea);
+				return;
 			}
 
 			request.UserAgent = Constants.USER_AGENT;
@@ -86,7 +106,7 @@ namespace MibeTo.Messaging.Core
 					Thread.Sleep(m_stepDelay);
 					// Stop only clears this flag, so a search stopped now skips reading results
 					// but the request has already been made.
-					if (m_continue)
+					if (m_continue && Thread.CurrentThread == m_thread)
 					{
 						// RECUPERATION DES RESULTATS
 						pea = new ProgressEventArgs(ProgressStatusType.Retrieving, "Recuperation des résultats");
@@ -119,7 +139,7 @@ namespace MibeTo.Messaging.Core
 										Result result = new Result();
 										// Added before its fields are filled, so a reader on
 										// another thread can see a partly filled result.
-										m_results.Add(result);
+										results.Add(result);
 
 										FillResult(result, reader);
 									}
@@ -128,7 +148,7 @@ namespace MibeTo.Messaging.Core
 
 							if (!error)
 							{
-								if (m_continue)
+								if (m_continue && Thread.CurrentThread == m_thread)
 								{
 									Thread.Sleep(m_stepDelay * 2);
 									pea = new ProgressEventArgs(ProgressStatusType.Finish, "Toutes les taches terminées.");
@@ -249,11 +269,14 @@ namespace MibeTo.Messaging.Core
 			// previous start is not aborted.
 			Stop();
 			
-			m_results = new ResultCollection();
+			lock(m_lock)
+			{
+				m_results = new ResultCollection();
 
-			m_thread = new Thread(new ThreadStart(ThreadRun));
-			m_thread.IsBackground = true;
-			m_continue = true;
+				m_thread = new Thread(new ThreadStart(ThreadRun));
+				m_thread.IsBackground = true;
+				m_continue = true;
+			}
 			m_thread.Start();
 		}
 

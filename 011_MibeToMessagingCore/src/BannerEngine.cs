@@ -180,21 +180,29 @@ namespace MibeTo.Messaging.Core
 		private bool DownloadWebFile(string url, string localPath)
 		{
 			bool downloaded = false;
-			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
-
-			if (m_proxy != null && m_proxy.Trim() != string.Empty)
+			HttpWebRequest request = null;
+			try
 			{
-				request.Proxy = new WebProxy(m_proxy);
+				request = (HttpWebRequest)WebRequest.Create(url);
 
-				// Credentials are read from app settings and only applied when a proxy is set and
-				// the user name is non-empty.
-				string pUserName = System.Configuration.ConfigurationSettings.AppSettings["ProxyUserName"];
-				string pPassword = System.Configuration.ConfigurationSettings.AppSettings["ProxyPassword"];
-
-				if (pUserName != null && pUserName != string.Empty)
+				if (m_proxy != null && m_proxy.Trim() != string.Empty)
 				{
-					request.Proxy.Credentials = new NetworkCredential(pUserName, pPassword);
+					request.Proxy = new WebProxy(m_proxy);
+
+					// Credentials are read from app settings and only applied when a proxy is set and
+					// the user name is non-empty.
+					string pUserName = System.Configuration.ConfigurationSettings.AppSettings["ProxyUserName"];
+					string pPassword = System.Configuration.ConfigurationSettings.AppSettings["ProxyPassword"];
+
+					if (pUserName != null && pUserName != string.Empty)
+					{
+						request.Proxy.Credentials = new NetworkCredential(pUserName, pPassword);
+					}
 				}
+			}
+			catch (Exception)
+			{
+				return false;
 			}
 
 			request.UserAgent = Constants.USER_AGENT;

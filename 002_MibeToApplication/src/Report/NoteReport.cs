@@ -328,10 +328,12 @@ namespace MibeTo.Application.Report
 
         private string GetMaxNotation(Note note)
         {             
-            // Centesimal gives "/100" and decimal gives "/10". Every other notation type falls
-            // back to "/5".
+            // Centesimal gives "/100", twenty-point "/20" and decimal "/10". Every other notation
+            // type falls back to "/5".
             if (note.Notation == NotationType.Note_Centesimal) 
                 return "/100";
+            else if (note.Notation == NotationType.H20)
+                return "/20";
             else if (note.Notation == NotationType.Note_Decimal) 
                 return "/10";
             else

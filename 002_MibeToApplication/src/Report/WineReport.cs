@@ -274,11 +274,10 @@ namespace MibeTo.Application.Report
 						break;
 					default:
 						int newx2 = 70 + Convert.ToInt32(newx/2);
-						// TwentyPoint notation prints "/100" here. Any notation other than Stars,
-						// TwentyPoint or TenPoint prints no rating.
+						// Any notation other than Stars, TwentyPoint or TenPoint prints no rating.
 						if(wine.Notation==WineNotationType.TwentyPoint)
 						{
-							DrawText(wine.GeneralNote +"/100" , newx2 , GetWindowsPosition(160));
+							DrawText(wine.GeneralNote +"/20" , newx2 , GetWindowsPosition(160));
 						}
 						else if (wine.Notation==WineNotationType.TenPoint)
 						{

@@ -530,7 +530,9 @@ namespace MibeTo.Application.Layer {
 				m_oldRack.Change	-= new System.EventHandler(value_Change);
 			}
 			m_oldRack				 = Rack;
-			m_oldRack.Change		+= new System.EventHandler(value_Change);
+			if(m_oldRack != null) {
+				m_oldRack.Change	+= new System.EventHandler(value_Change);
+			}
 
 			Cursor				 = Cursors.WaitCursor;
 			// Lets the wait cursor paint before the data source is loaded on the UI thread.

@@ -23,9 +23,9 @@ namespace MibeTo.Application.Wizard
 			// Array order is step order; the steps expect the parameters written by earlier steps.
 			m_wizards = new AbstractWizard[3];
 
-			m_wizards[0] = new __Wizard1( this );
-			m_wizards[1] = new __Wizard2( this );
-			m_wizards[2] = new __Wizard3( this );
+			m_wizards[0] = new ConfigMibeToWizard1( this );
+			m_wizards[1] = new ConfigMibeToWizard2( this );
+			m_wizards[2] = new ConfigMibeToWizard3( this );
 		}
 
 		public AbstractWizard[] GetWizards()

@@ -26,9 +26,9 @@ namespace MibeTo.Application.Wizard
 
 			m_wizards = new AbstractWizard[3];
 			
-			m_wizards[0] = new ___Wizard1(this);
-			m_wizards[1] = new ___Wizard2(this);
-			m_wizards[2] = new ___Wizard3(this);
+			m_wizards[0] = new NewCellarWizard1(this);
+			m_wizards[1] = new NewCellarWizard2(this);
+			m_wizards[2] = new NewCellarWizard3(this);
 		}
 
 		public IApplication Application

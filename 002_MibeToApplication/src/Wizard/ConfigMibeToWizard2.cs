@@ -10,22 +10,22 @@ namespace MibeTo.Application.Wizard
     /// Second configuration step: edits proxy, browser and remote-connection settings and stores
     /// them in the parent's parameters when the step closes.
     /// </summary>
-    class __Wizard2 : BaseWizard
+    class ConfigMibeToWizard2 : BaseWizard
 	{
 		/// <summary>
 		/// Maint parent controller
 		/// </summary>
 		private IWizardeable m_parent;	
 
-		private __ConfigWizard m_wzdCtl = null;
+		private ConfigMibeToWizardControl m_wzdCtl = null;
 
-		public __Wizard2( IWizardeable parent )
+		public ConfigMibeToWizard2( IWizardeable parent )
 		{
 			m_parent = parent;
 
 			// The control is built once and reused, so values typed in it survive when the user
 			// moves back and forth between steps.
-			m_wzdCtl = new __ConfigWizard( m_parent.Application );
+			m_wzdCtl = new ConfigMibeToWizardControl( m_parent.Application );
 
 			SetCancelButtonEnabled( true );
 			SetCancelButtonVisible( true );

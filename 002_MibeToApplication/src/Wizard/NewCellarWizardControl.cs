@@ -14,7 +14,7 @@ namespace MibeTo.Application.Wizard
 	/// Wizard step for the new cellar's file, name, description and template choice. It raises
 	/// FileSelect whenever one of these may have changed, so the owner can re-read the properties.
 	/// </summary>
-	class __WizardControl : System.Windows.Forms.UserControl
+	class NewCellarWizardControl : System.Windows.Forms.UserControl
 	{
 		const string SELECT_FILE = "Vous n'avez pas selectionné de fichier.";
 
@@ -40,7 +40,7 @@ namespace MibeTo.Application.Wizard
 		#endregion
 
 		#region Constructor
-		public __WizardControl(IApplication application)
+		public NewCellarWizardControl(IApplication application)
 		{
 			InitializeComponent();
 
@@ -193,7 +193,7 @@ namespace MibeTo.Application.Wizard
 			this.txtDsc.Text = "";
 			this.txtDsc.Leave += new System.EventHandler(this.txtDsc_Leave);
 			// 
-			// __WizardControl
+			// NewCellarWizardControl
 			// 
 			this.Controls.Add(this.txtDsc);
 			this.Controls.Add(this.txtName);
@@ -206,7 +206,7 @@ namespace MibeTo.Application.Wizard
 			this.Controls.Add(this.rdAlone);
 			this.Controls.Add(this.label1);
 			this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.Name = "__WizardControl";
+			this.Name = "NewCellarWizardControl";
 			this.Size = new System.Drawing.Size(440, 232);
 			this.ResumeLayout(false);
 		}

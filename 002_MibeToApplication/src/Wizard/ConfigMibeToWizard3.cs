@@ -8,13 +8,13 @@ namespace MibeTo.Application.Wizard
 	/// Final configuration step: commits the collected values to the application settings as soon
 	/// as it loads; Cancel and Previous are disabled, so only Finish remains.
 	/// </summary>
-	class __Wizard3 : BaseWizard
+	class ConfigMibeToWizard3 : BaseWizard
 	{
 		private IWizardeable m_parent;
 		private System.Windows.Forms.Label m_label = new Label();
 		private System.Windows.Forms.Label m_newWine = new Label();
 
-		public __Wizard3( IWizardeable parent )
+		public ConfigMibeToWizard3( IWizardeable parent )
 		{
 			m_parent = parent;
 

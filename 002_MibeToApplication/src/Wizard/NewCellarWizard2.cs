@@ -6,7 +6,7 @@ namespace MibeTo.Application.Wizard
     /// <summary>
     /// Selection of cellar step
     /// </summary>
-    class ___Wizard2 : BaseWizard
+    class NewCellarWizard2 : BaseWizard
     {
         #region Constants
         private const string BASE_NAME = "MaCave";
@@ -20,16 +20,16 @@ namespace MibeTo.Application.Wizard
         /// Created once here and reused by GetControl, so the values entered in it are kept when
         /// the user moves between steps.
         /// </summary>
-        private __WizardControl m_wzdCtl = null;
+        private NewCellarWizardControl m_wzdCtl = null;
 
         private bool m_isLoaded = false;
         #endregion
 
         #region Constructor
-        public ___Wizard2(IWizardeable parent)
+        public NewCellarWizard2(IWizardeable parent)
         {
             m_parent = parent;
-            m_wzdCtl = new __WizardControl(parent.Application);
+            m_wzdCtl = new NewCellarWizardControl(parent.Application);
             SetCancelButtonEnabled(true);
             SetCancelButtonVisible(true);
             SetNextButtonEnabled(false);

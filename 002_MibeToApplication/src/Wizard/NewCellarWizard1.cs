@@ -5,7 +5,7 @@ namespace MibeTo.Application.Wizard
     /// <summary>
     /// Welcome panel of the wizard
     /// </summary>
-    class ___Wizard1 : BaseWizard
+    class NewCellarWizard1 : BaseWizard
     {
         private IWizardeable m_parent;
 
@@ -13,7 +13,7 @@ namespace MibeTo.Application.Wizard
         /// First step: Previous and Finish are shown but disabled, so the user can only go forward
         /// or cancel.
         /// </summary>
-        public ___Wizard1(IWizardeable parent)
+        public NewCellarWizard1(IWizardeable parent)
         {
             m_parent = parent;
             SetCancelButtonEnabled(true);

@@ -11,7 +11,7 @@ namespace MibeTo.Application.Wizard
 	/// Setup page for online access, proxy address and browser path; the labels are replaced with
 	/// localised resource strings after InitializeComponent.
 	/// </summary>
-	internal class __ConfigWizard : System.Windows.Forms.UserControl
+	internal class ConfigMibeToWizardControl : System.Windows.Forms.UserControl
 	{
 		#region Static
 
@@ -31,7 +31,7 @@ namespace MibeTo.Application.Wizard
 
 		#region Ctor & Init
 
-		public __ConfigWizard(IApplication application)
+		public ConfigMibeToWizardControl(IApplication application)
 		{
 			//
 			// Requis pour la prise en charge du Concepteur Windows.Forms
@@ -204,10 +204,10 @@ namespace MibeTo.Application.Wizard
 			this.chkAllowRemote.TabIndex = 0;
 			this.chkAllowRemote.Text = "Autoriser MibeTo à se connecter au site ";
 			// 
-			// __ConfigWizard
+			// ConfigMibeToWizardControl
 			// 
 			this.Controls.Add(this.groupBox1);
-			this.Name = "__ConfigWizard";
+			this.Name = "ConfigMibeToWizardControl";
 			this.Size = new System.Drawing.Size(440, 232);
 			this.groupBox1.ResumeLayout(false);
 			this.ResumeLayout(false);

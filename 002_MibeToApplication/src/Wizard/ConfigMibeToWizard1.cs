@@ -8,11 +8,11 @@ namespace MibeTo.Application.Wizard
 	/// First step of the configuration wizard: shows an introduction text only, with Previous
 	/// disabled because nothing comes before it.
 	/// </summary>
-	class __Wizard1 : BaseWizard
+	class ConfigMibeToWizard1 : BaseWizard
 	{
 		private IWizardeable m_parent;
 
-		public __Wizard1( IWizardeable parent )
+		public ConfigMibeToWizard1( IWizardeable parent )
 		{
 			m_parent = parent;
 

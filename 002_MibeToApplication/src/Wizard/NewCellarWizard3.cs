@@ -6,7 +6,7 @@ namespace MibeTo.Application.Wizard
     /// <summary>
     /// Last step of the wizard. It creates the cellar
     /// </summary>
-    class ___Wizard3 : BaseWizard
+    class NewCellarWizard3 : BaseWizard
     {
         #region Properties
         private IWizardeable m_parent;
@@ -20,7 +20,7 @@ namespace MibeTo.Application.Wizard
         /// The cellar is created when this step loads, so Cancel and Previous are disabled and only
         /// Finish is left.
         /// </summary>
-        public ___Wizard3(IWizardeable parent)
+        public NewCellarWizard3(IWizardeable parent)
         {
             m_parent = parent;
             SetCancelButtonEnabled(false);

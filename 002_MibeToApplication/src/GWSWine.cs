@@ -14,10 +14,10 @@ namespace MibeTo.Application
 	/// </summary>
 	public class GWSWine
 	{
-		private const ushort CountryType = 100;
-		private const ushort AppellationType = 101;
-		private const ushort AreaType = 104;
-		private const ushort OwnerType = 60;
+		private const ObjectType CountryType = ObjectType.Country;
+		private const ObjectType AppellationType = ObjectType.Appellation;
+		private const ObjectType AreaType = ObjectType.Area;
+		private const ObjectType OwnerType = ObjectType.Owner;
 
 		private string localPath;
 		private EventHandler downloadComplete;
@@ -367,7 +367,7 @@ namespace MibeTo.Application
             }
 
             // Create a new item
-            Owner newOwner = (Owner)target.Cellar.CreateItem((ObjectType)OwnerType);
+            Owner newOwner = (Owner)target.Cellar.CreateItem(OwnerType);
             newOwner.Name = searchName.Trim();
 
             // The new owner is not saved here; ToMibeTo saves it after filling the contact
@@ -379,7 +379,7 @@ namespace MibeTo.Application
 		/// Finds a cellar item of the given type by exact name or creates and saves one; null or
 		/// blank names give null, which clears the wine's field.
 		/// </summary>
-		private BaseItem GetBaseObject(ushort type, string searchName, Wine target)
+		private BaseItem GetBaseObject(ObjectType type, string searchName, Wine target)
         {
 			if (searchName == null)
 				return null;
@@ -401,7 +401,7 @@ namespace MibeTo.Application
 			}
 			
 			// Create a new item
-			BaseItem newItem = (BaseItem)target.Cellar.CreateItem((ObjectType)type);
+			BaseItem newItem = (BaseItem)target.Cellar.CreateItem(type);
 			newItem.Name = searchName.Trim();
 			newItem.Save();
 			

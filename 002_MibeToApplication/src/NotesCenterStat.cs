@@ -31,7 +31,7 @@ namespace MibeTo.Application
 		{
 			// The data source is refilled on every Process call and cleared at its end, so no wine
 			// references outlive a run.
-			ObjectCollection col = Application.ActiveCellar.GetCollection(10);
+			ObjectCollection col = Application.ActiveCellar.GetCollection(ObjectType.Wine);
 			for (int i = 0; i < col.Count; i++)
 			{
 				m_cellarStatEx.Add((Wine)col[i]);

@@ -1092,7 +1092,7 @@ namespace MibeTo.Application
 	/// </summary>
 	public class ShowMapCommand : AbstractCommand
 	{
-		private const ushort MapCollectionType = 86;
+		private const ObjectType MapCollectionType = ObjectType.Map;
 
 		internal ShowMapCommand(IApplication application) : base(application) {}
 

@@ -401,7 +401,7 @@ namespace MibeTo.Application.Layer
 			string sysId = row["SysId"].ToString();
 			Note selectedNote = null;
 
-			ObjectCollection col = m_application.ActiveCellar.GetCollection(10);
+			ObjectCollection col = m_application.ActiveCellar.GetCollection(ObjectType.Wine);
 			for (int i = 0; i < col.Count; i++)
 			{
 				Wine w = (Wine)col[i];

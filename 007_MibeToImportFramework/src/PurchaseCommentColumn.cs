@@ -23,7 +23,6 @@ namespace MibeTo.Import.Framework
                 return true;
             }
 
-            bool rt = false;
             // All purchase columns share entry 0 of PurchaseWorkqueue, so the first one processed
             // creates the record and later ones fill it in.
             if (wine.PurchaseWorkqueue.Count == 0)
@@ -38,8 +37,7 @@ namespace MibeTo.Import.Framework
             }
 
             // The comment has been written, so the row counts as handled.
-            rt = true;
-            return rt;
+            return true;
         }
 
         public override IColumn Clone()

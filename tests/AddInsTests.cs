@@ -33,13 +33,13 @@ namespace MibeTo.Tests
 		}
 
 		/// <summary>
-		/// A folder of the program's output (002_MibeToApplication/bin/Debug/) for the tests' own
+		/// A folder of the program's output (MibeTo.Application/bin/Debug/) for the tests' own
 		/// configuration (tests/bin/Debug/).
 		/// </summary>
 		internal static string Built(string folder)
 		{
 			DirectoryInfo output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
-			return Path.Combine(output.Parent.Parent.Parent.FullName, "002_MibeToApplication", "bin", output.Name, folder);
+			return Path.Combine(output.Parent.Parent.Parent.FullName, "MibeTo.Application", "bin", output.Name, folder);
 		}
 
 		private CellarRendererManager LoadRenderers()

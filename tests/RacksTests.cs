@@ -245,12 +245,12 @@ namespace MibeTo.Tests
 		}
 
 		/// <summary>
-		/// A built program folder (002_MibeToApplication/bin/Debug/...) for the tests' own one.
+		/// A built program folder (MibeTo.Application/bin/Debug/...) for the tests' own one.
 		/// </summary>
 		private static string Built(string folder)
 		{
 			DirectoryInfo output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
-			return Path.Combine(output.Parent.Parent.Parent.FullName, "002_MibeToApplication", "bin", output.Name, folder);
+			return Path.Combine(output.Parent.Parent.Parent.FullName, "MibeTo.Application", "bin", output.Name, folder);
 		}
 
 		#endregion

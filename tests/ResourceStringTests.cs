@@ -11,7 +11,7 @@ using Xunit;
 namespace MibeTo.Tests
 {
 	/// <summary>
-	/// The interface texts: every key the sources of 002 ask GetResourceString for is answered by
+	/// The interface texts: every key the sources of MibeTo.Application ask GetResourceString for is answered by
 	/// the built-in French table and by Languages\English.txt. Also the pictures the designer forms
 	/// read through ResourceManager(typeof(X)).
 	/// </summary>
@@ -20,9 +20,9 @@ namespace MibeTo.Tests
 		private static string SourceFolder()
 		{
 			DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-			while (!Directory.Exists(Path.Combine(dir.FullName, "002_MibeToApplication")))
+			while (!Directory.Exists(Path.Combine(dir.FullName, "MibeTo.Application")))
 				dir = dir.Parent;
-			return Path.Combine(dir.FullName, "002_MibeToApplication", "src");
+			return Path.Combine(dir.FullName, "MibeTo.Application", "src");
 		}
 
 		/// <summary>

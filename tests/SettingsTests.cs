@@ -18,7 +18,7 @@ namespace MibeTo.Tests
 		public SettingsTests()
 		{
 			m_file = Path.Combine(Path.GetDirectoryName(typeof(ApplicationSettings).Assembly.Location), "Settings.xml");
-			m_shipped = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "002_MibeToApplication", "Settings.xml"));
+			m_shipped = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "MibeTo.Application", "Settings.xml"));
 			File.WriteAllText(m_file, m_shipped);
 		}
 

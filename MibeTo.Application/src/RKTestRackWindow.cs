@@ -41,10 +41,10 @@ namespace MibeTo.Application {
 			// recent wine context menu in any rack window.
 			rackItem = e.Item;
 			e.SetMainMenuText("RootKit");
-			e.Register("Exporter...", new EventHandler(test));
+			e.Register("Exporter...", new EventHandler(OnExport));
 		}
 
-		private void test(object sender, EventArgs e) {
+		private void OnExport(object sender, EventArgs e) {
 			// The file goes to the root of drive C, named after the wine plus ".wxml".
 			string fileName = rackItem.Wine.Name;
 			foreach (char c in System.IO.Path.GetInvalidFileNameChars())

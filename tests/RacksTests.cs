@@ -600,6 +600,58 @@ namespace MibeTo.Tests
 			Assert.Equal(3, rack.Columns);
 		}
 
+		/// <summary>
+		/// The rack viewer of the first rack page: its row labels follow the row part of the
+		/// naming and its column labels the column part, and choosing a wine redraws its border.
+		/// </summary>
+		[Fact]
+		public void TheRackViewerLabelsRowsAndColumnsByTheNamingAndRedrawsTheChosenWine()
+		{
+			Wine wine;
+			Rack rack = CreateRack(out wine);
+			RackViewer viewer = new RackViewer(new WineRenderer());
+			viewer.SetLegends(m_app.Legends.Legends);
+			viewer.SetDataSource(rack);
+			viewer.Size = new Size(300, 100);
+			Bitmap letters = Draw(viewer, rack, RackNamingType.BothLetter);
+			Bitmap columnNumbers = Draw(viewer, rack, RackNamingType.LetterNumber);
+			// Legends are square, so the column band (top) lies where y < x and the row band
+			// (left) where x < y: only the column labels differ from the all-letter ones.
+			int differing = 0;
+			for (int x = 0; x < letters.Width; x++)
+			{
+				for (int y = 0; y < letters.Height; y++)
+				{
+					if (letters.GetPixel(x, y) == columnNumbers.GetPixel(x, y)) continue;
+					differing++;
+					Assert.True(y < x, x + "," + y);
+				}
+			}
+			Assert.NotEqual(0, differing);
+
+			viewer.SetSelectedWine(wine);
+			Bitmap chosen = Draw(viewer, rack, RackNamingType.LetterNumber);
+			bool redrawn = false;
+			for (int x = 0; x < chosen.Width && !redrawn; x++)
+			{
+				for (int y = 0; y < chosen.Height && !redrawn; y++)
+				{
+					redrawn = chosen.GetPixel(x, y) != columnNumbers.GetPixel(x, y);
+				}
+			}
+			Assert.True(redrawn);
+		}
+
+		private static Bitmap Draw(RackViewer viewer, Rack rack, RackNamingType naming)
+		{
+			RackBuilder builder = new RackBuilder(rack);
+			if (builder.SetNamingType(naming)) viewer.SetDataSource(rack);
+			builder.Close();
+			Bitmap bitmap = new Bitmap(viewer.Width, viewer.Height);
+			viewer.DrawToBitmap(bitmap, new Rectangle(Point.Empty, viewer.Size));
+			return bitmap;
+		}
+
 		[Fact]
 		public void ThePreviewManagerLoadsTheFoldersPreviewsAndSelectsOnlyListedOnes()
 		{

@@ -98,9 +98,10 @@ namespace MibeTo.Application.Component
 
     public void SetSelectedWine(Wine w) 
     {
-      // Changing the selected wine only repaints the cached bitmap. Its highlight border is drawn
-      // into the bitmap, so the bitmap must be cleared to show the new selection.
+      // The highlight border is drawn into the cached bitmap, so the bitmap is cleared to show the
+      // new selection.
       m_wine=w;
+      ClearBitmap();
       Invalidate();
     }
 
@@ -411,13 +412,13 @@ namespace MibeTo.Application.Component
       string s = "";
       if (y) 
       {
-        if (m_namingType==RackNamingType.RowAlphaColumnAlpha || m_namingType==RackNamingType.RowNumberColumnAlpha) 
+        if (m_namingType==RackNamingType.RowAlphaColumnAlpha || m_namingType==RackNamingType.RowAlphaColumnNumeric) 
         {
           // Alphabetic labels start at 'A' for index 0. The character code keeps rising past 'Z',
           // so more than 26 rows or columns give non-letter labels.
           s = Convert.ToChar(65 + value).ToString();
         }
-        else if (m_namingType==RackNamingType.RowAlphaColumnNumeric || m_namingType==RackNamingType.RowNumberColumnNumeric) 
+        else if (m_namingType==RackNamingType.RowNumberColumnAlpha || m_namingType==RackNamingType.RowNumberColumnNumeric) 
         {
           // Numeric labels are 1-based.
           s = Convert.ToString(value + 1);
@@ -425,11 +426,11 @@ namespace MibeTo.Application.Component
       }
       else 
       {
-        if (m_namingType==RackNamingType.RowAlphaColumnAlpha || m_namingType==RackNamingType.RowAlphaColumnNumeric) 
+        if (m_namingType==RackNamingType.RowAlphaColumnAlpha || m_namingType==RackNamingType.RowNumberColumnAlpha) 
         {
           s = Convert.ToChar(65 + value).ToString();
         }
-        else if (m_namingType==RackNamingType.RowNumberColumnAlpha || m_namingType==RackNamingType.RowNumberColumnNumeric) 
+        else if (m_namingType==RackNamingType.RowAlphaColumnNumeric || m_namingType==RackNamingType.RowNumberColumnNumeric) 
         {
           s = Convert.ToString(value + 1);
         }

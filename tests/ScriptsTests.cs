@@ -47,6 +47,12 @@ namespace MibeTo.Tests
 			Assert.Single(shown);
 			Assert.Equal("test", m_app.ActiveCellar.Description);
 
+			// Run as asked to throw: the mistake is raised once the window can run again.
+			Assert.Throws<MibeToException>(() => AppFixture.Answer(DialogResult.OK, delegate { window.Run(true); }));
+			Form page = Array.Find(m_app.Parent.MdiChildren, form => form is MibeTo.Application.Layer.ScriptPage);
+			Assert.True(page.Controls.Find("btnRun", true)[0].Enabled);
+			Assert.Equal(Cursors.Default, page.Cursor);
+
 			window.Script = "int bottles = 1;\r\nApp.ActiveCellar.SetInfos(App.ActiveCellar.Name, \"Changée \" + bottles);\r\n";
 			window.Run(true);
 			Assert.Equal("Changée 1", m_app.ActiveCellar.Description);

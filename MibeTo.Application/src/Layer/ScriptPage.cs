@@ -83,15 +83,15 @@ namespace MibeTo.Application.Layer
 			if (hasError)
 				this.m_application.ShowMessage ("MibeTo", this.lblState.Text + " : " + Environment.NewLine + this.lastError, MessageBoxIcon.Warning, MessageBoxButtons.OK);
 
+			this.btnRun.Enabled = true;
+			System.Windows.Forms.Application.DoEvents();
+			this.Cursor = Cursors.Default;
+
 			// The warning is shown before the throw, so the user sees the error even when the
 			// caller handles the exception.
 			if (hasError)
 				if (throwException)
 					throw new MibeToException("UserScript");
-
-			this.btnRun.Enabled = true;
-			System.Windows.Forms.Application.DoEvents();
-			this.Cursor = Cursors.Default;
 		}
 
 		private void btnRun_Click(object sender, System.EventArgs e)

@@ -34,6 +34,7 @@ namespace MibeTo.Tests
 			settings["global"]["welcome"] = "0";
 			settings["Live"]["Login"] = "Cave de Mâcon";
 			settings.CreateOrOpen("Renderer").Set("Active", "NULL");
+			settings["Application"]["Cellar"] = null;
 			settings.Save();
 
 			ApplicationSettings read = new ApplicationSettings();
@@ -42,6 +43,7 @@ namespace MibeTo.Tests
 			Assert.Equal("NULL", read["Renderer"].Get("Active", "x"));
 			Assert.Equal(string.Empty, read["global"]["disable_sniffer"]);
 			Assert.Equal("x", read["WinePreview"].Get("Active", "x"));
+			Assert.Equal(string.Empty, read["Application"].Get("Cellar", "x"));
 		}
 
 		[Fact]

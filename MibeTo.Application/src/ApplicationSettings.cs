@@ -73,9 +73,8 @@ namespace MibeTo.Application
 					{
 						writer.WriteStartElement("Property");
 						writer.WriteAttributeString("Key", enumerator.Key.ToString());
-						// A null property value would throw here; the catch below then only logs
-						// it and the file may be left partly written.
-						writer.WriteAttributeString("Value", enumerator.Value.ToString());
+						// A null value (a Property read without its Value) is written empty.
+						writer.WriteAttributeString("Value", Convert.ToString(enumerator.Value));
 						writer.WriteEndElement();
 					}
 

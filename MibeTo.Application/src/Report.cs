@@ -611,9 +611,7 @@ namespace MibeTo.Application
 						float value2 = 0;
 						if (row2[sort.ColumnIndex]!=string.Empty)
 							value2 = Convert.ToSingle(row2[sort.ColumnIndex]);
-						// value2 is compared with value1, the reverse of the string case, so a
-						// numeric column's direction is inverted against a text column's.
-						value = order * value2.CompareTo(value1);
+						value = order * value1.CompareTo(value2);
 						break;
 					case ReportColumnType.String:
 						value = order * row1[sort.ColumnIndex].CompareTo(row2[sort.ColumnIndex]);

@@ -91,11 +91,6 @@ namespace MibeTo.Controls
                         string fName = d.FileName;
                         try
                         {
-                            if (System.IO.File.Exists(fName))
-                            {
-                                System.IO.File.Delete(fName);
-                            }
-
                             System.Drawing.Imaging.ImageCodecInfo jgpEncoder = GetEncoderInfo("image/jpeg");
 
                             // Create an Encoder object based on the GUID
@@ -120,7 +115,15 @@ namespace MibeTo.Controls
                             g.Clear(Color.White);
                             g.DrawImageUnscaled(m_image, 0, 0);
 
-                            bmp.Save(fName, jgpEncoder, myEncoderParameters);
+                            // The picture is encoded before the old file is deleted, so a failed
+                            // encoding leaves the old file in place.
+                            System.IO.MemoryStream jpeg = new System.IO.MemoryStream();
+                            bmp.Save(jpeg, jgpEncoder, myEncoderParameters);
+                            if (System.IO.File.Exists(fName))
+                            {
+                                System.IO.File.Delete(fName);
+                            }
+                            System.IO.File.WriteAllBytes(fName, jpeg.ToArray());
                             bmp.Dispose();
                             g.Dispose();
                         }

@@ -617,29 +617,12 @@ namespace MibeTo.Tests
 			Bitmap columnNumbers = Draw(viewer, rack, RackNamingType.LetterNumber);
 			// Legends are square, so the column band (top) lies where y < x and the row band
 			// (left) where x < y: only the column labels differ from the all-letter ones.
-			int differing = 0;
-			for (int x = 0; x < letters.Width; x++)
-			{
-				for (int y = 0; y < letters.Height; y++)
-				{
-					if (letters.GetPixel(x, y) == columnNumbers.GetPixel(x, y)) continue;
-					differing++;
-					Assert.True(y < x, x + "," + y);
-				}
-			}
-			Assert.NotEqual(0, differing);
+			System.Collections.Generic.List<Point> differing = Differences(letters, columnNumbers);
+			Assert.NotEmpty(differing);
+			Assert.All(differing, p => Assert.True(p.Y < p.X, p.ToString()));
 
 			viewer.SetSelectedWine(wine);
-			Bitmap chosen = Draw(viewer, rack, RackNamingType.LetterNumber);
-			bool redrawn = false;
-			for (int x = 0; x < chosen.Width && !redrawn; x++)
-			{
-				for (int y = 0; y < chosen.Height && !redrawn; y++)
-				{
-					redrawn = chosen.GetPixel(x, y) != columnNumbers.GetPixel(x, y);
-				}
-			}
-			Assert.True(redrawn);
+			Assert.NotEmpty(Differences(columnNumbers, Draw(viewer, rack, RackNamingType.LetterNumber)));
 		}
 
 		private static Bitmap Draw(RackViewer viewer, Rack rack, RackNamingType naming)
@@ -650,6 +633,19 @@ namespace MibeTo.Tests
 			Bitmap bitmap = new Bitmap(viewer.Width, viewer.Height);
 			viewer.DrawToBitmap(bitmap, new Rectangle(Point.Empty, viewer.Size));
 			return bitmap;
+		}
+
+		private static System.Collections.Generic.List<Point> Differences(Bitmap before, Bitmap after)
+		{
+			System.Collections.Generic.List<Point> points = new System.Collections.Generic.List<Point>();
+			for (int x = 0; x < before.Width; x++)
+			{
+				for (int y = 0; y < before.Height; y++)
+				{
+					if (before.GetPixel(x, y) != after.GetPixel(x, y)) points.Add(new Point(x, y));
+				}
+			}
+			return points;
 		}
 
 		[Fact]
